@@ -157,9 +157,10 @@ namespace Updater
             try
             {
                 baseFull = System.IO.Path.GetFullPath(m_sTargetPath);
-                // The relative path is appended as written. m_sTargetPath already ends with a
-                // separator, since it comes from BaseDirectory.
-                full = System.IO.Path.GetFullPath(m_sTargetPath + RelativePath);
+                // The relative path is appended with its '\\' taken as this system's separator,
+                // so that ".." is resolved. m_sTargetPath already ends with a separator, since it
+                // comes from BaseDirectory.
+                full = System.IO.Path.GetFullPath(m_sTargetPath + RelativePath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
             }
             catch (Exception)
             {
