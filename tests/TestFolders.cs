@@ -13,7 +13,7 @@ namespace Tests
         {
             get
             {
-                DirectoryInfo di = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                DirectoryInfo di = new DirectoryInfo(Path.GetDirectoryName(typeof(TestFolders).Assembly.Location));
                 while (!File.Exists(Path.Combine(di.FullName, "USBRecorder.sln")))
                     di = di.Parent;
                 return Path.Combine(di.FullName, "bin");

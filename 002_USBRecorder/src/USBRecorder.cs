@@ -43,6 +43,14 @@ namespace USBRecorder
             Nav = 0xB2
         }
 
+        /// <summary>
+        /// State ids for SetState(int): Idle (1) sets every switch byte to 0, the box at rest.
+        /// </summary>
+        public enum DeviceStates : int
+        {
+            Idle = 1
+        }
+
         public delegate void BtnClick(Buttons BtnClicked);
         public event BtnClick OnBtnClick;
 

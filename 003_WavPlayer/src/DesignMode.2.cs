@@ -16,6 +16,7 @@ namespace WavPlayer
         public DesignMode(Form MainForm, ToolTip ToolTipControl)
         {
             m_fMainForm = MainForm;
+            m_fTarget = MainForm;
             m_ttToolTipControl = ToolTipControl;
             InitializeComponent();
         }

@@ -20,6 +20,8 @@ namespace WavPlayer
             this.ControlListComboBox = new System.Windows.Forms.ComboBox();
             this.propertyGrid1 = new System.Windows.Forms.PropertyGrid();
             this.button1 = new System.Windows.Forms.Button();
+            this.btnCopySizes = new System.Windows.Forms.Button();
+            this.lblBanner = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // label1
@@ -72,6 +74,16 @@ namespace WavPlayer
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(437, 390);
+            this.btnCopySizes.Location = new System.Drawing.Point(12, 355);
+            this.btnCopySizes.Name = "btnCopySizes";
+            this.btnCopySizes.Size = new System.Drawing.Size(100, 23);
+            this.btnCopySizes.Text = "Copy sizes";
+            this.btnCopySizes.Click += new System.EventHandler(this.btnCopySizes_Click);
+            this.lblBanner.AutoSize = true;
+            this.lblBanner.Location = new System.Drawing.Point(118, 360);
+            this.lblBanner.Name = "lblBanner";
+            this.Controls.Add(this.btnCopySizes);
+            this.Controls.Add(this.lblBanner);
             this.Controls.Add(this.button1);
             this.Controls.Add(this.propertyGrid1);
             this.Controls.Add(this.ControlListComboBox);
@@ -91,5 +103,7 @@ namespace WavPlayer
         private System.Windows.Forms.ComboBox ControlListComboBox;
         private System.Windows.Forms.PropertyGrid propertyGrid1;
         private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnCopySizes;
+        private System.Windows.Forms.Label lblBanner;
     }
 }

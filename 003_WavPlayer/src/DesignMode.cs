@@ -8,19 +8,6 @@ namespace WavPlayer
     {
         private Form m_fTarget = null;
         private ToolTip m_tToolTip = null;
-        public DesignMode(Form FormTarget, ToolTip ToolTip)
-        {
-            InitializeComponent();
-            m_fTarget = FormTarget;
-            m_tToolTip = ToolTip;
-        }
-
-        public void SetControlData(string ControlName, string ControlType)
-        {
-            DebugControlName.Text = ControlName;
-            DebugControlType.Text = ControlType;
-        }
-
         private void btnCopySizes_Click(object sender, EventArgs e)
         {
             // Positive when the rightmost child edge falls short of the client width. For example,

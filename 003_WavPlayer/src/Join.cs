@@ -181,7 +181,7 @@ namespace WavPlayer
                                     writer = new BinaryWriter(output);
                                     // The fixed header comes first; its size fields are patched
                                     // once all data is written.
-                                    writer.Write(WavFunctions.WavALawHeader);
+                                    writer.Write(USBRecorder.USBRecorder.WavALawHeader);
                                 }
                                 catch (Exception exc1)
                                 {

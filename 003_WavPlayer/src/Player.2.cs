@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
-using MACTrackBarLib;
 using USBRecorder;
 using Alvas.Audio;
 using System.Xml.XPath;
@@ -190,7 +189,7 @@ namespace WavPlayer
 
             TrackPositionTimer.Enabled = true;
             UpdateInterfaceFile(ApplicationState.Playing);
-            urUSBRecorder.SetLED(USBRecorder.USBRecorder.LEDs.LED_RED | USBRecorder.USBRecorder.LEDs.LED_YELLOW | USBRecorder.USBRecorder.LEDs.LED_GREEN, USBRecorder.USBRecorder.LEDStatus.Solid);
+            urUSBRecorder.SetLED(USBRecorder.USBRecorder.LEDs.PlayStop, USBRecorder.USBRecorder.LEDStatus.On);
             TrayIcon.Icon = GeneralFunctions.GetIcon(AppVars.DESIGN_FILE, this.Name, "TrayIconPlaying");
         }
 
@@ -214,7 +213,7 @@ namespace WavPlayer
                 return;
             }
 
-            urUSBRecorder.SetLED(USBRecorder.USBRecorder.LEDs.LED_RED | USBRecorder.USBRecorder.LEDs.LED_YELLOW | USBRecorder.USBRecorder.LEDs.LED_GREEN, USBRecorder.USBRecorder.LEDStatus.Off);
+            urUSBRecorder.SetLED(USBRecorder.USBRecorder.LEDs.PlayStop, USBRecorder.USBRecorder.LEDStatus.Off);
             // Stop is reported and logged only if playback had moved past 0, so stopping an
             // unplayed file stays silent.
             if (wpWavPlayer.Position > 0)

@@ -7,7 +7,6 @@ using System.IO;
 using System.Xml;
 using System.Net.Mail;
 using System.Runtime.InteropServices;
-using MACTrackBarLib;
 using Microsoft.DirectX.AudioVideoPlayback;
 
 namespace WavPlayer {
@@ -332,10 +331,10 @@ namespace WavPlayer {
             byte[] vBytes = File.ReadAllBytes(SelectedFile);
             FileStream file = new FileStream(SelectedFile, FileMode.Create);
             BinaryWriter w = new BinaryWriter(file);
-            // A fresh header from WavFunctions.WavALawHeader replaces the old one. Only the bytes
+            // A fresh header from USBRecorder.WavALawHeader replaces the old one. Only the bytes
             // after the trim point are then copied in. Trimming at 2 s skips the 58-byte header
             // plus 16000 audio bytes.
-            w.Write(WavFunctions.WavALawHeader);
+            w.Write(USBRecorder.USBRecorder.WavALawHeader);
             // The offset and count use the same 8000-bytes-per-second rule as TrimEnd, so a trim
             // position past the end of the audio gives a negative count.
             w.Write(vBytes, Convert.ToInt32(iTrimPosition * 8000 + 58), vBytes.Length - Convert.ToInt32(iTrimPosition * 8000 + 58));
@@ -596,7 +595,7 @@ namespace WavPlayer {
 
         private void UpdateServerNowBtn_Click(object sender, EventArgs e) {
             try {
-                URxWebService.Service s = new WavPlayer.URxWebService.Service();
+                URxWebService.Service s = new global::WavPlayer.URxWebService.Service();
                 s.Url = IniFile.GetString(AppVars.CONFIG_FILE, "General", "ProfileUpdateSite") + "/USBRecorderWebService/Service.asmx";
                 string Username = IniFile.GetString(AppVars.CONFIG_FILE, "General", "CPUserName");
                 string Password = new EncryptDecrypt(AppVars.EncryptionKey).Decrypt(IniFile.GetString(AppVars.CONFIG_FILE, "General", "CPPassword"));

@@ -12,7 +12,6 @@ using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using System.Xml;
 
-using Microsoft.JScript;
 
 using WavPlayer.URxWebService;
 
@@ -273,7 +272,7 @@ namespace WavPlayer
 			{
 				// BtnNone runs the button handler without pressing any button, letting it act on
 				// the timer tick only once the device is initialized.
-				urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.BtnNone);
+				urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.None);
 			}
 		}
 
@@ -292,27 +291,27 @@ namespace WavPlayer
 		#region Device Buttons Actions
 		private void NavLeftDeviceBtn_Click(object sender, System.EventArgs e)
 		{
-			urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.BtnFWRewind);
+			urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.NavLeft);
 		}
 
 		private void NavRightDeviceBtn_Click(object sender, System.EventArgs e)
 		{
-			urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.BtnFastForward);
+			urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.NavRight);
 		}
 
 		private void PlayStopDeviceBtn_Click(object sender, System.EventArgs e)
 		{
-			urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.BtnPlayStop);
+			urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.PlayStop);
 		}
 
 		private void RecPhoneDeviceBtn_Click(object sender, System.EventArgs e)
 		{
-			urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.BtnRecord);
+			urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.RecPhone);
 		}
 
 		private void RecRoomDeviceBtn_Click(object sender, System.EventArgs e)
 		{
-			urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.BtnRecordRoom);
+			urUSBRecorder_OnBtnClick(USBRecorder.USBRecorder.Buttons.RecRoom);
 		}
 		#endregion
 

@@ -8,7 +8,6 @@ using System.Drawing.Drawing2D;
 using System.Media;
 using System.Timers;
 
-using MACTrackBar;
 using Microsoft.DirectX.AudioVideoPlayback;
 using USBRecorder;
 using System.Collections.Generic;

@@ -15,8 +15,6 @@ using System.Linq;
 using System.Data.Sql;
 using System.Reflection;
 using System.Web;
-using Microsoft.JScript;
-using Microsoft.JScript.Vsa;
 
 namespace WavPlayer
 {

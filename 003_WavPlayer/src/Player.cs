@@ -451,7 +451,7 @@ namespace WavPlayer
             if (IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "DisableBoxKeys") != "True")
             {
                 // Room Button
-                if ((BtnClicked & USBRecorder.USBRecorder.Buttons.RecordRoom) > 0)
+                if ((BtnClicked & USBRecorder.USBRecorder.Buttons.RecRoom) > 0)
                 {
                     // BeginInvoke posts the log line to LogTextBox's UI thread and returns without
                     // waiting, so logging never blocks the caller.
@@ -466,7 +466,7 @@ namespace WavPlayer
                 }
 
                 // Phone Button
-                if ((BtnClicked & USBRecorder.USBRecorder.Buttons.RecordPhone) > 0)
+                if ((BtnClicked & USBRecorder.USBRecorder.Buttons.RecPhone) > 0)
                 {
                     LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] { "USB Recorder Rec Phone button pressed" });
                     if (!urUSBRecorder.Recording)
@@ -491,7 +491,7 @@ namespace WavPlayer
                 }
 
                 // Left Button
-                if ((BtnClicked & USBRecorder.USBRecorder.Buttons.Left) > 0)
+                if ((BtnClicked & USBRecorder.USBRecorder.Buttons.NavLeft) > 0)
                 {
                     LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] { "USB Recorder left navigation button pressed" });
                     // When nothing is playing, the arrow keys step through the file list; during
@@ -504,7 +504,7 @@ namespace WavPlayer
                 }
 
                 // Right Button
-                if ((BtnClicked & USBRecorder.USBRecorder.Buttons.Right) > 0)
+                if ((BtnClicked & USBRecorder.USBRecorder.Buttons.NavRight) > 0)
                 {
                     LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] { "USB Recorder right navigation button pressed" });
                     if (wpWavPlayer == null || (!wpWavPlayer.Playing && !urUSBRecorder.Playing))
@@ -526,7 +526,7 @@ namespace WavPlayer
                return;
 
             // Energy bit Off
-            if ((BtnClicked & USBRecorder.USBRecorder.Buttons.EnergyBitOff) > 0)
+            if ((BtnClicked & USBRecorder.USBRecorder.Buttons.EnergyOff) > 0)
             {
                 LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] { "Energy bit off" });
                 // The start time is taken only on the change from off to on. Repeated "on" reports
@@ -537,7 +537,7 @@ namespace WavPlayer
                 m_bEnergyOn = false;
             }
 
-            if ((BtnClicked & USBRecorder.USBRecorder.Buttons.EnergyBitOn) > 0)
+            if ((BtnClicked & USBRecorder.USBRecorder.Buttons.EnergyOn) > 0)
             {
                 LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] { "Energy bit on" });
                 // The same rule holds for "on": only the first report after an "off" restarts the

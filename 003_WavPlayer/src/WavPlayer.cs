@@ -56,7 +56,7 @@ namespace WavPlayer
             // The ini value is a path relative to the application folder. A missing file returns
             // null instead of throwing.
             if (File.Exists(AppVars.STARTUP_PATH+"\\"+IniFile.GetString(ConfigFile, Section, Keyword))) {
-                return Image.FromFile(AppVars.STARTUP_PATH+"\\"+IniFile.GetString(ConfigFile, Section, Keyword));
+                return Image.FromStream(new MemoryStream(File.ReadAllBytes(AppVars.STARTUP_PATH+"\\"+IniFile.GetString(ConfigFile, Section, Keyword))));
             } else {
                 return null;
             }
@@ -73,7 +73,7 @@ namespace WavPlayer
 
             if (File.Exists(AppVars.STARTUP_PATH + "\\" + ImageFileName))
             {
-                return Image.FromFile(AppVars.STARTUP_PATH + "\\" + ImageFileName);
+                return Image.FromStream(new MemoryStream(File.ReadAllBytes(AppVars.STARTUP_PATH + "\\" + ImageFileName)));
             }
             else
             {
@@ -96,7 +96,7 @@ namespace WavPlayer
             {
                 if (File.Exists(AppVars.STARTUP_PATH + "\\" + IniFile.GetString(ConfigFile, Section, Keyword)))
                 {
-                    Image img = Image.FromFile(AppVars.STARTUP_PATH + "\\" + IniFile.GetString(ConfigFile, Section, Keyword));
+                    Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(AppVars.STARTUP_PATH + "\\" + IniFile.GetString(ConfigFile, Section, Keyword))));
                     // The image is drawn onto a new bitmap of the same size, and the icon handle
                     // is taken from that bitmap.
                     System.Drawing.Bitmap bitmp = new Bitmap(img.Width, img.Height);

@@ -399,7 +399,6 @@ long WritePrivateProfileString(const char *lpAppName, const char *lpKeyName, con
         {
             char *k = KeyName(t.lines[i], NULL);
             int same = SameName(k, lpKeyName);
-            free(k);
             if (same)
             {
                 if (lpString == NULL || changed)
@@ -410,14 +409,17 @@ long WritePrivateProfileString(const char *lpAppName, const char *lpKeyName, con
                 }
                 else
                 {
-                    size_t n = strlen(lpKeyName) + strlen(lpString) + 2;
+                    /* The key keeps the spelling it has in the file. */
+                    size_t n = strlen(k) + strlen(lpString) + 2;
                     free(t.lines[i]);
                     t.lines[i] = malloc(n);
-                    snprintf(t.lines[i], n, "%s=%s", lpKeyName, lpString);
+                    snprintf(t.lines[i], n, "%s=%s", k, lpString);
                 }
+                free(k);
                 changed = 1;
                 continue;
             }
+            free(k);
             if (sectionStart >= 0 && t.lines[i][0] != 0 && i >= sectionEnd)
                 sectionEnd = i + 1;
         }
