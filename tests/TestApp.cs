@@ -37,6 +37,8 @@ namespace Tests
             AppVars.QUERIES_FILE = AppVars.DATA_FOLDER + @"\Queries.ini";
             AppVars.ADDRESSBOOK_FILE = AppVars.DATA_FOLDER + @"\AddressBook.ini";
             AppVars.LOG_FILE = AppVars.DATA_FOLDER + @"\Log.txt";
+            // No test mails the new-installation notice to the host the code names.
+            IniFile.WriteString(AppVars.VARS_FILE, "General", "NewInstallation", "False");
             AppVars.User = "";
             AppVars.Role = "";
             AppVars.LoggedIn = false;
