@@ -280,10 +280,10 @@ namespace WavPlayer
             RecordPauseBtn.Enabled = urUSBRecorder.DeviceInitialized;
             PlayPhoneCheckbox.Enabled = urUSBRecorder.DeviceInitialized && m_sFormat == "CCITT u-Law";
             PlayHeadsetCheckbox.Enabled = urUSBRecorder.DeviceInitialized && m_sFormat == "CCITT u-Law";
-            PlayPhoneBtn.Enabled = true;
-            SmallPlayPhoneBtn.Enabled = true;
-            PlayHeadsetBtn.Enabled = true;
-            SmallPlayHeadsetBtn.Enabled = true;
+            PlayPhoneBtn.Enabled = urUSBRecorder.DeviceInitialized;
+            SmallPlayPhoneBtn.Enabled = urUSBRecorder.DeviceInitialized;
+            PlayHeadsetBtn.Enabled = urUSBRecorder.DeviceInitialized;
+            SmallPlayHeadsetBtn.Enabled = urUSBRecorder.DeviceInitialized;
 
             //Icon must signify if we are playing through the USB headset or normal sound card.
             if (wpWavPlayer != null && (wpWavPlayer.Playing || urUSBRecorder.Playing))
@@ -456,8 +456,8 @@ namespace WavPlayer
                         VolumeTrackBar.Value = Convert.ToInt32(IniFile.GetString(AppVars.VARS_FILE, "General", "Volume","100"));
                     }
                     PlayPhoneCheckbox.Enabled = urUSBRecorder.DeviceInitialized && m_sFormat=="CCITT u-Law";
-                    PlayPhoneBtn.Enabled = urUSBRecorder.DeviceInitialized && m_sFormat=="CCITT u-Law";
-                    SmallPlayPhoneBtn.Enabled = urUSBRecorder.DeviceInitialized && m_sFormat == "CCITT u-Law";
+                    PlayPhoneBtn.Enabled = urUSBRecorder.DeviceInitialized;
+                    SmallPlayPhoneBtn.Enabled = urUSBRecorder.DeviceInitialized;
 
                     m_sLoadedFile = FullName;
 

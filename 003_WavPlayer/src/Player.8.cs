@@ -183,7 +183,7 @@ namespace WavPlayer {
         private void SmallZoomBtn_Click(object sender, EventArgs e) {
             SmallPlayerPanel.Visible = false;
             this.Size = BackgroundImage.Size;
-            m_bSmallPlayer = true;
+            m_bSmallPlayer = false;
             PlayBtn.Visible = true;
             PauseBtn.Visible = true;
             StopBtn.Visible = true;
