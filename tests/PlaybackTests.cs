@@ -67,9 +67,18 @@ namespace Tests
             Player p = StartWithRecordings(25);
             try
             {
+                DataGridView dg = TestApp.Field<DataGridView>(p, "PlaylistGrid");
                 foreach (string sFile in new[] { "b-ulaw.wav", "a-pcm.wav", "c-gsm.wav", "d-mp3.mp3" })
                 {
-                    DoubleClickRow(p, sFile);
+                    if (sFile == "d-mp3.mp3")
+                    {
+                        dg.ClearSelection();
+                        dg.Rows[Row(p, sFile)].Selected = true;
+                        TestApp.Call(p, "PlaylistGrid_KeyDown", dg, new KeyEventArgs(Keys.Return));
+                        TestApp.Pump(300);
+                    }
+                    else
+                        DoubleClickRow(p, sFile);
                     Assert.True(Audio(p).Playing, sFile);
                     Assert.StartsWith("Playing: " + sFile, Text(p, "FileNameLabel"));
                     Assert.Equal("/ 00:00:25.", Text(p, "DurationText").Substring(0, 11));
@@ -288,6 +297,83 @@ namespace Tests
             {
                 p.Dispose();
             }
+        }
+
+        [Fact]
+        public void VolumeSliderSetsTheSoundCardVolumeAndIsKept()
+        {
+            Player p = StartWithRecordings(3);
+            try
+            {
+                var tbVolume = TestApp.Field<EConTech.Windows.MACUI.MACTrackBar>(p, "VolumeTrackBar");
+                LoadFromMenu(p, "a-pcm.wav");
+                ClickEnabled(p, "VolumeBtn", "VolumeBtn_Click");
+                Assert.True(tbVolume.Visible);
+                tbVolume.Value = 50;
+                Assert.Equal(-1225, Audio(p).Volume);
+                Assert.Equal("50", IniFile.GetString(AppVars.VARS_FILE, "General", "Volume"));
+                tbVolume.Value = 100;
+                Assert.Equal(0, Audio(p).Volume);
+                tbVolume.Value = 0;
+                Assert.Equal(-10000, Audio(p).Volume);
+                LoadFromMenu(p, "d-mp3.mp3");
+                Assert.Equal(-10000, Audio(p).Volume);
+                TestApp.Click(p, "VolumeBtn_Click");
+                Assert.False(tbVolume.Visible);
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
+
+        [Fact]
+        public void WithoutABoxThePhoneAndHeadsetButtonsStayOff()
+        {
+            Player p = StartWithRecordings(3);
+            try
+            {
+                DoubleClickRow(p, "b-ulaw.wav");
+                // The box is unplugged: the stand-in's plug-and-play callback for this recorder.
+                TestApp.Call(Box(p), "PnP_Event_Handler", CyUSB.CyConst.DBT_DEVICEREMOVECOMPLETE, new IntPtr(1));
+                TestApp.Pump(300);
+                Assert.False(Box(p).DeviceInitialized);
+                Assert.True(Audio(p).Playing);
+                TestApp.Click(p, "StopBtn_Click");
+                Assert.False(TestApp.Field<Control>(p, "PlayPhoneBtn").Enabled);
+                Assert.False(TestApp.Field<Control>(p, "PlayHeadsetBtn").Enabled);
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
+
+        [Fact]
+        public void PositionsAreSecondsOfTheFile()
+        {
+            string sDir = TestFolders.NewScratch();
+            string sFile = Path.Combine(sDir, "u.wav");
+            File.WriteAllBytes(sFile, USBRecorder.USBRecorder.WavALawHeader.Concat(new byte[24000]).ToArray());
+            global::WavPlayer.WavPlayer wp = new global::WavPlayer.WavPlayer(sFile);
+            Assert.Equal(3.0, wp.Duration, 3);
+            wp.Position = 1.5;
+            Assert.Equal(1.5, wp.Position, 2);
+            wp.Position = 5;
+            Assert.Equal(1.5, wp.Position, 2);
+
+            // A file the player cannot open is estimated at 8000 bytes a second.
+            File.WriteAllText(Path.Combine(sDir, "x.wav"), new string('x', 80000));
+            global::WavPlayer.WavPlayer wpBad = new global::WavPlayer.WavPlayer(Path.Combine(sDir, "x.wav"));
+            Assert.Equal(10, wpBad.Duration);
+            Assert.False(wpBad.Playing);
+
+            // The box counts 8000 bytes a second from byte 56, never before it.
+            USBRecorder.USBRecorder ur = new USBRecorder.USBRecorder();
+            ur.PlaybackPosition = 2.5;
+            Assert.Equal(2.5, ur.PlaybackPosition);
+            ur.PlaybackPosition = -1;
+            Assert.Equal(0, ur.PlaybackPosition);
         }
 
         /// <summary>The mean loudness of mu-law bytes.</summary>
