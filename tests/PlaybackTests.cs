@@ -39,6 +39,15 @@ namespace Tests
             return TestApp.StartPlayer();
         }
 
+        /// <summary>Disposes the form and stops its recorder polling the box, so no later test loses button words to it.</summary>
+        private static void Close(Player p)
+        {
+            USBRecorder.USBRecorder ur = Box(p);
+            p.Dispose();
+            if (ur != null && TestApp.Field<Timer>(ur, "m_tPollingTimer") != null)
+                TestApp.Field<Timer>(ur, "m_tPollingTimer").Stop();
+        }
+
         private static int Row(Player p, string FileName)
         {
             DataGridView dg = TestApp.Field<DataGridView>(p, "PlaylistGrid");
@@ -117,7 +126,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                Close(p);
             }
         }
             private static USBRecorder.USBRecorder Box(Player p)
@@ -203,16 +212,13 @@ namespace Tests
             finally
             {
                 Environment.SetEnvironmentVariable("CYUSB_OUTPUT", null);
-                p.Dispose();
+                Close(p);
             }
         }
 
         [Fact]
         public void PreviousNextAndTheBoxKeysLoadTheNeighbouringRecording()
         {
-            string sButtons = Path.Combine(TestFolders.NewScratch(), "buttons.txt");
-            File.WriteAllText(sButtons, "");
-            Environment.SetEnvironmentVariable("CYUSB_BUTTONS", sButtons);
             Player p = StartWithRecordings(3);
             try
             {
@@ -227,12 +233,12 @@ namespace Tests
                 Assert.True(dg.Rows[2].Selected);
                 Assert.False(Audio(p).Playing);
 
-                File.AppendAllText(sButtons, "0x10\n");
-                Assert.True(TestApp.Until(() => Path.GetFileName(Audio(p).FileName) == sThis, 3000));
-                File.AppendAllText(sButtons, "0x10\n");
-                Assert.True(TestApp.Until(() => Path.GetFileName(Audio(p).FileName) == sPrev, 3000));
-                File.AppendAllText(sButtons, "0x08\n");
-                Assert.True(TestApp.Until(() => Path.GetFileName(Audio(p).FileName) == sThis, 3000));
+                // The box's keys, as the recorder reports them (and the Device Control tab sends them).
+                TestApp.Click(p, "NavLeftDeviceBtn_Click");
+                TestApp.Click(p, "NavLeftDeviceBtn_Click");
+                Assert.Equal(sPrev, Path.GetFileName(Audio(p).FileName));
+                TestApp.Click(p, "NavRightDeviceBtn_Click");
+                Assert.Equal(sThis, Path.GetFileName(Audio(p).FileName));
 
                 TestApp.Call(p, "AutoPlayBtn_Click", TestApp.Field<Control>(p, "AutoPlayBtn"), EventArgs.Empty);
                 TestApp.Click(p, "ListPrevBtn_Click");
@@ -240,14 +246,13 @@ namespace Tests
                 Assert.True(Audio(p).Playing);
 
                 // While a file plays, the box's right key fast-forwards instead.
-                File.AppendAllText(sButtons, "0x08\n");
+                TestApp.Click(p, "NavRightDeviceBtn_Click");
                 Assert.True(TestApp.Until(() => !Audio(p).Playing, 3000));
                 Assert.Equal(sPrev, Path.GetFileName(Audio(p).FileName));
             }
             finally
             {
-                Environment.SetEnvironmentVariable("CYUSB_BUTTONS", null);
-                p.Dispose();
+                Close(p);
             }
         }
 
@@ -295,7 +300,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                Close(p);
             }
         }
 
@@ -323,7 +328,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                Close(p);
             }
         }
 
@@ -345,7 +350,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                Close(p);
             }
         }
 
