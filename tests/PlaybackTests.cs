@@ -325,6 +325,13 @@ namespace Tests
                 Assert.Equal(-10000, Audio(p).Volume);
                 TestApp.Click(p, "VolumeBtn_Click");
                 Assert.False(tbVolume.Visible);
+
+                // With the headset on, a u-Law file plays at the box's own kept volume (VolumePhone, default 10).
+                TestApp.Click(p, "PlayHeadsetBtn_Click");
+                LoadFromMenu(p, "b-ulaw.wav");
+                Assert.Equal(10, tbVolume.Value);
+                Assert.Equal(100, Box(p).Volume);
+                Assert.Equal("0", IniFile.GetString(AppVars.VARS_FILE, "General", "Volume"));
             }
             finally
             {

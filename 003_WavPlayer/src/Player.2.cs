@@ -455,6 +455,11 @@ namespace WavPlayer
                         }
                         VolumeTrackBar.Value = Convert.ToInt32(IniFile.GetString(AppVars.VARS_FILE, "General", "Volume","100"));
                     }
+                    // A u-Law file with the phone or headset on takes the box's saved volume.
+                    else if (PlayPhoneCheckbox.Checked || PlayHeadsetCheckbox.Checked)
+                    {
+                        VolumeTrackBar.Value = Convert.ToInt32(IniFile.GetString(AppVars.VARS_FILE, "General", "VolumePhone", "10"));
+                    }
                     PlayPhoneCheckbox.Enabled = urUSBRecorder.DeviceInitialized && m_sFormat=="CCITT u-Law";
                     PlayPhoneBtn.Enabled = urUSBRecorder.DeviceInitialized;
                     SmallPlayPhoneBtn.Enabled = urUSBRecorder.DeviceInitialized;
