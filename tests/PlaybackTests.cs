@@ -286,12 +286,13 @@ namespace Tests
                 Assert.Equal(FormWindowState.Normal, p.WindowState);
                 Assert.True(p.ShowInTaskbar);
 
-                Point ptStart = p.Location;
-                TestApp.Call(p, "Background_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 40, 10, 0));
+                // Dragged by the title: the grabbed point stays under the cursor.
+                Control cTitle = TestApp.Field<Control>(p, "PlayerTitle");
+                TestApp.Call(p, "Background_MouseDown", cTitle, new MouseEventArgs(MouseButtons.Left, 1, 40, 10, 0));
                 Cursor.Position = new Point(500, 300);
-                TestApp.Call(p, "Background_MouseMove", null, new MouseEventArgs(MouseButtons.None, 0, 0, 0, 0));
-                TestApp.Call(p, "Background_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                Assert.Equal(new Point(Cursor.Position.X - 40, Cursor.Position.Y - 10), p.Location);
+                TestApp.Call(p, "Background_MouseMove", cTitle, new MouseEventArgs(MouseButtons.None, 0, 0, 0, 0));
+                TestApp.Call(p, "Background_MouseUp", cTitle, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.Equal(new Point(Cursor.Position.X - 40 - cTitle.Left, Cursor.Position.Y - 10 - cTitle.Top), p.Location);
 
                 IniFile.WriteString(AppVars.CONFIG_FILE, "General", "CloseToTray", "True");
                 TestApp.Click(p, "ExitBtn_Click");
