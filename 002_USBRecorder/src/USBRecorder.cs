@@ -688,12 +688,14 @@ namespace USBRecorder
         }
 
         /// <summary>
-        /// Only clears the flag. RecordThread finishes the file and turns off the relays after its
-        /// current read.
+        /// Clears the flag and waits for RecordThread to finish the file (its header sizes
+        /// patched) and turn off the relays after its current read.
         /// </summary>
         public void StopRecord()
         {
             m_bRecording = false;
+            if (RecordingThread != null)
+                RecordingThread.Join(5000);
 
             SetLED(LEDs.RecRoom, LEDStatus.Off);
             SetLED(LEDs.RecPhone, LEDStatus.Off);

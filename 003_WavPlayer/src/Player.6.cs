@@ -45,9 +45,9 @@ namespace WavPlayer
 			// data into it.
 			m_grLoadedRow = null; //because now I record on top of the file finding probably deleted GOTCHA!!
 
-			m_dtRecordStart = DateTime.Now;
 			if (!urUSBRecorder.Recording)
 			{
+				m_dtRecordStart = DateTime.Now;
 				//generate a filename using special prefix for this user (or no prefix)
 				string sPrefix = IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "UserRecordingPrefix", "")+"-";
 				// An empty prefix setting would leave a bare "-", so it is dropped and the name
@@ -136,9 +136,9 @@ namespace WavPlayer
 
 			m_grLoadedRow = null; //because now I record on top of the file finding probably deleted GOTCHA!!
 
-			m_dtRecordStart = DateTime.Now;
 			if (!urUSBRecorder.Recording)
 			{
+				m_dtRecordStart = DateTime.Now;
 				//generate a filename using special prefix for this user (or no prefix)
 				string sPrefix = IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "UserRecordingPrefix", "") + "-"; ;
 				if (sPrefix == "-") sPrefix = "";
