@@ -411,7 +411,7 @@ namespace WavPlayer {
 
         /// <summary>
         /// Recording is stopped, the log tab is shown, and the watcher created by ChooseUSBRecorder
-        /// is disposed. Headset playback is switched off because the device that carried it is
+        /// (none when no box was found) is disposed. Headset playback is switched off because the device that carried it is
         /// gone.
         /// </summary>
         private void urUSBRecorder_OnDeviceDisonnected() {
@@ -422,7 +422,8 @@ namespace WavPlayer {
             TabControl.SelectedTab = DeviceControlTabPage;
             DeviceControlTabControl.SelectedTab = LogTabPage;
            
-            fswWatcher.Dispose();
+            if (fswWatcher != null)
+                fswWatcher.Dispose();
             DeviceButtonsPanel.Enabled = false;
             USBValueLabel.Text = "<None>";
 

@@ -261,7 +261,8 @@ namespace CyUSB
 
     /// <summary>
     /// The boxes plugged in. Plug events (CYUSB_PNP, or Unplug/PlugIn) reach the callback of
-    /// every open list.
+    /// every open list, on the thread that made the list when it has a message loop (as the real
+    /// library's window messages do).
     /// </summary>
     public class USBDeviceList : IDisposable
     {
@@ -271,6 +272,7 @@ namespace CyUSB
         private static long m_nPnPRead = 0;
         private readonly List<USBDevice> m_lDevices = new List<USBDevice>();
         private readonly App_PnP_Callback m_cCallback;
+        private readonly SynchronizationContext m_scCreator = SynchronizationContext.Current;
 
         static USBDeviceList()
         {
@@ -344,8 +346,7 @@ namespace CyUSB
                 lLists = new List<USBDeviceList>(m_lOpenLists);
             }
             foreach (USBDeviceList l in lLists)
-                if (l.m_cCallback != null)
-                    l.m_cCallback(CyConst.DBT_DEVICEREMOVECOMPLETE, new IntPtr(Address));
+                l.Raise(CyConst.DBT_DEVICEREMOVECOMPLETE, new IntPtr(Address));
         }
 
         /// <summary>Plugs in a new box at the lowest free address and tells every open list.</summary>
@@ -361,8 +362,17 @@ namespace CyUSB
                 lLists = new List<USBDeviceList>(m_lOpenLists);
             }
             foreach (USBDeviceList l in lLists)
-                if (l.m_cCallback != null)
-                    l.m_cCallback(CyConst.DBT_DEVICEARRIVAL, IntPtr.Zero);
+                l.Raise(CyConst.DBT_DEVICEARRIVAL, IntPtr.Zero);
+        }
+
+        private void Raise(IntPtr Event, IntPtr Device)
+        {
+            if (m_cCallback == null)
+                return;
+            if (m_scCreator != null)
+                m_scCreator.Post(s => m_cCallback(Event, Device), null);
+            else
+                m_cCallback(Event, Device);
         }
 
         private static void WatchPnPFile(object State)
