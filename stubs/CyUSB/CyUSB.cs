@@ -97,9 +97,11 @@ namespace CyUSB
             }
         }
 
-        /// <summary>The button word (request 183), cleared once read.</summary>
+        /// <summary>The button word (request 183), cleared once read; 0 from an unplugged box.</summary>
         internal int ReadButtonWord()
         {
+            if (!USBDeviceList.IsPlugged(this))
+                return 0;
             lock (m_qButtons)
             {
                 if (m_nButtonWord == 0)
@@ -261,8 +263,8 @@ namespace CyUSB
 
     /// <summary>
     /// The boxes plugged in. Plug events (CYUSB_PNP, or Unplug/PlugIn) reach the callback of
-    /// every open list, on the thread that made the list when it has a message loop (as the real
-    /// library's window messages do).
+    /// every open list through the list's own hidden window, so on the thread that made the list,
+    /// as the real library's window messages do.
     /// </summary>
     public class USBDeviceList : IDisposable
     {
@@ -272,7 +274,7 @@ namespace CyUSB
         private static long m_nPnPRead = 0;
         private readonly List<USBDevice> m_lDevices = new List<USBDevice>();
         private readonly App_PnP_Callback m_cCallback;
-        private readonly SynchronizationContext m_scCreator = SynchronizationContext.Current;
+        private readonly System.Windows.Forms.Control m_cWindow = new System.Windows.Forms.Control();
 
         static USBDeviceList()
         {
@@ -286,6 +288,7 @@ namespace CyUSB
         public USBDeviceList(byte DeviceMask, App_PnP_Callback fnCallBack)
         {
             m_cCallback = fnCallBack;
+            IntPtr hWindow = m_cWindow.Handle;
             lock (m_lPlugged)
             {
                 m_lDevices.AddRange(m_lPlugged);
@@ -334,6 +337,15 @@ namespace CyUSB
             {
                 m_lOpenLists.Remove(this);
             }
+            m_cWindow.Dispose();
+        }
+
+        internal static bool IsPlugged(CyUSBDevice Device)
+        {
+            lock (m_lPlugged)
+            {
+                return m_lPlugged.Contains(Device);
+            }
         }
 
         /// <summary>Unplugs the box at that address and tells every open list.</summary>
@@ -367,12 +379,8 @@ namespace CyUSB
 
         private void Raise(IntPtr Event, IntPtr Device)
         {
-            if (m_cCallback == null)
-                return;
-            if (m_scCreator != null)
-                m_scCreator.Post(s => m_cCallback(Event, Device), null);
-            else
-                m_cCallback(Event, Device);
+            if (m_cCallback != null && !m_cWindow.IsDisposed)
+                m_cWindow.BeginInvoke(m_cCallback, Event, Device);
         }
 
         private static void WatchPnPFile(object State)
