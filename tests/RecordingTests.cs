@@ -223,6 +223,9 @@ namespace Tests
                 string sLoaded = TestApp.Field<string>(p, "m_sLoadedFile");
                 Assert.True(Press("0x10", () => TestApp.Field<string>(p, "m_sLoadedFile") != sLoaded, 3000));
                 Assert.True(Press("0x08", () => TestApp.Field<string>(p, "m_sLoadedFile") == sLoaded, 3000));
+                Func<bool> fPlaying = () => (bool)TestApp.Field<object>(p, "wpWavPlayer").GetType().GetProperty("Playing").GetValue(TestApp.Field<object>(p, "wpWavPlayer"));
+                Assert.True(Press("0x04", fPlaying, 3000));
+                Assert.True(Press("0x04", () => !fPlaying(), 3000));
 
                 TestApp.Field<NumericUpDown>(p, "SparkyGainTextBox").Value = 5;
                 Assert.Contains("1 167 5", File.ReadAllLines(m_sControl));
