@@ -97,9 +97,11 @@ namespace CyUSB
             }
         }
 
-        /// <summary>The button word (request 183), cleared once read.</summary>
+        /// <summary>The button word (request 183), cleared once read; 0 from an unplugged box.</summary>
         internal int ReadButtonWord()
         {
+            if (!USBDeviceList.IsPlugged(this))
+                return 0;
             lock (m_qButtons)
             {
                 if (m_nButtonWord == 0)
@@ -261,7 +263,8 @@ namespace CyUSB
 
     /// <summary>
     /// The boxes plugged in. Plug events (CYUSB_PNP, or Unplug/PlugIn) reach the callback of
-    /// every open list.
+    /// every open list through the list's own hidden window, so on the thread that made the list,
+    /// as the real library's window messages do.
     /// </summary>
     public class USBDeviceList : IDisposable
     {
@@ -271,6 +274,7 @@ namespace CyUSB
         private static long m_nPnPRead = 0;
         private readonly List<USBDevice> m_lDevices = new List<USBDevice>();
         private readonly App_PnP_Callback m_cCallback;
+        private readonly System.Windows.Forms.Control m_cWindow = new System.Windows.Forms.Control();
 
         static USBDeviceList()
         {
@@ -284,6 +288,7 @@ namespace CyUSB
         public USBDeviceList(byte DeviceMask, App_PnP_Callback fnCallBack)
         {
             m_cCallback = fnCallBack;
+            IntPtr hWindow = m_cWindow.Handle;
             lock (m_lPlugged)
             {
                 m_lDevices.AddRange(m_lPlugged);
@@ -332,6 +337,15 @@ namespace CyUSB
             {
                 m_lOpenLists.Remove(this);
             }
+            m_cWindow.Dispose();
+        }
+
+        internal static bool IsPlugged(CyUSBDevice Device)
+        {
+            lock (m_lPlugged)
+            {
+                return m_lPlugged.Contains(Device);
+            }
         }
 
         /// <summary>Unplugs the box at that address and tells every open list.</summary>
@@ -344,8 +358,7 @@ namespace CyUSB
                 lLists = new List<USBDeviceList>(m_lOpenLists);
             }
             foreach (USBDeviceList l in lLists)
-                if (l.m_cCallback != null)
-                    l.m_cCallback(CyConst.DBT_DEVICEREMOVECOMPLETE, new IntPtr(Address));
+                l.Raise(CyConst.DBT_DEVICEREMOVECOMPLETE, new IntPtr(Address));
         }
 
         /// <summary>Plugs in a new box at the lowest free address and tells every open list.</summary>
@@ -361,8 +374,13 @@ namespace CyUSB
                 lLists = new List<USBDeviceList>(m_lOpenLists);
             }
             foreach (USBDeviceList l in lLists)
-                if (l.m_cCallback != null)
-                    l.m_cCallback(CyConst.DBT_DEVICEARRIVAL, IntPtr.Zero);
+                l.Raise(CyConst.DBT_DEVICEARRIVAL, IntPtr.Zero);
+        }
+
+        private void Raise(IntPtr Event, IntPtr Device)
+        {
+            if (m_cCallback != null && !m_cWindow.IsDisposed)
+                m_cWindow.BeginInvoke(m_cCallback, Event, Device);
         }
 
         private static void WatchPnPFile(object State)
