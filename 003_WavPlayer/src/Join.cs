@@ -269,7 +269,7 @@ namespace WavPlayer
 
                                     // The INF file shares the WAV's name and folder, differing
                                     // only in extension.
-                                    string path = str2.Replace(new FileInfo(str2).Extension, ".INF");
+                                    string path = str2.Replace(new FileInfo(str2).Extension, ".inf");
                                     TextWriter writerInf = File.CreateText(path);
                                     string str7 = "";
                                     DateTime now = DateTime.Now;
@@ -290,7 +290,7 @@ namespace WavPlayer
                                     // order.
                                     for (int i = 0; i < this.m_arfRecordingFiles.Length; i++)
                                     {
-                                        string path1 = this.m_arfRecordingFiles[i].FileName.Replace(new FileInfo(this.m_arfRecordingFiles[i].FileName).Extension, ".INF");
+                                        string path1 = this.m_arfRecordingFiles[i].FileName.Replace(new FileInfo(this.m_arfRecordingFiles[i].FileName).Extension, ".inf");
                                         if (File.Exists(path1))
                                         {
                                             TextReader reader = File.OpenText(path1);

@@ -591,10 +591,11 @@ namespace WavPlayer
                 }
 
                 bool xmlOk = false;
+                int iRetries = 0;
                 // XML errors rebuild the catalogue from the folder. Other errors, such as a locked
-                // file, are retried every 100 ms while the UI keeps pumping messages. This loop
-                // only ends once the load succeeds.
-                while (!xmlOk)
+                // file, are retried every 100 ms while the UI keeps pumping messages, at most 10
+                // times; then the list stays empty.
+                while (!xmlOk && iRetries++ < 10)
                 {
                     try
                     {
@@ -775,7 +776,8 @@ namespace WavPlayer
             if (bFileDeleted)
             {
                 bool xmlOk = false;
-                while (!xmlOk)
+                int iRetries = 0;
+                while (!xmlOk && iRetries++ < 10)
                 {
                     try
                     {

@@ -46,7 +46,7 @@ namespace WavPlayer
         private void LoadBookmarks(string AudioFile)
         {
             // If has bookmarks, it will have an .inf same name of file.
-            string sINFFile = AudioFile.Replace((new FileInfo(AudioFile)).Extension, ".INF"); ;
+            string sINFFile = AudioFile.Replace((new FileInfo(AudioFile)).Extension, ".inf"); ;
 
             if (!File.Exists(sINFFile))
                 return;
@@ -152,7 +152,7 @@ namespace WavPlayer
             if (RecordSimulation.Enabled)
                 return;
 
-            string sINFFile = AudioFile.Replace((new FileInfo(AudioFile)).Extension, ".INF");
+            string sINFFile = AudioFile.Replace((new FileInfo(AudioFile)).Extension, ".inf");
 
             // Build the INF file
             string sINF = "";
@@ -172,7 +172,9 @@ namespace WavPlayer
             else
             {
                 // Build some stuff that we wouldn't need if we were working from the list view
-                sINF = sINF + "{FileName " + (new FileInfo(AudioFile)).Name.Split('-', '.')[1] + "} ";
+                // The name part follows the user prefix's '-', as LoadRow shows it; without one it is the whole name.
+                string[] asName = (new FileInfo(AudioFile)).Name.Split('.')[0].Split('-');
+                sINF = sINF + "{FileName " + asName[asName.Length > 1 ? 1 : 0] + "} ";
 
                 // The month, day and time come from FileDateTime, but the year comes from the
                 // file's creation time minus 2000. For example, a 2014 creation year gives "14".
@@ -477,9 +479,10 @@ namespace WavPlayer
 
                 XmlDocument r = new XmlDocument();
                 bool Done = false;
-                // The list file is loaded and saved in loops with no retry limit. This keeps
-                // trying until the shared file is no longer locked.
-                while (!Done)
+                int iRetries = 0;
+                // The list file is loaded and saved in loops of at most 10 tries, 100 ms apart,
+                // while the shared file is locked or missing.
+                while (!Done && iRetries++ < 10)
                 {
                     try
                     {
@@ -502,7 +505,8 @@ namespace WavPlayer
                 }
 
                 Done = false;
-                while (!Done)
+                iRetries = 0;
+                while (!Done && iRetries++ < 10)
                 {
                     try
                     {
@@ -677,7 +681,8 @@ namespace WavPlayer
                 // Remove this file from the list
                 XmlDocument r = new XmlDocument();
                 bool Done = false;
-                while (!Done)
+                int iRetries = 0;
+                while (!Done && iRetries++ < 10)
                 {
                     try
                     {
@@ -700,7 +705,8 @@ namespace WavPlayer
                 }
 
                 Done = false;
-                while (!Done)
+                iRetries = 0;
+                while (!Done && iRetries++ < 10)
                 {
                     try
                     {

@@ -27,10 +27,11 @@ namespace WavPlayer
             xdRecordingsList.AppendChild(xdRecordingsList.CreateXmlDeclaration("1.0", "utf-8", "yes"));
             xdRecordingsList.AppendChild(xdRecordingsList.CreateElement("Recordings"));
         
-            // Retries with no limit every 100 ms while the file is locked. DoEvents keeps the UI
-            // painting during the wait.
+            // Retries at most 10 times, 100 ms apart, while the file is locked. DoEvents keeps the
+            // UI painting during the wait.
             bool bSaved = false;
-            while(!bSaved)
+            int iRetries = 0;
+            while(!bSaved && iRetries++ < 10)
             {
                 try
                 {
@@ -127,6 +128,7 @@ namespace WavPlayer
                 sFormat = WavFunctions.GetAudioFileFormat(WAVFileName);
             }
             bool bSaved = false;
+            int iRetries = 0;
             XmlDocument xdRecListDoc = new XmlDocument();
             // The XML is loaded and saved unless both DontUpdateList and HideFiles are "True".
             // With both set, only the grid is updated.
@@ -138,9 +140,9 @@ namespace WavPlayer
                 {
                     CreateXMLList(XMLFileName);
                 }
-                // Retries with no limit while the list file is locked. DoEvents keeps the UI
-                // responsive, but the loop never ends if the file can never be read.
-                while(!bSaved)
+                // Retries at most 10 times while the list file is locked. DoEvents keeps the UI
+                // responsive.
+                while(!bSaved && iRetries++ < 10)
                 {
                     try
                     {
@@ -389,8 +391,9 @@ namespace WavPlayer
                 IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "HideFiles") != "True")
             {
                 bSaved = false;
+                iRetries = 0;
 
-                while(!bSaved)
+                while(!bSaved && iRetries++ < 10)
                 {
                     try
                     {

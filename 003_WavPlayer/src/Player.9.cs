@@ -176,22 +176,25 @@ namespace WavPlayer
 						{
 							File.Delete(m_sPath + "\\" + sNew.Replace(new FileInfo(sNew).Extension, ".inf"));
 						}
-						else
+						// The .inf follows when there is one; the row and the list entry always do.
 						{
-							File.Move(m_sPath + "\\" + m_sCellBeforeEdit.Replace(new FileInfo(m_sCellBeforeEdit).Extension, ".inf"), m_sPath + "\\" + sNew.Replace(new FileInfo(sNew).Extension, ".inf"));
-							// The .inf file stores the name as "FileName <name>}". Only that token
-							// is rewritten so the rest of the file is kept.
-							File.WriteAllText(m_sPath + "\\" + sNew.Replace(new FileInfo(sNew).Extension, ".inf"), File.ReadAllText(m_sPath + "\\" + sNew.Replace(new FileInfo(sNew).Extension, ".inf")).Replace("FileName " + sFileName + "}", "FileName " + PlaylistGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value + "}"));
+							if (File.Exists(m_sPath + "\\" + m_sCellBeforeEdit.Replace(new FileInfo(m_sCellBeforeEdit).Extension, ".inf")))
+							{
+								File.Move(m_sPath + "\\" + m_sCellBeforeEdit.Replace(new FileInfo(m_sCellBeforeEdit).Extension, ".inf"), m_sPath + "\\" + sNew.Replace(new FileInfo(sNew).Extension, ".inf"));
+								// The .inf file stores the name as "FileName <name>}". Only that token
+								// is rewritten so the rest of the file is kept.
+								File.WriteAllText(m_sPath + "\\" + sNew.Replace(new FileInfo(sNew).Extension, ".inf"), File.ReadAllText(m_sPath + "\\" + sNew.Replace(new FileInfo(sNew).Extension, ".inf")).Replace("FileName " + sFileName + "}", "FileName " + PlaylistGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value + "}"));
+							}
 							PlaylistGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = sNew;
 							// Remove Old Entry
 							XmlDocument	xnDoc = new XmlDocument();
 							xnDoc.XmlResolver = null;
 							bool		bCreated = false;
 							Exception	exErr;
-							// Keep retrying until the list loads, for example while another writer
-							// has it open. DoEvents keeps the UI responsive, but there is no retry
-							// limit, so this never gives up.
-							while (!bCreated)
+							int			iRetries = 0;
+							// Retry until the list loads, for example while another writer has it
+							// open, at most 10 times. DoEvents keeps the UI responsive.
+							while (!bCreated && iRetries++ < 10)
 							{
 								try
 								{
@@ -214,7 +217,8 @@ namespace WavPlayer
 								xnSource.ParentNode.RemoveChild(xnSource);
 							}
 							bCreated = false;
-							while (!bCreated)
+							iRetries = 0;
+							while (!bCreated && iRetries++ < 10)
 							{
 								try
 								{
@@ -684,8 +688,9 @@ namespace WavPlayer
 					xnPlaylistDoc.XmlResolver = null;
 					bool			bCreated = false;
 					Exception		exErr;
+					int				iRetries = 0;
 
-					while (!bCreated)
+					while (!bCreated && iRetries++ < 10)
 					{
 						try
 						{
