@@ -566,8 +566,9 @@ namespace WavPlayer
                 m_sInitalPath = m_sPath;
             }
 
-            // The watcher reports changes to .inf files in the folder now shown.
-            fswListWatcher = new FileSystemWatcher(m_sPath, "*.inf");
+            // The watcher reports changes to .inf files in the folder now shown. It is given the
+            // full path, as the runtime maps the "\\" of m_sPath only there.
+            fswListWatcher = new FileSystemWatcher(new DirectoryInfo(m_sPath).FullName, "*.inf");
             fswListWatcher.Changed += new FileSystemEventHandler(fswListWatcher_Changed);
             fswListWatcher.EnableRaisingEvents = true;
 

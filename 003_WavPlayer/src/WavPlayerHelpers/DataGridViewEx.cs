@@ -40,6 +40,38 @@ namespace WavPlayerHelpers
 		}
 
 		/// <summary>
+		/// Mono's grid sorts a column by its text and raises no SortCompare, so the rows are then
+		/// put in the order the SortCompare handlers give (a stable insertion sort). A column
+		/// without a handler keeps the text order.
+		/// </summary>
+		public override void Sort(DataGridViewColumn Column, System.ComponentModel.ListSortDirection Direction)
+		{
+			base.Sort(Column, Direction);
+			int nSign = Direction == System.ComponentModel.ListSortDirection.Ascending ? 1 : -1;
+			for (int i = 1; i < Rows.Count; i++)
+			{
+				int j = i;
+				while (j > 0 && nSign * CompareCells(Column, Rows[j - 1], Rows[i]) > 0)
+				{
+					j--;
+				}
+				if (j < i)
+				{
+					DataGridViewRow grRow = Rows[i];
+					Rows.RemoveAt(i);
+					Rows.Insert(j, grRow);
+				}
+			}
+		}
+
+		private int CompareCells(DataGridViewColumn Column, DataGridViewRow Row1, DataGridViewRow Row2)
+		{
+			DataGridViewSortCompareEventArgs e = new DataGridViewSortCompareEventArgs(Column, Row1.Cells[Column.Index].Value, Row2.Cells[Column.Index].Value, Row1.Index, Row2.Index);
+			OnSortCompare(e);
+			return e.Handled ? e.SortResult : 0;
+		}
+
+		/// <summary>
 		/// Returns the first row whose cell in the named column, as text, equals SearchString
 		/// exactly; null cells are skipped, and null is returned when no row matches.
 		/// </summary>

@@ -1,0 +1,237 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using WavPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The recordings list, the recording's data and bookmarks, queries and the interface file,
+    /// through the Player form on a folder of recordings made here (Recordings beside the exe).
+    /// </summary>
+    public class RecordingsListTests
+    {
+        private static string m_sRec;
+
+        /// <summary>
+        /// Alpha (phone, a bookmark with a comment), Beta (room) with .inf companions, and Gamma
+        /// with none, dated now; no RecordingsList.xml.
+        /// </summary>
+        private static string MakeRecordings()
+        {
+            string sApp = TestApp.Install();
+            m_sRec = Path.Combine(sApp, "Recordings");
+            Directory.CreateDirectory(m_sRec);
+            Wav("Admin-Alpha.wav", 3);
+            Wav("Admin-Beta.wav", 2);
+            Wav("Gamma.wav", 1);
+            Inf("Admin-Alpha", "{FileName Alpha} {Date 12/01/20 22:30:00} {Xfrom Pn} {User Admin} {Tm [00:00:03.00]}", "{Subject Budget talk}{Source John}",
+                "{Bookmark @ [     1] intro}", "<Comment @ [     1]>\r\nfirst words\r\n<End>");
+            Inf("Admin-Beta", "{FileName Beta} {Date 01/15/21 09:00:00} {Xfrom Rm} {User Admin} {Tm [00:00:02.00]}", "{Subject Night call}{Source Alice}", "", "");
+            return sApp;
+        }
+
+        private static void Wav(string Name, int Seconds)
+        {
+            byte[] abData = Enumerable.Repeat((byte)0xFF, 8000 * Seconds).ToArray();
+            using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(m_sRec, Name))))
+            {
+                w.Write("RIFF".ToCharArray()); w.Write(50 + abData.Length); w.Write("WAVEfmt ".ToCharArray());
+                w.Write(18); w.Write((short)7); w.Write((short)1); w.Write(8000); w.Write(8000); w.Write((short)1); w.Write((short)8); w.Write((short)0);
+                w.Write("fact".ToCharArray()); w.Write(4); w.Write(abData.Length);
+                w.Write("data".ToCharArray()); w.Write(abData.Length); w.Write(abData);
+            }
+        }
+
+        private static void Inf(string Name, string Line1, string Line2, string Bookmarks, string Comments)
+        {
+            File.WriteAllText(Path.Combine(m_sRec, Name + ".inf"), Line1 + "\r\n" + Line2 + "\r\n<Begin Bookmarks and Comments>\r\n" +
+                (Bookmarks == "" ? "" : Bookmarks + "\r\n") + "<Begin Comments Body>\r\n" + (Comments == "" ? "" : Comments + "\r\n"));
+        }
+
+        private static string[] Column(Player p, string Name)
+        {
+            return Grid(p).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[Name].Value.ToString()).ToArray();
+        }
+
+        private static DataGridView Grid(Player p)
+        {
+            return TestApp.Field<DataGridView>(p, "PlaylistGrid");
+        }
+
+        private static int Row(Player p, string FileName)
+        {
+            return Array.IndexOf(Column(p, "FileName"), FileName);
+        }
+
+        private static XmlNode Entry(string FileName)
+        {
+            XmlDocument xd = new XmlDocument();
+            xd.Load(Path.Combine(m_sRec, "RecordingsList.xml"));
+            return xd.SelectSingleNode("Recordings/Recording[FileName=\"" + FileName + "\"]");
+        }
+
+        private static string InfText(string Name)
+        {
+            return File.ReadAllText(Path.Combine(m_sRec, Name + ".inf"));
+        }
+
+        [Fact]
+        public void ListLoadsFromTheFolderSortsByDateAndFollowsInfChanges()
+        {
+            MakeRecordings();
+            IniFile.WriteString(AppVars.USERS_FILE, "Admin", "ViewListLIFO", "True");
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                // Newest first as dates, not as text ("01/15/21" would sort last as text).
+                Assert.Equal(new[] { "Gamma.wav", "Admin-Beta.wav", "Admin-Alpha.wav" }, Column(p, "FileName"));
+                Assert.Equal(new[] { "N/A", "Rm", "Pn+" }, Column(p, "Type"));
+                Assert.Equal("3", TestApp.Field<Label>(p, "ListedItemsValue").Text);
+                Assert.Equal("Budget talk", Entry("Admin-Alpha.wav").SelectSingleNode("Subject").InnerText);
+                Assert.Equal("first words\r\n", Entry("Admin-Alpha.wav").SelectSingleNode("Bookmarks/Bookmark/Comment").InnerText);
+
+                // An .inf changed on disk updates its row and entry (the file watcher).
+                File.WriteAllText(Path.Combine(m_sRec, "Admin-Beta.inf"), InfText("Admin-Beta").Replace("Night call", "Day call"));
+                Assert.True(TestApp.Until(() => Column(p, "Subject").Contains("Day call"), 5000));
+                Assert.Equal("Day call", Entry("Admin-Beta.wav").SelectSingleNode("Subject").InnerText);
+
+                // Recover rebuilds the list from the files; a new file is then listed.
+                Wav("Delta.wav", 1);
+                TestApp.Click(p, "RecoverBtn_Click");
+                Assert.NotNull(Entry("Delta.wav"));
+                Assert.Equal("4", TestApp.Field<Label>(p, "ListedItemsValue").Text);
+
+                // Another folder without a list is scanned (as Choose does), and gets no list.
+                string sOther = TestFolders.NewScratch();
+                File.Copy(Path.Combine(m_sRec, "Gamma.wav"), Path.Combine(sOther, "Other.wav"));
+                typeof(Player).GetField("m_sPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(p, sOther);
+                TestApp.Call(p, "LoadFiles", true, false);
+                Assert.Equal(new[] { "Other.wav" }, Column(p, "FileName"));
+                Assert.False(File.Exists(Path.Combine(sOther, "RecordingsList.xml")));
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RenameRemoveAndLocateFromTheList()
+        {
+            MakeRecordings();
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                DataGridView g = Grid(p);
+                // Rename in the cell: the prefix and extension stay, the .inf follows.
+                foreach (string[] asName in new[] { new[] { "Admin-Alpha.wav", "Lunch", "Admin-Lunch" }, new[] { "Gamma.wav", "Solo", "Solo" } })
+                {
+                    int i = Row(p, asName[0]);
+                    TestApp.Call(p, "PlaylistGrid_CellBeginEdit", g, new DataGridViewCellCancelEventArgs(1, i));
+                    g.Rows[i].Cells[1].Value = asName[1];
+                    TestApp.Call(p, "PlaylistGrid_CellEndEdit", g, new DataGridViewCellEventArgs(1, i));
+                    Assert.Equal(asName[2] + ".wav", g.Rows[i].Cells[1].Value);
+                    Assert.True(File.Exists(Path.Combine(m_sRec, asName[2] + ".wav")));
+                    Assert.Null(Entry(asName[0]));
+                    Assert.NotNull(Entry(asName[2] + ".wav"));
+                }
+                Assert.StartsWith("{FileName Lunch}", InfText("Admin-Lunch"));
+                Assert.False(File.Exists(Path.Combine(m_sRec, "Admin-Alpha.inf")));
+
+                // Locate on disk starts Explorer.exe (the stand-in in the app folder).
+                string sLog = Path.Combine(TestFolders.NewScratch(), "Explorer.log");
+                Environment.SetEnvironmentVariable("EXPLORER_LOG", sLog);
+                string sCwd = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = TestFolders.AppFolder;
+                g.ClearSelection();
+                g.Rows[Row(p, "Solo.wav")].Selected = true;
+                TestApp.Click(p, "locateOnDiskToolStripMenuItem_Click");
+                Environment.CurrentDirectory = sCwd;
+                Assert.True(TestApp.Until(() => File.Exists(sLog), 10000));
+                Assert.EndsWith("Solo.wav" + Environment.NewLine, File.ReadAllText(sLog));
+
+                // Remove two after one confirmation: files, .inf and entries go.
+                TestApp.Answer = DialogResult.Yes;
+                g.ClearSelection();
+                g.Rows[Row(p, "Admin-Lunch.wav")].Selected = true;
+                g.Rows[Row(p, "Admin-Beta.wav")].Selected = true;
+                TestApp.Click(p, "removeToolStripMenuItem_Click");
+                Assert.Equal(new[] { "Solo.wav" }, Column(p, "FileName"));
+                Assert.Equal("1", TestApp.Field<Label>(p, "ListedItemsValue").Text);
+                Assert.Equal(new[] { "RecordingsList.xml", "Solo.wav" }, Directory.GetFiles(m_sRec).Select(Path.GetFileName).OrderBy(s => s).ToArray());
+                Assert.Null(Entry("Admin-Beta.wav"));
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RecordingDataAndBookmarksAreKeptInTheInf()
+        {
+            MakeRecordings();
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                DataGridView b = TestApp.Field<DataGridView>(p, "BookmarksGrid");
+                TestApp.Call(p, "PlaylistGrid_CellDoubleClick", Grid(p), new DataGridViewCellEventArgs(1, Row(p, "Admin-Alpha.wav")));
+                Assert.Equal("Alpha", TestApp.Field<TextBox>(p, "FileNameTextBox").Text);
+                Assert.Equal("John", TestApp.Field<TextBox>(p, "SourceTextBox").Text);
+                Assert.Equal("00:00:01|intro|first words\r\n", string.Join("|", b.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
+
+                // Bookmarks while playing: one a second at most.
+                TestApp.Click(p, "BookmarkBtn_Click");
+                TestApp.Call(p, "BookmarkBtn_Click", null, EventArgs.Empty);
+                Assert.Equal(2, b.Rows.Count);
+                b.ClearSelection();
+                b.Rows[1].Selected = true;
+                b.Rows[1].Cells["BookmarkTitle"].Value = "decision";
+                TextBox tbComment = TestApp.Field<TextBox>(p, "BookmarkCommentTextBox");
+                tbComment.Focus();
+                tbComment.Text = "we agree";
+
+                TestApp.Field<TextBox>(p, "FileNameTextBox").Text = "Plan";
+                TestApp.Field<TextBox>(p, "SubjectTextBox").Text = "Plan 2027";
+                TestApp.Field<TextBox>(p, "SourceTextBox").Text = "Jane";
+                TestApp.Call(p, "ApplyChangesBtn_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                TestApp.Pump(300);
+
+                Assert.False(File.Exists(Path.Combine(m_sRec, "Admin-Alpha.inf")));
+                string sInf = InfText("Admin-Plan");
+                Assert.StartsWith("{FileName Plan} {Date 12/01/20 22:30:00}", sInf);
+                Assert.Contains("{Subject Plan 2027}{Source Jane}", sInf);
+                Assert.Contains("] decision}", sInf);
+                Assert.True(sInf.Contains("we agree\r\n<End>"), sInf);
+                int i = Row(p, "Admin-Plan.wav");
+                Assert.Equal("Jane", Grid(p).Rows[i].Cells["Source"].Value);
+                Assert.Equal("Plan 2027", Entry("Admin-Plan.wav").SelectSingleNode("Subject").InnerText);
+                Assert.Equal(2, Entry("Admin-Plan.wav").SelectNodes("Bookmarks/Bookmark").Count);
+
+                // Read back on load; a double-click on a bookmark plays from it.
+                TestApp.Call(p, "LoadRow", Grid(p).Rows[i], true);
+                Assert.Equal("00:00:00|decision|we agree\r\n", string.Join("|", b.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
+                TestApp.Call(p, "BookmarksGrid_CellDoubleClick", b, new DataGridViewCellEventArgs(0, 1));
+                Assert.InRange(TestApp.Field<WavPlayer.WavPlayer>(p, "wpWavPlayer").Position, 1.0, 1.5);
+
+                // Delete one, then clear all (after the confirmation).
+                b.ClearSelection();
+                b.Rows[1].Selected = true;
+                TestApp.Click(p, "BookmarkDeleteBtn_Click");
+                Assert.DoesNotContain("intro", InfText("Admin-Plan"));
+                Assert.Contains("decision", InfText("Admin-Plan"));
+                TestApp.Answer = DialogResult.Yes;
+                TestApp.Click(p, "ClearBookmarksBtn_Click");
+                Assert.DoesNotContain("{Bookmark", InfText("Admin-Plan"));
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
+    }
+}
