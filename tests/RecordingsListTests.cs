@@ -92,7 +92,9 @@ namespace Tests
                 Assert.Equal(new[] { "N/A", "Rm", "Pn+" }, Column(p, "Type"));
                 Assert.Equal("3", TestApp.Field<Label>(p, "ListedItemsValue").Text);
                 Assert.Equal("Budget talk", Entry("Admin-Alpha.wav").SelectSingleNode("Subject").InnerText);
-                Assert.Equal("first words\r\n", Entry("Admin-Alpha.wav").SelectSingleNode("Bookmarks/Bookmark/Comment").InnerText);
+                Assert.Equal("1|intro|first words\r\n", string.Join("|", Entry("Admin-Alpha.wav").SelectSingleNode("Bookmarks/Bookmark").ChildNodes.Cast<XmlNode>().Select(n => n.InnerText)));
+                // Without an .inf: origin U, the user before a '-' (none here), the length read from the audio.
+                Assert.Equal("U|N/A|00:00:01.00|CCITT u-Law", string.Join("|", new[] { "Xfrom", "User", "Tm", "Format" }.Select(n => Entry("Gamma.wav").SelectSingleNode(n).InnerText)));
 
                 // An .inf changed on disk updates its row and entry (the file watcher).
                 File.WriteAllText(Path.Combine(m_sRec, "Admin-Beta.inf"), InfText("Admin-Beta").Replace("Night call", "Day call"));
@@ -227,6 +229,177 @@ namespace Tests
                 TestApp.Answer = DialogResult.Yes;
                 TestApp.Click(p, "ClearBookmarksBtn_Click");
                 Assert.DoesNotContain("{Bookmark", InfText("Admin-Plan"));
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
+
+        private static T Ctl<T>(Player p, string Name) where T : Control
+        {
+            return TestApp.Field<T>(p, Name);
+        }
+
+        [Fact]
+        public void InfIsReadIntoTheBookmarksAndWrittenBackInTheSameForm()
+        {
+            MakeRecordings();
+            string sInf = "{FileName Alpha} {Date 12/01/20 22:30:00} {Xfrom Pn+} {User Admin} {Tm [00:00:03.00]}\r\n{Subject Budget talk}{Source John}\r\n" +
+                "<Begin Bookmarks and Comments>\r\n{Bookmark @ [     1] intro}\r\n{Bookmark @ [  3725]}\r\n<Begin Comments Body>\r\n" +
+                "<Comment @ [  3725]>\r\nline one\r\nline two\r\n<End>\r\n";
+            File.WriteAllText(Path.Combine(m_sRec, "Admin-Alpha.inf"), sInf);
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                TestApp.Call(p, "LoadRow", Grid(p).Rows[Row(p, "Admin-Alpha.wav")], false);
+                DataGridView b = Ctl<DataGridView>(p, "BookmarksGrid");
+                Assert.Equal("00:00:01|intro||01:02:05||line one\r\nline two\r\n", string.Join("|", b.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => c.Value)));
+                Assert.Equal(sInf, InfText("Admin-Alpha"));
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
+
+        [Fact]
+        public void QueriesFilterTheListAndAreSavedLoadedAndDeleted()
+        {
+            string sApp = MakeRecordings();
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                Ctl<CheckBox>(p, "SubjectContainsCheckbox").Checked = true;
+                Ctl<TextBox>(p, "SubjectContainsTextBox").Text = "budget OR (night AND call)";
+                TestApp.Click(p, "ExecuteQueryBtn_Click");
+                Assert.Equal(new[] { "Admin-Alpha.wav", "Admin-Beta.wav" }, Column(p, "FileName").OrderBy(s => s).ToArray());
+                Ctl<CheckBox>(p, "BookmarkContainsCheckbox").Checked = true;
+                Ctl<TextBox>(p, "BookmarkContainsTextBox").Text = "FIRST words";
+                TestApp.Click(p, "ExecuteQueryBtn_Click");
+                Assert.Equal(new[] { "Admin-Alpha.wav" }, Column(p, "FileName"));
+                TestApp.Click(p, "StopQueryBtn_Click");
+                Assert.Equal(3, Column(p, "FileName").Length);
+
+                // Saved under a name with a comment (Queries.ini), loaded back by selecting it.
+                Ctl<TextBox>(p, "SaveQueryTextBox").Text = "Talks";
+                TestApp.Click(p, "SaveQueryBtn_Click");
+                DataGridView q = Ctl<DataGridView>(p, "QueriesGridView");
+                Assert.Equal("Talks", q.Rows[0].Cells["QueryName"].Value);
+                q.Rows[0].Cells["QueryComment"].Value = "budget talks";
+                TestApp.Call(p, "QueriesGridView_CellEndEdit", q, new DataGridViewCellEventArgs(1, 0));
+                string sIni = Path.Combine(sApp, "Data", "Queries.ini");
+                Assert.Equal("budget talks", IniFile.GetString(sIni, "Talks", "Comment"));
+                TestApp.Click(p, "ClearQueryBtn_Click");
+                Assert.False(Ctl<CheckBox>(p, "SubjectContainsCheckbox").Checked);
+                q.ClearSelection();
+                q.Rows[0].Selected = true;
+                TestApp.Pump(100);
+                Assert.True(Ctl<CheckBox>(p, "SubjectContainsCheckbox").Checked);
+                Assert.Equal("budget OR (night AND call)", Ctl<TextBox>(p, "SubjectContainsTextBox").Text);
+
+                TestApp.Answer = DialogResult.Yes;
+                TestApp.Click(p, "DeleteQueryBtn_Click");
+                Assert.Equal(0, q.Rows.Count);
+                Assert.Empty(IniFile.GetAllSections(sIni));
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
+
+        [Fact]
+        public void MatchesQueryByTypeDatesHoursAcrossMidnightLengthsAndToday()
+        {
+            TestApp.Install();
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                Func<DateTime, RecordingFile.RecordingType, double, bool> fMatch = (dt, t, l) => (bool)TestApp.Call(p, "MatchesQuery", new RecordingFile("a.wav", dt, t, "", l, "", ""));
+                DateTime dtDay = new DateTime(2026, 3, 10);
+                Ctl<CheckBox>(p, "TypeCheckbox").Checked = true;
+                Ctl<ComboBox>(p, "TypeComboBox").SelectedItem = "Room";
+                Assert.True(fMatch(dtDay, RecordingFile.RecordingType.Room, 0));
+                Assert.False(fMatch(dtDay, RecordingFile.RecordingType.Phone, 0));
+                Ctl<CheckBox>(p, "TypeCheckbox").Checked = false;
+
+                Ctl<CheckBox>(p, "BetweenDatesCheckbox").Checked = true;
+                Ctl<DateTimePicker>(p, "DatePicker1").Value = dtDay;
+                Ctl<DateTimePicker>(p, "DatePicker2").Value = dtDay.AddDays(2);
+                Assert.True(fMatch(dtDay.AddDays(2).AddHours(23), 0, 0));
+                Assert.False(fMatch(dtDay.AddDays(-1).AddHours(23), 0, 0));
+                Ctl<CheckBox>(p, "BetweenDatesCheckbox").Checked = false;
+
+                Ctl<CheckBox>(p, "BetweenHoursCheckbox").Checked = true;
+                Ctl<DateTimePicker>(p, "TimePicker1").Value = dtDay.AddHours(22);
+                Ctl<DateTimePicker>(p, "TimePicker2").Value = dtDay.AddHours(2);
+                Assert.True(fMatch(dtDay.AddHours(23), 0, 0));
+                Assert.True(fMatch(dtDay.AddHours(1), 0, 0));
+                Assert.False(fMatch(dtDay.AddHours(12), 0, 0));
+                Ctl<DateTimePicker>(p, "TimePicker1").Value = dtDay.AddHours(8);
+                Ctl<DateTimePicker>(p, "TimePicker2").Value = dtDay.AddHours(10);
+                Assert.True(fMatch(dtDay.AddHours(9), 0, 0));
+                Assert.False(fMatch(dtDay.AddHours(11), 0, 0));
+                Ctl<CheckBox>(p, "BetweenHoursCheckbox").Checked = false;
+
+                Ctl<CheckBox>(p, "BetweenLengthCheckbox").Checked = true;
+                Ctl<DateTimePicker>(p, "LengthPicker1").Value = dtDay.AddSeconds(2);
+                Ctl<DateTimePicker>(p, "LengthPicker2").Value = dtDay.AddMinutes(1).AddSeconds(2);
+                Assert.True(fMatch(dtDay, 0, 62));
+                Assert.False(fMatch(dtDay, 0, 63));
+                Assert.False(fMatch(dtDay, 0, 1));
+                Ctl<CheckBox>(p, "BetweenLengthCheckbox").Checked = false;
+
+                Ctl<CheckBox>(p, "QueryTodayCheckbox").Checked = true;
+                Assert.True(fMatch(DateTime.Now, 0, 0));
+                Assert.False(fMatch(DateTime.Now.AddDays(-1), 0, 0));
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CheckStringTakesAndOrAndParentheses()
+        {
+            Assert.True(GeneralFunctions.CheckString("anything", " "));
+            Assert.True(GeneralFunctions.CheckString("Dog and cat", "cat AND dog"));
+            Assert.False(GeneralFunctions.CheckString("Dog and cat", "cat AND bird"));
+            Assert.True(GeneralFunctions.CheckString("Dog and cat", "bird OR CAT"));
+            Assert.True(GeneralFunctions.CheckString("a bird sings", "(cat OR bird) AND sings"));
+            Assert.False(GeneralFunctions.CheckString("a cat sleeps", "(cat OR bird) AND sings"));
+        }
+
+        [Fact]
+        public void InterfaceFileFollowsStartLoadPlayRecordAndClose()
+        {
+            string sApp = MakeRecordings();
+            string sOut = Path.Combine(sApp, "Interface");
+            IniFile.WriteString(AppVars.CONFIG_FILE, "General", "EnableInterfacing", "True");
+            IniFile.WriteString(AppVars.CONFIG_FILE, "General", "InterfacePath", sOut);
+            IniFile.WriteString(AppVars.CONFIG_FILE, "General", "UpdateInterfaceApplicationStarts", "True");
+            Func<string, string> fState = (n) => { XmlDocument xd = new XmlDocument(); xd.Load(Directory.GetFiles(sOut, "*.xml").Single()); return xd.SelectSingleNode("Data/StateDesc").InnerText + "|" + xd.SelectSingleNode("Data/Recording/" + n).InnerText; };
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                // Only the chosen states are written: start, but not idle after it.
+                Assert.Equal("Starting|", fState("FileName"));
+                foreach (string sKey in new[] { "ApplicationIdle", "LoadingFile", "OnPlay", "OnRecord", "ApplicationCloses" })
+                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "UpdateInterface" + sKey, "True");
+                TestApp.Call(p, "LoadRow", Grid(p).Rows[Row(p, "Admin-Beta.wav")], true);
+                Assert.Equal("FileLoaded|Night call", fState("Subject"));
+                TestApp.Click(p, "PlayBtn_Click");
+                Assert.Equal("Playing|Night call", fState("Subject"));
+                TestApp.Call(p, "LoadFile", new object[] { null });
+                Assert.Equal("Idle|", fState("FileName"));
+                TestApp.Click(p, "RecordBtn_Click");
+                Assert.StartsWith("Recording|", fState("FileName"));
+                Assert.EndsWith(".wav", fState("FileName"));
+                TestApp.Click(p, "RecordStopBtn_Click");
+                p.Close();
+                Assert.StartsWith("Closed|", fState("FileName"));
             }
             finally
             {

@@ -316,7 +316,11 @@ namespace WavPlayer
             string[] aQueries = IniFile.GetAllSections(AppVars.QUERIES_FILE);
             for (int i = 0; i < aQueries.Length; i++)
             {
-                QueriesGridView.Rows.Add(aQueries[i], IniFile.GetString(AppVars.QUERIES_FILE, aQueries[i], "Comment"));
+                // The row gets its values before it is added: Mono's grid selects an added row
+                // (SelectionChanged loads that query) before it fills the values passed to Add.
+                DataGridViewRow grQuery = new DataGridViewRow();
+                grQuery.CreateCells(QueriesGridView, aQueries[i], IniFile.GetString(AppVars.QUERIES_FILE, aQueries[i], "Comment"));
+                QueriesGridView.Rows.Add(grQuery);
             }
         }
 
