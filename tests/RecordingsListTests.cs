@@ -18,13 +18,16 @@ namespace Tests
 
         /// <summary>
         /// Alpha (phone, a bookmark with a comment), Beta (room) with .inf companions, and Gamma
-        /// with none, dated now; no RecordingsList.xml.
+        /// with none, dated now; no RecordingsList.xml; in the user's path.
         /// </summary>
         private static string MakeRecordings()
         {
             string sApp = TestApp.Install();
-            m_sRec = Path.Combine(sApp, "Recordings");
+            // The user's path decides the folder before the main data location.
+            m_sRec = Path.Combine(sApp, "My Recs");
             Directory.CreateDirectory(m_sRec);
+            IniFile.WriteString(AppVars.USERS_FILE, "Admin", "UserPath", m_sRec);
+            IniFile.WriteString(AppVars.CONFIG_FILE, "General", "MainDataLocation", TestFolders.NewScratch());
             Wav("Admin-Alpha.wav", 3);
             Wav("Admin-Beta.wav", 2);
             Wav("Gamma.wav", 1);
