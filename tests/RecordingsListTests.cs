@@ -145,6 +145,13 @@ namespace Tests
                     Assert.NotNull(Entry(asName[2] + ".wav"));
                 }
                 Assert.StartsWith("{FileName Lunch}", InfText("Admin-Lunch"));
+                // Escape while editing puts the whole name back.
+                g.CurrentCell = g.Rows[0].Cells[1];
+                string sName = g.CurrentCell.Value.ToString();
+                g.BeginEdit(true);
+                Assert.NotEqual(sName, g.CurrentCell.Value);
+                TestApp.Call(g, "ProcessDialogKey", Keys.Escape);
+                Assert.Equal(sName, g.Rows[0].Cells[1].Value);
                 Assert.False(File.Exists(Path.Combine(m_sRec, "Admin-Alpha.inf")));
 
                 // Locate on disk starts Explorer.exe (the stand-in in the app folder).

@@ -64,6 +64,21 @@ namespace WavPlayerHelpers
 			}
 		}
 
+		/// <summary>
+		/// Mono's grid raises no CellEndEdit when Escape cancels an edit, as the .NET grid does, so
+		/// it is raised here; the handlers then put back what they changed on CellBeginEdit.
+		/// </summary>
+		protected override bool ProcessDialogKey(Keys KeyData)
+		{
+			DataGridViewCell dcEdited = KeyData == Keys.Escape && IsCurrentCellInEditMode ? CurrentCell : null;
+			bool bResult = base.ProcessDialogKey(KeyData);
+			if (dcEdited != null && !IsCurrentCellInEditMode)
+			{
+				OnCellEndEdit(new DataGridViewCellEventArgs(dcEdited.ColumnIndex, dcEdited.RowIndex));
+			}
+			return bResult;
+		}
+
 		private int CompareCells(DataGridViewColumn Column, DataGridViewRow Row1, DataGridViewRow Row2)
 		{
 			DataGridViewSortCompareEventArgs e = new DataGridViewSortCompareEventArgs(Column, Row1.Cells[Column.Index].Value, Row2.Cells[Column.Index].Value, Row1.Index, Row2.Index);
