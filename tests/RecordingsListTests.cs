@@ -120,7 +120,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
 
@@ -179,7 +179,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
 
@@ -242,7 +242,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
 
@@ -269,7 +269,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
 
@@ -315,7 +315,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
 
@@ -328,6 +328,7 @@ namespace Tests
             {
                 Func<DateTime, RecordingFile.RecordingType, double, bool> fMatch = (dt, t, l) => (bool)TestApp.Call(p, "MatchesQuery", new RecordingFile("a.wav", dt, t, "", l, "", ""));
                 DateTime dtDay = new DateTime(2026, 3, 10);
+                TestApp.Click(p, "ClearQueryBtn_Click");
                 Ctl<CheckBox>(p, "TypeCheckbox").Checked = true;
                 Ctl<ComboBox>(p, "TypeComboBox").SelectedItem = "Room";
                 Assert.True(fMatch(dtDay, RecordingFile.RecordingType.Room, 0));
@@ -367,7 +368,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
 
@@ -413,7 +414,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
     }

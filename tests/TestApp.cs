@@ -68,6 +68,19 @@ namespace Tests
             return p;
         }
 
+        /// <summary>
+        /// Closes the form as the user would; its recorder's button polling, which outlives a
+        /// closed form, is stopped so that it takes no button words from later tests.
+        /// </summary>
+        public static void Close(Player p)
+        {
+            p.Close();
+            System.Windows.Forms.Timer t = Field<System.Windows.Forms.Timer>(Field<USBRecorder.USBRecorder>(p, "urUSBRecorder"), "m_tPollingTimer");
+            if (t != null)
+                t.Enabled = false;
+            p.Dispose();
+        }
+
         public static void WatchMessageBoxes()
         {
             if (m_tBoxWatch != null)
