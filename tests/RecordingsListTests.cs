@@ -87,6 +87,9 @@ namespace Tests
         {
             MakeRecordings();
             IniFile.WriteString(AppVars.USERS_FILE, "Admin", "ViewListLIFO", "True");
+            // A user whose culture writes dates day first still gets the list's MM/dd/yy dates.
+            System.Globalization.CultureInfo ciUser = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
             Player p = TestApp.StartPlayer();
             try
             {
@@ -120,6 +123,7 @@ namespace Tests
             }
             finally
             {
+                System.Threading.Thread.CurrentThread.CurrentCulture = ciUser;
                 TestApp.Close(p);
             }
         }

@@ -635,7 +635,8 @@ namespace WavPlayer
                         try
                         {
                             string sDate = RecordsList[a].SelectSingleNode("Date").InnerText;
-                            dtDate = DateTime.Parse(sDate);
+                            // The list's dates are written as MM/dd/yy, whatever the user's culture.
+                            dtDate = DateTime.Parse(sDate, System.Globalization.CultureInfo.InvariantCulture);
                         }
                         catch (Exception ex)
                         { }

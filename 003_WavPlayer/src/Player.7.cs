@@ -308,7 +308,7 @@ namespace WavPlayer
                 DateTime dt = DateTime.Now;
                 try
                 {
-                    dt = DateTime.Parse(sDate);
+                    dt = DateTime.Parse(sDate, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch(Exception e)
                 {

@@ -477,9 +477,10 @@ namespace WavPlayer
 				try
 				{
 					// Dates are compared as DateTime so sorting is chronological rather than by
-					// text. If either value fails to parse, the two rows count as equal.
-					e.SortResult = DateTime.Compare(DateTime.Parse(e.CellValue1.ToString()), 
-											DateTime.Parse(e.CellValue2.ToString()));
+					// text. If either value fails to parse, the two rows count as equal. Text
+					// dates are MM/dd/yy as the list writes them; a scanned file's is a DateTime.
+					e.SortResult = DateTime.Compare(Convert.ToDateTime(e.CellValue1, System.Globalization.CultureInfo.InvariantCulture), 
+											Convert.ToDateTime(e.CellValue2, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				catch (Exception)
 				{
