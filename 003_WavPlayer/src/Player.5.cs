@@ -172,7 +172,8 @@ namespace WavPlayer
             else
             {
                 // Build some stuff that we wouldn't need if we were working from the list view
-                // The name part follows the user prefix's '-', as LoadRow shows it; without one it is the whole name.
+                // The name part follows the user prefix's '-', as LoadRow shows it; without a
+                // prefix it is the whole name.
                 string[] asName = (new FileInfo(AudioFile)).Name.Split('.')[0].Split('-');
                 sINF = sINF + "{FileName " + asName[asName.Length > 1 ? 1 : 0] + "} ";
 
