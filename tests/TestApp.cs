@@ -16,6 +16,8 @@ namespace Tests
     static class TestApp
     {
         public static readonly List<string> MessageBoxes = new List<string>();
+        /// <summary>What the watch answers a message box with (Yes for a confirmation).</summary>
+        public static DialogResult Answer = DialogResult.Cancel;
         private static System.Windows.Forms.Timer m_tBoxWatch;
 
         public static string Install()
@@ -43,6 +45,7 @@ namespace Tests
             AppVars.Role = "";
             AppVars.LoggedIn = false;
             MessageBoxes.Clear();
+            Answer = DialogResult.Cancel;
             return sApp;
         }
 
@@ -65,6 +68,19 @@ namespace Tests
             return p;
         }
 
+        /// <summary>
+        /// Closes the form as the user would; its recorder's button polling, which outlives a
+        /// closed form, is stopped so that it takes no button words from later tests.
+        /// </summary>
+        public static void Close(Player p)
+        {
+            p.Close();
+            System.Windows.Forms.Timer t = Field<System.Windows.Forms.Timer>(Field<USBRecorder.USBRecorder>(p, "urUSBRecorder"), "m_tPollingTimer");
+            if (t != null)
+                t.Enabled = false;
+            p.Dispose();
+        }
+
         public static void WatchMessageBoxes()
         {
             if (m_tBoxWatch != null)
@@ -79,7 +95,7 @@ namespace Tests
                     {
                         FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                         MessageBoxes.Add(f.Text + ": " + (fi != null ? fi.GetValue(f) : ""));
-                        f.DialogResult = DialogResult.Cancel;
+                        f.DialogResult = Answer;
                         f.Close();
                     }
                 }

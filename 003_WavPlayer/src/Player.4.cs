@@ -566,8 +566,9 @@ namespace WavPlayer
                 m_sInitalPath = m_sPath;
             }
 
-            // The watcher reports changes to .inf files in the folder now shown.
-            fswListWatcher = new FileSystemWatcher(m_sPath, "*.inf");
+            // The watcher reports changes to .inf files in the folder now shown. It is given the
+            // full path, as the runtime maps the "\\" of m_sPath only there.
+            fswListWatcher = new FileSystemWatcher(new DirectoryInfo(m_sPath).FullName, "*.inf");
             fswListWatcher.Changed += new FileSystemEventHandler(fswListWatcher_Changed);
             fswListWatcher.EnableRaisingEvents = true;
 
@@ -591,10 +592,11 @@ namespace WavPlayer
                 }
 
                 bool xmlOk = false;
+                int iRetries = 0;
                 // XML errors rebuild the catalogue from the folder. Other errors, such as a locked
-                // file, are retried every 100 ms while the UI keeps pumping messages. This loop
-                // only ends once the load succeeds.
-                while (!xmlOk)
+                // file, are retried every 100 ms while the UI keeps pumping messages, at most 10
+                // times; then the list stays empty.
+                while (!xmlOk && iRetries++ < 10)
                 {
                     try
                     {
@@ -633,7 +635,8 @@ namespace WavPlayer
                         try
                         {
                             string sDate = RecordsList[a].SelectSingleNode("Date").InnerText;
-                            dtDate = DateTime.Parse(sDate);
+                            // The list's dates are written as MM/dd/yy, whatever the user's culture.
+                            dtDate = DateTime.Parse(sDate, System.Globalization.CultureInfo.InvariantCulture);
                         }
                         catch (Exception ex)
                         { }
@@ -775,7 +778,8 @@ namespace WavPlayer
             if (bFileDeleted)
             {
                 bool xmlOk = false;
-                while (!xmlOk)
+                int iRetries = 0;
+                while (!xmlOk && iRetries++ < 10)
                 {
                     try
                     {

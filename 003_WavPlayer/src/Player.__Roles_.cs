@@ -316,7 +316,11 @@ namespace WavPlayer
             string[] aQueries = IniFile.GetAllSections(AppVars.QUERIES_FILE);
             for (int i = 0; i < aQueries.Length; i++)
             {
-                QueriesGridView.Rows.Add(aQueries[i], IniFile.GetString(AppVars.QUERIES_FILE, aQueries[i], "Comment"));
+                // The row gets its values before it is added: Mono's grid selects an added row
+                // (SelectionChanged loads that query) before it fills the values passed to Add.
+                DataGridViewRow grQuery = new DataGridViewRow();
+                grQuery.CreateCells(QueriesGridView, aQueries[i], IniFile.GetString(AppVars.QUERIES_FILE, aQueries[i], "Comment"));
+                QueriesGridView.Rows.Add(grQuery);
             }
         }
 
@@ -702,10 +706,10 @@ namespace WavPlayer
                     PlaylistGrid.FindRow(new FileInfo(FileName).Name, "FileName").Cells["Format"].Value = GetFormatShortName(sFormatOut);
                     PlaylistGrid.FindRow(new FileInfo(FileName).Name, "FileName").Cells["FileName"].Value = sFileName.Substring(sFileName.LastIndexOf('\\') + 1);
 
-                    // RecordingsList.Xml is taken to sit in the same folder as the file. XML nodes
+                    // RecordingsList.xml is taken to sit in the same folder as the file. XML nodes
                     // are matched on the old FileName text.
-                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.Xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/Format", sFormatOut);
-                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.Xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/FileName", sFileName.Substring(sFileName.LastIndexOf('\\') + 1));
+                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/Format", sFormatOut);
+                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/FileName", sFileName.Substring(sFileName.LastIndexOf('\\') + 1));
                     return true;
                 }
                 catch (Exception ex)
