@@ -48,6 +48,8 @@ namespace Updater
                     // path before the new one takes its place.
                     System.IO.File.Move(newPath, m_sTargetPath + "\\BeforeUpdate\\" + Path.Replace(m_sUpdatedFilesPath, "") + "\\" + fi.Name);
                 }
+                // A folder new with this update is created before its first file moves in.
+                System.IO.Directory.CreateDirectory(m_sTargetPath + "\\" + Path.Replace(m_sUpdatedFilesPath, ""));
 
                 System.IO.File.Move(fi.FullName, newPath);
 

@@ -67,7 +67,8 @@ namespace WavPlayer
 
         private void CheckForUpdatesEveryXDaysTextbox_ValueChanged(object sender, EventArgs e)
         {
-            IniFile.WriteString(AppVars.CONFIG_FILE, "AutoUpdate", "CheckForUpdatesEveryXDays", CheckForUpdatesEveryXDaysTextbox.Text);
+            // Value, since the box shows the new number in Text only after this event.
+            IniFile.WriteString(AppVars.CONFIG_FILE, "AutoUpdate", "CheckForUpdatesEveryXDays", CheckForUpdatesEveryXDaysTextbox.Value.ToString());
         }
 
         private void CheckForUpdatesNowBtn_Click(object sender, EventArgs e)

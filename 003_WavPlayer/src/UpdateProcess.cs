@@ -65,9 +65,12 @@ namespace WavPlayer
                 {
                     if (!m_bCanceled)
                     {
-                        Process.Start(AppVars.STARTUP_PATH + "\\Updater.exe", Process.GetCurrentProcess().ProcessName + " " +
+                        Process.Start(Path.Combine(AppVars.STARTUP_PATH, "Updater.exe"), Process.GetCurrentProcess().ProcessName + " " +
                             new FileInfo(Application.ExecutablePath).Name);
                         Application.Exit();
+                        // Under Mono, Application.Exit from inside these modal dialogs ends only the
+                        // innermost message loop, so the process is ended here for the Updater.
+                        Environment.Exit(0);
                     }
                 }
                 catch (Exception)
