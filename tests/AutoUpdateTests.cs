@@ -184,7 +184,12 @@ namespace Tests
                 try
                 {
                     using (Process pPlayer = Process.Start(psi))
-                        Assert.True(pPlayer.WaitForExit(90000), "the player did not exit for the update");
+                    {
+                        bool bExited = pPlayer.WaitForExit(90000);
+                        if (!bExited)
+                            pPlayer.Kill();
+                        Assert.True(bExited, "the player did not exit for the update");
+                    }
                     Assert.True(TestApp.Until(() => (pRestarted = FindPlayer(sApp, "-afterupdate")) != null, 60000), "the player was not restarted");
                     TestApp.Pump(8000);
                     Assert.Equal(1, oServer.Count("GetFilesList(Proj)"));
