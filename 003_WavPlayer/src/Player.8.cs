@@ -618,7 +618,9 @@ namespace WavPlayer {
         }
 
         private void CreateAccountLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
-            System.Diagnostics.Process.Start(IniFile.GetString(AppVars.CONFIG_FILE, "General", "ProfileUpdateSite") + "/USBRecorderWebSite/CreateAccount.aspx");
+            string sURL = IniFile.GetString(AppVars.CONFIG_FILE, "General", "ProfileUpdateSite") + "/USBRecorderWebSite/CreateAccount.aspx";
+            // Mono's shell execute on Linux gives up after finding xdg-open, so the URL goes to xdg-open there.
+            System.Diagnostics.Process.Start(Environment.OSVersion.Platform == PlatformID.Unix ? "xdg-open" : sURL, Environment.OSVersion.Platform == PlatformID.Unix ? sURL : "");
         }
 
     }

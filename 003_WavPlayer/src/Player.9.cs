@@ -345,7 +345,9 @@ namespace WavPlayer
 
 		private void EnterpriseCreateAccountLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			Process.Start(IniFile.GetString(AppVars.CONFIG_FILE, "General", "EnterpriseServerURL") + "/USBRecorderWebSite/CreateAccount.aspx");
+			string		sURL = IniFile.GetString(AppVars.CONFIG_FILE, "General", "EnterpriseServerURL") + "/USBRecorderWebSite/CreateAccount.aspx";
+			// Mono's shell execute on Linux gives up after finding xdg-open, so the URL goes to xdg-open there.
+			Process.Start(Environment.OSVersion.Platform == PlatformID.Unix ? "xdg-open" : sURL, Environment.OSVersion.Platform == PlatformID.Unix ? sURL : "");
 		}
 		
 		private void EnterpriseReport_Thread(object Parameters)
