@@ -129,6 +129,7 @@ namespace Tests
                 SetConfig("EnterpriseServerPassword", Encrypted("secret"));
                 Player p = TestApp.StartPlayer();
                 string sHostId = TestApp.Field<TextBox>(p, "HostIDTextBox").Text;
+                Assert.Matches("^[0-9A-F]{16}$", sHostId);
                 try
                 {
                     foreach (string sRecord in new[] { "RecordBtn_Click", "RecordRoomBtn_Click" })
