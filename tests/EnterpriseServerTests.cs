@@ -73,11 +73,16 @@ namespace Tests
             return TestApp.Field<TextBox>(p, "LogTextBox").Text;
         }
 
+        /// <summary>
+        /// Closes the form as the user does. The box's polling timer would outlive it in this test
+        /// process (the program's own process ends there), so it is stopped.
+        /// </summary>
         static void Close(Player p)
         {
             p.Close();
             TestApp.Pump(300);
             p.Dispose();
+            TestApp.Field<System.Windows.Forms.Timer>(TestApp.Field<USBRecorder.USBRecorder>(p, "urUSBRecorder"), "m_tPollingTimer").Enabled = false;
         }
 
         [Fact]
@@ -129,9 +134,9 @@ namespace Tests
                 SetConfig("EnterpriseServerPassword", Encrypted("secret"));
                 Player p = TestApp.StartPlayer();
                 string sHostId = TestApp.Field<TextBox>(p, "HostIDTextBox").Text;
-                Assert.Matches("^[0-9A-F]{16}$", sHostId);
                 try
                 {
+                    Assert.Matches("^[0-9A-F]{16}$", sHostId);
                     foreach (string sRecord in new[] { "RecordBtn_Click", "RecordRoomBtn_Click" })
                     {
                         TestApp.Click(p, sRecord);

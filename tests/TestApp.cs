@@ -58,6 +58,9 @@ namespace Tests
         /// <summary>Creates and shows the Player form and lets its start run.</summary>
         public static Player StartPlayer()
         {
+            // The test host's own folder is not the app folder, so Mono would bind the player to the
+            // framework's System.Management (no WMI) instead of the app's stand-in beside the tests.
+            Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(TestApp).Assembly.Location), "System.Management.dll"));
             WatchMessageBoxes();
             Player p = new Player();
             p.Show();
