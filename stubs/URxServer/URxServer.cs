@@ -78,11 +78,11 @@ namespace URxServer
                 catch (Exception ex)
                 {
                     Reply(Context, 500, "text/xml; charset=utf-8", Envelope("<soap:Fault><faultcode>soap:Server</faultcode><faultstring>"
-                        + SecurityElement(ex.Message) + "</faultstring></soap:Fault>"));
+                        + Escape(ex.Message) + "</faultstring></soap:Fault>"));
                     return;
                 }
                 string sResponse = sResult == null ? "<" + xeCall.LocalName + "Response xmlns=\"" + SERVICE_NS + "\" />"
-                    : "<" + xeCall.LocalName + "Response xmlns=\"" + SERVICE_NS + "\"><" + xeCall.LocalName + "Result>" + SecurityElement(sResult)
+                    : "<" + xeCall.LocalName + "Response xmlns=\"" + SERVICE_NS + "\"><" + xeCall.LocalName + "Result>" + Escape(sResult)
                     + "</" + xeCall.LocalName + "Result></" + xeCall.LocalName + "Response>";
                 Reply(Context, 200, "text/xml; charset=utf-8", Envelope(sResponse));
             }
@@ -186,7 +186,7 @@ namespace URxServer
             return Path.GetFileName(Name.Replace('\\', '/'));
         }
 
-        private static string SecurityElement(string Text)
+        private static string Escape(string Text)
         {
             return System.Security.SecurityElement.Escape(Text);
         }
