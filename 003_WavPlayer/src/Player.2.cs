@@ -346,8 +346,10 @@ namespace WavPlayer
 
         private void MinimizeApplication()
         {
-            this.WindowState = FormWindowState.Minimized;
+            // ShowInTaskbar first: Mono recreates the window for it, and waits forever for a
+            // minimized one to be mapped.
             this.ShowInTaskbar = false;
+            this.WindowState = FormWindowState.Minimized;
             // An empty balloon text suppresses the tray balloon.
             if (IniFile.GetString(AppVars.STRINGS_FILE, "TrayIcon", "MinimizedText") != "")
             {

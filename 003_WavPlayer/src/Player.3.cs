@@ -468,7 +468,16 @@ namespace WavPlayer {
                 this.BeginInvoke(new StopPlayDelegate(StopPlay));
         }       
 
+        /// <summary>
+        /// Mono raises Load again each time the window is made anew (ShowInTaskbar changes),
+        /// which would start the program and its login over.
+        /// </summary>
+        bool m_bLoaded = false;
+
         private void Player_Load(object sender, EventArgs e) {
+            if (m_bLoaded)
+                return;
+            m_bLoaded = true;
             AutoUpdate.OnCheckFinished += new AutoUpdate.CheckFinished(AutoUpdate_OnCheckFinished);
             // Passing false makes this the silent startup check. AutoUpdate_OnCheckFinished
             // returns early while the wait form is hidden.

@@ -569,12 +569,12 @@ namespace WavPlayer
 							if (chk.Tag.ToString() == "DontUpdateList")
 							{
 								// DontUpdateList only makes sense together with HideFiles, so it
-								// is forced off and locked when HideFiles is not set. Note that
-								// this reads and writes the current user's settings, not the
-								// selected user's.
-								if (IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "HideFiles") != "True")
+								// is forced off and locked when HideFiles is not set, for the
+								// selected user (none selected: nothing is written).
+								if (IniFile.GetString(AppVars.USERS_FILE, sUser, "HideFiles") != "True")
 								{
-									IniFile.WriteString(AppVars.USERS_FILE, AppVars.User, "DontUpdateList", "False");
+									if (sUser != "")
+										IniFile.WriteString(AppVars.USERS_FILE, sUser, "DontUpdateList", "False");
 									chk.Enabled = false;
 								}
 							}

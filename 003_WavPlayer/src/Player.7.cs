@@ -475,6 +475,9 @@ namespace WavPlayer
         #region Métodos de control de la app
         void Player_Shown(object sender, System.EventArgs e)
         {
+            // Mono raises Shown even after a cancelled login has closed the form.
+            if (!IsHandleCreated)
+                return;
             InitApplicationPartTwo();
         }
         void SetStatusText()

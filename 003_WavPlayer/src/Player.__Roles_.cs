@@ -213,8 +213,8 @@ namespace WavPlayer
             {
                 cControl.Controls[i].Enabled = true; //make control enabled, otherwise no click event will be raised
 
-                //remove any click handler attached to the control
-                FieldInfo f1 = typeof(Control).GetField("EventClick", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+                //remove any click handler attached to the control (the key is "ClickEvent" in Mono's Control)
+                FieldInfo f1 = typeof(Control).GetField("EventClick", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic) ?? typeof(Control).GetField("ClickEvent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
                 object obj = f1.GetValue(cControl.Controls[i]);
                 PropertyInfo pi = cControl.Controls[i].GetType().GetProperty("Events", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 System.ComponentModel.EventHandlerList list = (System.ComponentModel.EventHandlerList)pi.GetValue(cControl.Controls[i], null);
