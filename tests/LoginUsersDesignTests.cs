@@ -16,6 +16,19 @@ namespace Tests
     /// </summary>
     public class LoginUsersDesignTests
     {
+        /// <summary>
+        /// Mono still sends paint and mouse messages to a Player whose window a test's login or
+        /// tray step made anew before disposing it; unhandled, they end the whole test run.
+        /// </summary>
+        static LoginUsersDesignTests()
+        {
+            Application.ThreadException += (s, e) =>
+            {
+                if (!(e.Exception is ObjectDisposedException))
+                    throw e.Exception;
+            };
+        }
+
         /// <summary>Answers each Login dialog that opens with the next (user, password); a null user cancels.</summary>
         private static System.Windows.Forms.Timer AnswerLogins(params string[] UserThenPassword)
         {
@@ -222,6 +235,9 @@ namespace Tests
                 Assert.Equal("127.0.0.1", Ini(AppVars.USERS_FILE, "Bob", "FTPServer"));
                 Assert.Equal("True", Ini(AppVars.USERS_FILE, "Bob", "AutoPhoneRecording"));
                 Assert.Equal("", Ini(AppVars.USERS_FILE, "Admin", "FTPServer"));
+                Assert.Equal("Bob", Ini(AppVars.VARS_FILE, "General", "UserBeforeLogin"));
+                // Choosing no user keeps it (the grid is cleared on each reload).
+                g.ClearSelection();
                 Assert.Equal("Bob", Ini(AppVars.VARS_FILE, "General", "UserBeforeLogin"));
 
                 // Admin is kept; Bob goes once confirmed.

@@ -227,10 +227,10 @@ namespace WavPlayer
             // properties themselves are read-only in the grid, and no value is written here.
             if (e.ChangedItem.Label.IndexOf("Image") > -1)
             {
-                if (!System.IO.Directory.Exists(AppVars.STARTUP_PATH + "\\" + AppVars.IMAGES_FOLDER))
-                    System.IO.Directory.CreateDirectory(AppVars.STARTUP_PATH + "\\" + AppVars.IMAGES_FOLDER);
-                if (!System.IO.Directory.Exists(AppVars.STARTUP_PATH + "\\" + AppVars.BACKUPIMAGES_FOLDER))
-                    System.IO.Directory.CreateDirectory(AppVars.STARTUP_PATH + "\\" + AppVars.BACKUPIMAGES_FOLDER);
+                if (!System.IO.Directory.Exists(AppVars.IMAGES_FOLDER))
+                    System.IO.Directory.CreateDirectory(AppVars.IMAGES_FOLDER);
+                if (!System.IO.Directory.Exists(AppVars.BACKUPIMAGES_FOLDER))
+                    System.IO.Directory.CreateDirectory(AppVars.BACKUPIMAGES_FOLDER);
             }
             
             if (e.ChangedItem.Label == "RightToLeft")

@@ -544,7 +544,10 @@ namespace WavPlayer
 				sUser = UsersGrid.SelectedRows[0].Cells["UserId"].Value.ToString();
 			else
 			{
+				// Detached as below: the handler would check the box again and store no user.
+				UseUserBeforeLogin.CheckedChanged -=new EventHandler(UseUserBeforeLogin_CheckedChanged);
 				UseUserBeforeLogin.Checked = false;
+				UseUserBeforeLogin.CheckedChanged +=new EventHandler(UseUserBeforeLogin_CheckedChanged);
 				UseUserBeforeLogin.Enabled = false;
 			}
 			//clear menu controls
