@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using WavPlayer;
 using Xunit;
@@ -14,19 +15,26 @@ namespace Tests
     /// Login and users, the admin settings, role privileges and design mode, through the Player
     /// and DesignMode forms as the program builds them (under Xvfb).
     /// </summary>
-    public class LoginUsersDesignTests
+    public class LoginUsersDesignTests : IDisposable
     {
         /// <summary>
         /// Mono still sends paint and mouse messages to a Player whose window a test's login or
         /// tray step made anew before disposing it; unhandled, they end the whole test run.
         /// </summary>
-        static LoginUsersDesignTests()
+        private readonly ThreadExceptionEventHandler m_tehDisposed = (s, e) =>
         {
-            Application.ThreadException += (s, e) =>
-            {
-                if (!(e.Exception is ObjectDisposedException))
-                    throw e.Exception;
-            };
+            if (!(e.Exception is ObjectDisposedException))
+                throw e.Exception;
+        };
+
+        public LoginUsersDesignTests()
+        {
+            Application.ThreadException += m_tehDisposed;
+        }
+
+        public void Dispose()
+        {
+            Application.ThreadException -= m_tehDisposed;
         }
 
         /// <summary>Answers each Login dialog that opens with the next (user, password); a null user cancels.</summary>
@@ -54,6 +62,18 @@ namespace Tests
             };
             t.Start();
             return t;
+        }
+
+        /// <summary>
+        /// Disposes the Player and stops its recorder's polling, which a disposed form would
+        /// otherwise go on receiving button clicks from.
+        /// </summary>
+        private static void Shut(Player p)
+        {
+            USBRecorder.USBRecorder ur = TestApp.Field<USBRecorder.USBRecorder>(p, "urUSBRecorder");
+            if (ur != null && TestApp.Field<System.Windows.Forms.Timer>(ur, "m_tPollingTimer") != null)
+                TestApp.Field<System.Windows.Forms.Timer>(ur, "m_tPollingTimer").Stop();
+            p.Dispose();
         }
 
         private static string Ini(string File, string Section, string Key)
@@ -89,7 +109,7 @@ namespace Tests
             finally
             {
                 t.Dispose();
-                p.Dispose();
+                Shut(p);
             }
         }
 
@@ -109,7 +129,7 @@ namespace Tests
             finally
             {
                 t.Dispose();
-                p.Dispose();
+                Shut(p);
             }
         }
 
@@ -132,7 +152,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                Shut(p);
             }
             // An unknown last user falls back to Admin, who sees everything.
             IniFile.WriteString(AppVars.VARS_FILE, "Login", "UserName", "Gone");
@@ -145,7 +165,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                Shut(p);
             }
         }
 
@@ -186,7 +206,7 @@ namespace Tests
             {
                 if (t != null)
                     t.Dispose();
-                p.Dispose();
+                Shut(p);
             }
         }
 
@@ -252,7 +272,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                Shut(p);
             }
         }
 
@@ -281,7 +301,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                Shut(p);
             }
         }
 
@@ -341,7 +361,7 @@ namespace Tests
             finally
             {
                 Trace.Listeners.Remove(tl);
-                p.Dispose();
+                Shut(p);
             }
             p = TestApp.StartPlayer();
             try
@@ -354,7 +374,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                Shut(p);
             }
         }
     }
