@@ -65,7 +65,9 @@ namespace Tests
             // framework's System.Management (no WMI) instead of the app's stand-in beside the tests.
             Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(TestApp).Assembly.Location), "System.Management.dll"));
             WatchMessageBoxes();
+            StopStrays();
             Player p = new Player();
+            m_lStarted.Add(p);
             p.Show();
             Pump(1500);
             return p;
@@ -82,6 +84,24 @@ namespace Tests
             if (t != null)
                 t.Enabled = false;
             p.Dispose();
+        }
+
+        private static readonly List<Player> m_lStarted = new List<Player>();
+
+        /// <summary>
+        /// Stops the button polling of every Player an earlier test started, which outlives its
+        /// form, so that none of them takes the box's button words from a later test.
+        /// </summary>
+        public static void StopStrays()
+        {
+            foreach (Player p in m_lStarted)
+            {
+                USBRecorder.USBRecorder ur = Field<USBRecorder.USBRecorder>(p, "urUSBRecorder");
+                System.Windows.Forms.Timer t = ur != null ? Field<System.Windows.Forms.Timer>(ur, "m_tPollingTimer") : null;
+                if (t != null)
+                    t.Enabled = false;
+            }
+            m_lStarted.Clear();
         }
 
         public static void WatchMessageBoxes()

@@ -12,6 +12,7 @@ namespace Tests
     {
         private static USBRecorder.USBRecorder NewRecorder()
         {
+            TestApp.StopStrays();
             USBRecorder.USBRecorder ur = new USBRecorder.USBRecorder();
             ur.InitDevice(ur.GetDevices()[0].USBAddress);
             Assert.True(ur.DeviceInitialized);
