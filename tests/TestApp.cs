@@ -23,8 +23,8 @@ namespace Tests
         public static string Install()
         {
             string sApp = TestFolders.NewScratch();
-            CopyFolder(Path.Combine(TestFolders.AppFolder, "Data"), Path.Combine(sApp, "Data"));
-            CopyFolder(Path.Combine(TestFolders.AppFolder, "Images"), Path.Combine(sApp, "Images"));
+            CopyFolder(Path.Combine(TestFolders.AppFolder, "..", "003_WavPlayer", "Data"), Path.Combine(sApp, "Data"));
+            CopyFolder(Path.Combine(TestFolders.AppFolder, "..", "003_WavPlayer", "Images"), Path.Combine(sApp, "Images"));
             AppVars.STARTUP_PATH = sApp;
             AppVars.IMAGES_FOLDER = sApp + @"\Images";
             AppVars.BACKUPIMAGES_FOLDER = sApp + @"\Images\Backup";
