@@ -16,6 +16,8 @@ namespace Tests
     static class TestApp
     {
         public static readonly List<string> MessageBoxes = new List<string>();
+        /// <summary>The button the watch answers a message box with.</summary>
+        public static DialogResult BoxAnswer = DialogResult.Cancel;
         private static System.Windows.Forms.Timer m_tBoxWatch;
 
         public static string Install()
@@ -43,6 +45,7 @@ namespace Tests
             AppVars.Role = "";
             AppVars.LoggedIn = false;
             MessageBoxes.Clear();
+            BoxAnswer = DialogResult.Cancel;
             return sApp;
         }
 
@@ -79,7 +82,7 @@ namespace Tests
                     {
                         FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                         MessageBoxes.Add(f.Text + ": " + (fi != null ? fi.GetValue(f) : ""));
-                        f.DialogResult = DialogResult.Cancel;
+                        f.DialogResult = BoxAnswer;
                         f.Close();
                     }
                 }

@@ -468,8 +468,8 @@ namespace WavPlayer {
                     // first for that reason.
                     PlaylistGrid.FindRow(new FileInfo(FileName).Name, "FileName").Cells["Format"].Value = GetFormatShortName(newFormat);
                     PlaylistGrid.FindRow(new FileInfo(FileName).Name, "FileName").Cells["FileName"].Value = sFileName.Substring(sFileName.LastIndexOf('\\') + 1);
-                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.Xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/Format", newFormat);
-                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.Xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/FileName", sFileName.Substring(sFileName.LastIndexOf('\\') + 1));
+                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/Format", newFormat);
+                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/FileName", sFileName.Substring(sFileName.LastIndexOf('\\') + 1));
                     return true;
                 }
             } catch (Exception ex) {

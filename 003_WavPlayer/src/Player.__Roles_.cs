@@ -702,10 +702,10 @@ namespace WavPlayer
                     PlaylistGrid.FindRow(new FileInfo(FileName).Name, "FileName").Cells["Format"].Value = GetFormatShortName(sFormatOut);
                     PlaylistGrid.FindRow(new FileInfo(FileName).Name, "FileName").Cells["FileName"].Value = sFileName.Substring(sFileName.LastIndexOf('\\') + 1);
 
-                    // RecordingsList.Xml is taken to sit in the same folder as the file. XML nodes
+                    // RecordingsList.xml is taken to sit in the same folder as the file. XML nodes
                     // are matched on the old FileName text.
-                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.Xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/Format", sFormatOut);
-                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.Xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/FileName", sFileName.Substring(sFileName.LastIndexOf('\\') + 1));
+                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/Format", sFormatOut);
+                    SetXMLNodeValue(FileName.Replace(new FileInfo(FileName).Name, "RecordingsList.xml"), "Recordings/Recording[FileName=\"" + new FileInfo(FileName).Name + "\"]/FileName", sFileName.Substring(sFileName.LastIndexOf('\\') + 1));
                     return true;
                 }
                 catch (Exception ex)
