@@ -113,5 +113,123 @@ namespace Tests
                 p.Dispose();
             }
         }
+
+        [Fact]
+        public void TrimStartAndEndCutAtThePlayPositionPatchTheHeaderAndMoveTheBookmarks()
+        {
+            TestApp.Install();
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                string sFile = MakeRecording(p, "t.wav", 10, 2, 6, 9);
+                TestApp.Call(p, "LoadRow", Select(p, "t.wav"), true);
+                TestApp.Field<global::WavPlayer.WavPlayer>(p, "wpWavPlayer").Position = 4;
+                TestApp.Click(p, "trimStartToolStripMenuItem_Click");
+                AssertUlaw(sFile, 6 * 8000);
+                string sInf = File.ReadAllText(sFile.Replace(".wav", ".inf"));
+                Assert.DoesNotContain("B2", sInf);
+                Assert.Contains("[     2] B6}", sInf);
+                Assert.Contains("[     5] B9}", sInf);
+
+                TestApp.Field<global::WavPlayer.WavPlayer>(p, "wpWavPlayer").Position = 3;
+                TestApp.Click(p, "trimEndToolStripMenuItem_Click");
+                AssertUlaw(sFile, 3 * 8000);
+                sInf = File.ReadAllText(sFile.Replace(".wav", ".inf"));
+                Assert.Contains("[     2] B6}", sInf);
+                Assert.DoesNotContain("B9", sInf);
+                Assert.Equal("00:00:03.00", Select(p, "t.wav").Cells["Length"].Value);
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
+
+        private static void AssertUlaw(string File_, int DataBytes)
+        {
+            byte[] a = File.ReadAllBytes(File_);
+            Assert.Equal(58 + DataBytes, a.Length);
+            Assert.Equal(a.Length - 8, BitConverter.ToInt32(a, 4));
+            Assert.Equal(DataBytes, BitConverter.ToInt32(a, 46));
+            Assert.Equal(DataBytes, BitConverter.ToInt32(a, 54));
+            Assert.Equal("CCITT u-Law", WavFunctions.GetAudioFileFormat(File_));
+        }
+
+        /// <summary>Runs Script once on the first open form of type T, from the message loop (also inside ShowDialog).</summary>
+        internal static void OnForm<T>(Action<T> Script) where T : Form
+        {
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is T && f.Visible)
+                    {
+                        t.Stop();
+                        t.Dispose();
+                        Script((T)f);
+                        return;
+                    }
+            };
+            t.Start();
+        }
+
+        [Fact]
+        public void JoinConvertsEverySourceShiftsTheBookmarksAndRefusesBadNames()
+        {
+            TestApp.Install();
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                MakeRecording(p, "j1.wav", 3, 1);
+                string sGsm = MakeRecording(p, "j2.wav", 2);
+                File.Delete(sGsm.Replace(".wav", ".inf"));
+                string sPcm = Path.GetTempFileName();
+                Assert.True(WavFunctions.ULaw2PCM(sGsm, sPcm) && WavFunctions.PCM2GSM(sPcm, sGsm));
+                MakeRecording(p, "j3.wav", 2, 1);
+                MakeRecording(p, "j4.wav", 1);
+                Select(p, "j1.wav", "j2.wav", "j3.wav", "j4.wav");
+                TestApp.BoxAnswer = DialogResult.OK;
+                OnForm<Join>(j =>
+                {
+                    ListBox lb = TestApp.Field<ListBox>(j, "FilesList");
+                    string[] asOrder = { "j1.wav", "j2.wav", "j3.wav", "j4.wav" };
+                    for (int t = 0; t < asOrder.Length; t++)
+                        for (int c = lb.Items.IndexOf(asOrder[t]); c > t; c--)
+                        {
+                            lb.SelectedIndex = c;
+                            TestApp.Call(j, "MoveUpBtn_Click", null, EventArgs.Empty);
+                        }
+                    TextBox tb = TestApp.Field<TextBox>(j, "OutputFileNameTextBox");
+                    lb.SelectedIndex = 3;
+                    TestApp.Call(j, "RemoveBtn_Click", null, EventArgs.Empty);
+                    Directory.CreateDirectory(Folder(p) + "\\joined.wav");
+                    foreach (string sName in new[] { "x/y", "j1", "joined" })
+                    {
+                        tb.Text = sName;
+                        TestApp.Call(j, "JoinBtn_Click", null, EventArgs.Empty);
+                        TestApp.Pump(300);
+                    }
+                    Directory.Delete(Folder(p) + "\\joined.wav");
+                    TestApp.Call(j, "JoinBtn_Click", null, EventArgs.Empty);
+                });
+                TestApp.Call(p, "joinToolStripMenuItem_Click", null, EventArgs.Empty);
+
+                Assert.True(3 == TestApp.MessageBoxes.Count, Log(p));
+                Assert.Contains(IniFile.GetString(AppVars.STRINGS_FILE, "Join", "PleaseEnterFileNotPath"), TestApp.MessageBoxes[0]);
+                Assert.Contains(IniFile.GetString(AppVars.STRINGS_FILE, "Join", "FileAlreadyExists"), TestApp.MessageBoxes[1]);
+                Assert.Contains("joined.wav", TestApp.MessageBoxes[2]);
+                string sJoined = Folder(p) + "\\joined.wav";
+                AssertUlaw(sJoined, 7 * 8000);
+                string sInf = File.ReadAllText(sJoined.Replace(".wav", ".inf"));
+                Assert.Contains("{Bookmark @ [     1] B1}", sInf);
+                Assert.Contains("{Bookmark @ [     6] B1}", sInf);
+                Assert.Contains("<Comment @ [     6]>\r\nC1\r\n<End>", sInf);
+                Assert.Equal("WAV", Select(p, "joined.wav").Cells["Format"].Value);
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
     }
 }

@@ -166,9 +166,9 @@ namespace WavPlayer
                                 int num3 = 0;
                                 while (num3 < this.m_arfRecordingFiles.Length)
                                 {
-                                    // Rewrites each FileName in place to a full path, so a second
-                                    // join on the same array would prefix the folder twice.
-                                    this.m_arfRecordingFiles[num3].FileName = this.m_sPath + @"\" + this.m_arfRecordingFiles[num3].FileName;
+                                    // Rewrites each FileName in place to a full path from its bare
+                                    // name, so a retry after an early return prefixes the folder once.
+                                    this.m_arfRecordingFiles[num3].FileName = this.m_sPath + @"\" + new FileInfo(this.m_arfRecordingFiles[num3].FileName).Name;
                                     length += new FileInfo(this.m_arfRecordingFiles[num3].FileName).Length;
                                     num3++;
                                 }
@@ -191,6 +191,7 @@ namespace WavPlayer
                                 }
                                 try
                                 {   
+                                    double[] adSeconds = new double[this.m_arfRecordingFiles.Length];
                                     for (index = 0; index < this.m_arfRecordingFiles.Length; index++)
                                     {
                                         if (!File.Exists(this.m_arfRecordingFiles[index].FileName))
@@ -242,6 +243,7 @@ namespace WavPlayer
                                         // Each input's own 58-byte header is dropped and only its
                                         // sample data is appended.
                                         writer.Write(bytes, 58, bytes.Length - 58);
+                                        adSeconds[index] = (bytes.Length - 58) / 8000.0;
                                         // Capped at 100 in case the written total passes the
                                         // estimate.
                                         this.progressBar1.Value = Math.Min(Convert.ToInt32(writer.BaseStream.Length * 100.0 / length), 100);
@@ -269,7 +271,7 @@ namespace WavPlayer
 
                                     // The INF file shares the WAV's name and folder, differing
                                     // only in extension.
-                                    string path = str2.Replace(new FileInfo(str2).Extension, ".INF");
+                                    string path = str2.Replace(new FileInfo(str2).Extension, ".inf");
                                     TextWriter writerInf = File.CreateText(path);
                                     string str7 = "";
                                     DateTime now = DateTime.Now;
@@ -290,7 +292,7 @@ namespace WavPlayer
                                     // order.
                                     for (int i = 0; i < this.m_arfRecordingFiles.Length; i++)
                                     {
-                                        string path1 = this.m_arfRecordingFiles[i].FileName.Replace(new FileInfo(this.m_arfRecordingFiles[i].FileName).Extension, ".INF");
+                                        string path1 = this.m_arfRecordingFiles[i].FileName.Replace(new FileInfo(this.m_arfRecordingFiles[i].FileName).Extension, ".inf");
                                         if (File.Exists(path1))
                                         {
                                             TextReader reader = File.OpenText(path1);
@@ -317,7 +319,7 @@ namespace WavPlayer
                                                     str13 = str12[index].Substring(str12[index].IndexOf(']') + 1);
                                                     // Bookmark times are right-aligned to width six in
                                                     // the merged file.
-                                                    str9 = str9 + @"{Bookmark @ [" + Convert.ToString(num6).PadLeft(6, ' ') + "] " + str13 + "}\r\n";
+                                                    str9 = str9 + @"{Bookmark @ [" + Convert.ToString(num6).PadLeft(6, ' ') + "]" + str13 + "\r\n";
                                                 }
                                                 if (str12[index].IndexOf("<Comment") == 0)
                                                 {
@@ -339,11 +341,10 @@ namespace WavPlayer
                                                     str10 = str10 + str13;
                                                 }
                                             }
-                                            // Offset grows only for recordings that have an INF
-                                            // file, using source size less 58 over 8000, so one
-                                            // without an INF adds nothing to later offsets.
-                                            milliseconds += ((new FileInfo(this.m_arfRecordingFiles[i].FileName).Length - 58.0) / 8000.0);
                                         }
+                                        // Offset grows by each recording's u-Law data written above,
+                                        // whether or not it has an INF file.
+                                        milliseconds += adSeconds[i];
                                     }
                                     writerInf.Write(str9);
                                     writerInf.Write(str10);

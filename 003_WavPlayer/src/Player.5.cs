@@ -46,7 +46,7 @@ namespace WavPlayer
         private void LoadBookmarks(string AudioFile)
         {
             // If has bookmarks, it will have an .inf same name of file.
-            string sINFFile = AudioFile.Replace((new FileInfo(AudioFile)).Extension, ".INF"); ;
+            string sINFFile = AudioFile.Replace((new FileInfo(AudioFile)).Extension, ".inf"); ;
 
             if (!File.Exists(sINFFile))
                 return;
@@ -152,7 +152,7 @@ namespace WavPlayer
             if (RecordSimulation.Enabled)
                 return;
 
-            string sINFFile = AudioFile.Replace((new FileInfo(AudioFile)).Extension, ".INF");
+            string sINFFile = AudioFile.Replace((new FileInfo(AudioFile)).Extension, ".inf");
 
             // Build the INF file
             string sINF = "";
