@@ -231,5 +231,168 @@ namespace Tests
                 p.Dispose();
             }
         }
+
+        /// <summary>A Debian-packaged server (python3-pyftpdlib, python3-aiosmtpd) on a free port of 127.0.0.1, ended on Dispose.</summary>
+        internal sealed class Server : IDisposable
+        {
+            public readonly int Port;
+            private readonly Process m_pServer;
+
+            public Server(string Module, string Args)
+            {
+                TcpListener tl = new TcpListener(IPAddress.Loopback, 0);
+                tl.Start();
+                Port = ((IPEndPoint)tl.LocalEndpoint).Port;
+                tl.Stop();
+                m_pServer = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m " + Module + " " + Args.Replace("PORT", Port.ToString())) { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
+                m_pServer.ErrorDataReceived += (s, e) => { };
+                m_pServer.BeginErrorReadLine();
+                Assert.True(TestApp.Until(() => { try { new TcpClient("127.0.0.1", Port).Close(); return true; } catch (SocketException) { return false; } }, 15000), Module + " did not start");
+            }
+
+            public void Dispose()
+            {
+                m_pServer.Kill();
+                m_pServer.WaitForExit(5000);
+            }
+        }
+
+        [Fact]
+        public void BackupToAFolderCopiesTheFileAndItsInfAndBackupAndRemoveDropsTheOriginal()
+        {
+            TestApp.Install();
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                string sBackup = TestFolders.NewScratch();
+                IniFile.WriteString(AppVars.CONFIG_FILE, "General", "BackupFolder", sBackup);
+                string sFile = MakeRecording(p, "b.wav", 1, 0);
+                MakeRecording(p, "c.wav", 1);
+                Select(p, "b.wav");
+                TestApp.Click(p, "backupToolStripMenuItem_Click");
+                RunTasks();
+                Assert.Equal(File.ReadAllBytes(sFile), File.ReadAllBytes(sBackup + "/Admin/b.wav"));
+                Assert.True(File.Exists(sBackup + "/Admin/b.inf"));
+                Assert.True(File.Exists(sFile));
+                Assert.Contains(IniFile.GetString(AppVars.STRINGS_FILE, "General", "BackupFinished"), string.Join("|", TestApp.MessageBoxes));
+
+                TestApp.BoxAnswer = DialogResult.Yes;
+                Select(p, "c.wav");
+                TestApp.Click(p, "backupAndRemoveToolStripMenuItem_Click");
+                RunTasks();
+                Assert.True(File.Exists(sBackup + "/Admin/c.wav"));
+                Assert.False(File.Exists(Folder(p) + "\\c.wav"));
+                Assert.False(File.Exists(Folder(p) + "\\c.inf"));
+                Assert.Equal(1, TestApp.Field<DataGridView>(p, "PlaylistGrid").Rows.Count);
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
+
+        [Fact]
+        public void FtpUploadSendsTheFileAndItsInfToTheGlobalOrTheUsersOwnServer()
+        {
+            TestApp.Install();
+            string sRoot = TestFolders.NewScratch();
+            Directory.CreateDirectory(sRoot + "/global");
+            Directory.CreateDirectory(sRoot + "/mine");
+            using (Server ftp = new Server("pyftpdlib", "-i 127.0.0.1 -p PORT -w -d " + sRoot + " -u rec -P secret"))
+            {
+                Player p = TestApp.StartPlayer();
+                try
+                {
+                    string sPass = new EncryptDecrypt(AppVars.EncryptionKey).Encrypt("secret");
+                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "GlobalFTPServer", "ftp://127.0.0.1:" + ftp.Port);
+                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "GlobalFTPUserName", "rec");
+                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "GlobalFTPPassword", sPass);
+                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "GlobalFTPPath", "global/");
+                    string sFile = MakeRecording(p, "f.wav", 1, 0);
+                    Select(p, "f.wav");
+                    TestApp.Click(p, "fTPToolStripMenuItem_Click");
+                    RunTasks();
+                    Assert.True(File.Exists(sRoot + "/global/f.wav"), Log(p));
+                    Assert.Equal(File.ReadAllBytes(sFile), File.ReadAllBytes(sRoot + "/global/f.wav"));
+                    Assert.True(File.Exists(sRoot + "/global/f.inf"));
+
+                    // The user's own server settings, reached through the backup to FTP.
+                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "CustomFTPSettings", "True");
+                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "FTPServer", "ftp://127.0.0.1:" + ftp.Port);
+                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "FTPUserName", "rec");
+                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "FTPPassword", sPass);
+                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "FTPPath", "mine");
+                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "BackupToFTP", "True");
+                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "BackupToFolder", "False");
+                    TestApp.Click(p, "backupToolStripMenuItem_Click");
+                    RunTasks();
+                    Assert.True(File.Exists(sRoot + "/mine/f.wav"), Log(p));
+                    Assert.Empty(TestApp.MessageBoxes);
+                }
+                finally
+                {
+                    p.Dispose();
+                }
+            }
+        }
+
+        /// <summary>Opens SendEmail from the list menu item Handler on Names, fills and sends it, and waits until it closes.</summary>
+        private static void SendFromList(Player p, string Handler, string To, string Convert, params string[] Names)
+        {
+            Select(p, Names);
+            SendEmail fSend = null;
+            OnForm<SendEmail>(f =>
+            {
+                fSend = f;
+                TestApp.Field<ComboBox>(f, "RecipientEmailAddressComboBox").Text = To;
+                TestApp.Field<TextBox>(f, "SubjectTextBox").Text = "Calls";
+                TestApp.Field<TextBox>(f, "MessageTextBox").Text = "Two calls";
+                TestApp.Field<RadioButton>(f, Convert).Checked = true;
+                TestApp.Call(f, "SendBtn_Click", null, EventArgs.Empty);
+            });
+            TestApp.Click(p, Handler);
+            Assert.True(TestApp.Until(() => fSend != null && fSend.IsDisposed, 30000), Log(p) + (fSend == null ? "no form" : fSend.Visible + " " + TestApp.Field<Timer>(fSend, "ThreadCheckTimer").Enabled + " " + TestApp.Field<System.Threading.Thread>(fSend, "SendEmailThread").IsAlive));
+        }
+
+        [Fact]
+        public void EmailBySmtpSendsTheConvertedFilesToEveryRecipientAndRemembersTheAddress()
+        {
+            TestApp.Install();
+            string sMaildir = TestFolders.NewScratch() + "/mail";
+            using (Server smtp = new Server("aiosmtpd", "-n -l 127.0.0.1:PORT -c aiosmtpd.handlers.Mailbox " + sMaildir))
+            {
+                Player p = TestApp.StartPlayer();
+                try
+                {
+                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "SMTPServer", "127.0.0.1");
+                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "SMTPPort", smtp.Port.ToString());
+                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "EmailAddress", "me@example.com");
+                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "EmailPassword", new EncryptDecrypt(AppVars.EncryptionKey).Encrypt("pw"));
+                    MakeRecording(p, "e1.wav", 1);
+                    MakeRecording(p, "e2.wav", 1);
+                    SendFromList(p, "emailToolStripMenuItem_Click", "a@example.com; b@example.com", "ConvertToGSM", "e1.wav", "e2.wav");
+
+                    string[] asMails = Directory.GetFiles(sMaildir + "/new");
+                    Assert.True(asMails.Length == 1, Log(p));
+                    string sMail = File.ReadAllText(asMails[0]);
+                    Assert.Contains("a@example.com", sMail);
+                    Assert.Contains("b@example.com", sMail);
+                    Assert.Contains("Subject: Calls", sMail);
+                    foreach (string sName in new[] { "e1.wav", "e2.wav" })
+                    {
+                        int n = sMail.IndexOf("\n\n", sMail.IndexOf("filename=" + sName)) + 2;
+                        string sAttached = Path.GetTempFileName();
+                        File.WriteAllBytes(sAttached, System.Convert.FromBase64String(sMail.Substring(n, sMail.IndexOf("--", n) - n)));
+                        Assert.Equal("GSM 6.10", WavFunctions.GetAudioFileFormat(sAttached));
+                    }
+                    Assert.Contains("a@example.com; b@example.com", IniFile.GetKeys(AppVars.ADDRESSBOOK_FILE, "Admin"));
+                    Assert.Contains(IniFile.GetString(AppVars.STRINGS_FILE, "SendEmail", "MessageSent"), string.Join("|", TestApp.MessageBoxes));
+                }
+                finally
+                {
+                    p.Dispose();
+                }
+            }
+        }
     }
 }

@@ -674,6 +674,7 @@ namespace WavPlayer
 
 				Smtp.Credentials = basicCredential;
 				Smtp.Host = IniFile.GetString( AppVars.USERS_FILE, AppVars.User, "SMTPServer" );
+				Smtp.Port = Convert.ToInt32( IniFile.GetString( AppVars.USERS_FILE, AppVars.User, "SMTPPort", "25" ) );
 				Smtp.UseDefaultCredentials = false;
 				Smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
 
@@ -708,9 +709,11 @@ namespace WavPlayer
 		private void ThreadCheckTimer_Tick(object sender, EventArgs e)
 		{
 			// Polled by the timer that SendBtn_Click starts. Close runs on the UI thread once the
-			// worker has ended.
+			// worker has ended; the form SendBtn_Click disabled is enabled first, since Mono ignores
+			// Close on a disabled form.
 			if( !SendEmailThread.IsAlive )
 			{
+				Enabled = true;
 				Close();
 			}
 		}
