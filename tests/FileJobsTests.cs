@@ -394,5 +394,66 @@ namespace Tests
                 }
             }
         }
+
+        [Fact]
+        public void EmailThroughOutlookHandsTheMessageToTheRegisteredOutlook()
+        {
+            TestApp.Install();
+            string sOutbox = TestFolders.NewScratch();
+            Environment.SetEnvironmentVariable("OUTLOOK_OUTBOX", sOutbox);
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", TestFolders.NewScratch());
+            // Outlook 2007's setup registers its ProgID and current version so.
+            Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(@"Outlook.Application\CurVer");
+            k.SetValue("", "Outlook.Application.12");
+            k.Close();
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                IniFile.WriteString(AppVars.USERS_FILE, "Admin", "UseOutlookToSendMail", "True");
+                MakeRecording(p, "o1.wav", 1);
+                MakeRecording(p, "o2.wav", 1);
+                SendFromList(p, "emailToolStripMenuItem_Click", "a@example.com; b@example.com", "ConvertToMP3", "o1.wav", "o2.wav");
+                string[] asMails = Directory.GetFiles(sOutbox, "Mail_*.txt");
+                Assert.True(asMails.Length == 1, Log(p));
+                string sMail = File.ReadAllText(asMails[0]);
+                foreach (string sPart in new[] { "a@example.com", "b@example.com", "Calls", "Two calls", "o1.mp3", "o2.mp3" })
+                    Assert.Contains(sPart, sMail);
+                Assert.Equal("MP3", WavFunctions.GetAudioFileFormat(Path.Combine(sOutbox, "o1.mp3")));
+                Assert.Empty(TestApp.MessageBoxes);
+            }
+            finally
+            {
+                p.Dispose();
+                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree("Outlook.Application");
+            }
+        }
+
+        [Fact]
+        public void TaskQueueAdoptsTasksOfEndedOwnersAndAWaitingRecorderTaskHoldsNoOtherBack()
+        {
+            TestApp.Install();
+            Player p = TestApp.StartPlayer();
+            try
+            {
+                string sBackup = TestFolders.NewScratch();
+                IniFile.WriteString(AppVars.CONFIG_FILE, "General", "BackupFolder", sBackup);
+                string sX = MakeRecording(p, "x.wav", 1), sY = MakeRecording(p, "y.wav", 1);
+                USBRecorder.USBRecorder ur = TestApp.Field<USBRecorder.USBRecorder>(p, "urUSBRecorder");
+                ur.RecordFromRoom(Path.GetTempFileName());
+                int nPid = Process.GetCurrentProcess().Id;
+                IniFile.WriteString(AppVars.TASKS_FILE, "Tasks", "Admin_1_0." + nPid, "InitUSBRecorder|");
+                IniFile.WriteString(AppVars.TASKS_FILE, "Tasks", "Admin_2_0.99999999", "Backup|" + sX + "||False|False");
+                IniFile.WriteString(AppVars.TASKS_FILE, "Tasks", "Admin_3_0." + nPid, "Backup|" + sY + "||False|False");
+                Assert.True(TestApp.Until(() => IniFile.GetKeys(AppVars.TASKS_FILE, "Tasks").Count == 1, 20000), string.Join(",", IniFile.GetKeys(AppVars.TASKS_FILE, "Tasks")));
+                Assert.True(File.Exists(sBackup + "/Admin/x.wav") && File.Exists(sBackup + "/Admin/y.wav"));
+                Assert.Equal("InitUSBRecorder|", IniFile.GetString(AppVars.TASKS_FILE, "Tasks", "Admin_1_0." + nPid));
+                ur.StopRecord();
+                RunTasks();
+            }
+            finally
+            {
+                p.Dispose();
+            }
+        }
     }
 }

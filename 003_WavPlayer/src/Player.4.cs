@@ -95,8 +95,9 @@ namespace WavPlayer
 
                         // Only earlier keys are compared, so the first task for a recording wins.
                         // Two tasks count as the same when their file paths match with the
-                        // extension stripped, e.g. "a.wav" and "a.mp3". Empty earlier entries are
-                        // cleaned up along the way.
+                        // extension stripped, e.g. "a.wav" and "a.mp3"; tasks without a path
+                        // (InitUSBRecorder) match none. Empty earlier entries are cleaned up along
+                        // the way.
                         for (int a2 = 0; a2 < a; a2++)
                         {
                             if (IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[a2]) == "")
@@ -105,7 +106,7 @@ namespace WavPlayer
                             }
                             else
                             {
-                                if (sValue.Split('|')[1] != "")
+                                if (sValue.Split('|')[1] != "" && IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[a2]).Split('|')[1] != "")
                                 {
                                     if (sValue.Split('|')[1].Replace(new FileInfo(sValue.Split('|')[1]).Extension, "") == IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[a2]).Split('|')[1].Replace(new FileInfo(IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[a2]).Split('|')[1]).Extension, ""))
                                     {

@@ -333,7 +333,7 @@ namespace WavPlayer
         {
 
             // If Outlook.Application exists, then the client has Outlook.
-            Type outlookType = Type.GetTypeFromProgID("Outlook.Application", false);
+            Type outlookType = GetTypeFromProgID("Outlook.Application");
 
             // The version-specific ProgID is only tried when the generic one is not registered.
             if (outlookType == null)
@@ -373,7 +373,7 @@ namespace WavPlayer
                         // ToString uses the current culture, so a decimal comma is changed to '.'.
                         // For example, 16 gives "Outlook.Application.16".
                         if (high != 0)
-                            outlookType = Type.GetTypeFromProgID("Outlook.Application." + high.ToString().Replace(",", "."), false);
+                            outlookType = GetTypeFromProgID("Outlook.Application." + high.ToString().Replace(",", "."));
                     }
                 }
                 catch
@@ -384,6 +384,29 @@ namespace WavPlayer
             }
 
             return outlookType != null;
+        }
+
+        /// <summary>
+        /// Type.GetTypeFromProgID. Where there is no COM (Mono throws NotImplementedException), a
+        /// ProgID registered under HKEY_CLASSES_ROOT, as Outlook's setup registers it, stands for
+        /// the Application class of the Outlook interop assembly.
+        /// </summary>
+        private static Type GetTypeFromProgID(string ProgID)
+        {
+            try
+            {
+                return Type.GetTypeFromProgID(ProgID, false);
+            }
+            catch (NotImplementedException)
+            {
+                RegistryKey key = Registry.ClassesRoot.OpenSubKey(ProgID, false);
+                if (key == null)
+                {
+                    return null;
+                }
+                key.Close();
+                return typeof(Microsoft.Office.Interop.Outlook.Application);
+            }
         }
 
         /// <summary>
