@@ -292,10 +292,10 @@ namespace Tests
         }
 
         [Fact]
-        public void FtpUploadSendsTheFileAndItsInfToTheGlobalOrTheUsersOwnServer()
+        public void AfterARecordingTheQueueCompressesUploadsAndBacksUpAndTheMenuUploadsToTheUsersOwnServer()
         {
             TestApp.Install();
-            string sRoot = TestFolders.NewScratch();
+            string sRoot = TestFolders.NewScratch(), sBackup = TestFolders.NewScratch();
             Directory.CreateDirectory(sRoot + "/global");
             Directory.CreateDirectory(sRoot + "/mine");
             using (Server ftp = new Server("pyftpdlib", "-i 127.0.0.1 -p PORT -w -d " + sRoot + " -u rec -P secret"))
@@ -304,29 +304,29 @@ namespace Tests
                 try
                 {
                     string sPass = new EncryptDecrypt(AppVars.EncryptionKey).Encrypt("secret");
-                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "GlobalFTPServer", "ftp://127.0.0.1:" + ftp.Port);
-                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "GlobalFTPUserName", "rec");
-                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "GlobalFTPPassword", sPass);
-                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "GlobalFTPPath", "global/");
-                    string sFile = MakeRecording(p, "f.wav", 1, 0);
-                    Select(p, "f.wav");
+                    foreach (string s in new[] { "GlobalFTPServer=ftp://127.0.0.1:" + ftp.Port, "GlobalFTPUserName=rec", "GlobalFTPPassword=" + sPass, "GlobalFTPPath=global/", "AutoBackup=True", "BackupFolder=" + sBackup })
+                        IniFile.WriteString(AppVars.CONFIG_FILE, "General", s.Split('=')[0], s.Substring(s.IndexOf('=') + 1));
+                    foreach (string s in new[] { "CompressRecordings=True", "CompressToMP3=True", "AutoUploadToFTP=True", "FTPServer=ftp://127.0.0.1:" + ftp.Port, "FTPUserName=rec", "FTPPassword=" + sPass, "FTPPath=mine" })
+                        IniFile.WriteString(AppVars.USERS_FILE, "Admin", s.Split('=')[0], s.Substring(s.IndexOf('=') + 1));
+                    TestApp.Click(p, "RecordBtn_Click");
+                    TestApp.Pump(2000);
+                    TestApp.Click(p, "RecordStopBtn_Click");
+                    string sName = new FileInfo(TestApp.Field<string>(p, "m_sLoadedFile")).Name.Replace(".wav", ".mp3");
+                    // The loaded recording is compressed once it is no longer loaded.
+                    TestApp.Call(p, "LoadFile", new object[] { null });
+                    RunTasks();
+                    Assert.Equal("MP3", WavFunctions.GetAudioFileFormat(Folder(p) + "\\" + sName));
+                    foreach (string s in new[] { sRoot + "/global/", sBackup + "/Admin/" })
+                    {
+                        Assert.Equal(File.ReadAllBytes(Folder(p) + "\\" + sName), File.ReadAllBytes(s + sName));
+                        Assert.True(File.Exists(s + sName.Replace(".mp3", ".inf")));
+                    }
+
+                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "CustomFTPSettings", "True");
+                    Select(p, sName);
                     TestApp.Click(p, "fTPToolStripMenuItem_Click");
                     RunTasks();
-                    Assert.True(File.Exists(sRoot + "/global/f.wav"), Log(p));
-                    Assert.Equal(File.ReadAllBytes(sFile), File.ReadAllBytes(sRoot + "/global/f.wav"));
-                    Assert.True(File.Exists(sRoot + "/global/f.inf"));
-
-                    // The user's own server settings, reached through the backup to FTP.
-                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "CustomFTPSettings", "True");
-                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "FTPServer", "ftp://127.0.0.1:" + ftp.Port);
-                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "FTPUserName", "rec");
-                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "FTPPassword", sPass);
-                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", "FTPPath", "mine");
-                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "BackupToFTP", "True");
-                    IniFile.WriteString(AppVars.CONFIG_FILE, "General", "BackupToFolder", "False");
-                    TestApp.Click(p, "backupToolStripMenuItem_Click");
-                    RunTasks();
-                    Assert.True(File.Exists(sRoot + "/mine/f.wav"), Log(p));
+                    Assert.True(File.Exists(sRoot + "/mine/" + sName), Log(p));
                     Assert.Empty(TestApp.MessageBoxes);
                 }
                 finally
@@ -351,7 +351,7 @@ namespace Tests
                 TestApp.Call(f, "SendBtn_Click", null, EventArgs.Empty);
             });
             TestApp.Click(p, Handler);
-            Assert.True(TestApp.Until(() => fSend != null && fSend.IsDisposed, 30000), Log(p) + (fSend == null ? "no form" : fSend.Visible + " " + TestApp.Field<Timer>(fSend, "ThreadCheckTimer").Enabled + " " + TestApp.Field<System.Threading.Thread>(fSend, "SendEmailThread").IsAlive));
+            Assert.True(TestApp.Until(() => fSend != null && fSend.IsDisposed, 30000), Log(p));
         }
 
         [Fact]
