@@ -187,7 +187,11 @@ namespace Tests
                 Assert.True(WavFunctions.ULaw2PCM(sGsm, sPcm) && WavFunctions.PCM2GSM(sPcm, sGsm));
                 MakeRecording(p, "j3.wav", 2, 1);
                 MakeRecording(p, "j4.wav", 1);
-                Select(p, "j1.wav", "j2.wav", "j3.wav", "j4.wav");
+                DataGridViewRow r = Select(p, "j1.wav", "j2.wav", "j3.wav", "j4.wav");
+                // A right click on a selected row, to open the list menu, keeps the selection.
+                System.Drawing.Rectangle rc = r.DataGridView.GetCellDisplayRectangle(1, r.Index, false);
+                TestApp.Call(r.DataGridView, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, rc.X + 5, rc.Y + 5, 0));
+                Assert.Equal(4, r.DataGridView.SelectedRows.Count);
                 TestApp.BoxAnswer = DialogResult.OK;
                 OnForm<Join>(j =>
                 {

@@ -40,6 +40,20 @@ namespace WavPlayerHelpers
 		}
 
 		/// <summary>
+		/// A right click on a selected row keeps the selection, as the grid does on Windows, so
+		/// the context menu acts on every selected row; Mono's grid would select that row alone.
+		/// </summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			int nRow = HitTest(e.X, e.Y).RowIndex;
+			if (e.Button == MouseButtons.Right && nRow >= 0 && Rows[nRow].Selected)
+			{
+				return;
+			}
+			base.OnMouseDown(e);
+		}
+
+		/// <summary>
 		/// Returns the first row whose cell in the named column, as text, equals SearchString
 		/// exactly; null cells are skipped, and null is returned when no row matches.
 		/// </summary>
