@@ -110,7 +110,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
 
@@ -141,7 +141,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
 
@@ -232,7 +232,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
 
@@ -291,7 +291,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
 
@@ -335,7 +335,7 @@ namespace Tests
                 }
                 finally
                 {
-                    p.Dispose();
+                    TestApp.Close(p);
                 }
             }
         }
@@ -394,7 +394,7 @@ namespace Tests
                 }
                 finally
                 {
-                    p.Dispose();
+                    TestApp.Close(p);
                 }
             }
         }
@@ -427,7 +427,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
                 Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree("Outlook.Application");
             }
         }
@@ -456,7 +456,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
     }

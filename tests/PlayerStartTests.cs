@@ -21,7 +21,7 @@ namespace Tests
             }
             finally
             {
-                p.Dispose();
+                TestApp.Close(p);
             }
         }
     }

@@ -68,6 +68,15 @@ namespace Tests
             return p;
         }
 
+        /// <summary>Disposes the Player and stops its recorder's polling, which would go on reading the CyUSB stand-in in later tests.</summary>
+        public static void Close(Player p)
+        {
+            USBRecorder.USBRecorder ur = Field<USBRecorder.USBRecorder>(p, "urUSBRecorder");
+            if (ur != null)
+                Field<System.Windows.Forms.Timer>(ur, "m_tPollingTimer")?.Stop();
+            p.Dispose();
+        }
+
         public static void WatchMessageBoxes()
         {
             if (m_tBoxWatch != null)

@@ -57,6 +57,7 @@ namespace CyUSB
         private long m_nButtonsRead = 0;
         private Stream m_sInput = null;
         private bool m_bInputOpened = false;
+        private string m_sInputName = null;
         internal int m_nButtonWord = 0;
 
         public CyUSBEndPoint[] EndPoints { get; private set; }
@@ -148,10 +149,15 @@ namespace CyUSB
         {
             lock (m_qButtons)
             {
-                if (!m_bInputOpened)
+                // The input is opened again when CYUSB_INPUT names another file, since the box
+                // lives as long as the process.
+                string sFile = Environment.GetEnvironmentVariable("CYUSB_INPUT");
+                if (!m_bInputOpened || sFile != m_sInputName)
                 {
                     m_bInputOpened = true;
-                    string sFile = Environment.GetEnvironmentVariable("CYUSB_INPUT");
+                    m_sInputName = sFile;
+                    m_sInput?.Dispose();
+                    m_sInput = null;
                     if (!string.IsNullOrEmpty(sFile) && File.Exists(sFile))
                         m_sInput = new FileStream(sFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 }
