@@ -80,9 +80,8 @@ namespace Tests
         public static void Close(Player p)
         {
             p.Close();
-            System.Windows.Forms.Timer t = Field<System.Windows.Forms.Timer>(Field<USBRecorder.USBRecorder>(p, "urUSBRecorder"), "m_tPollingTimer");
-            if (t != null)
-                t.Enabled = false;
+            m_lStarted.Add(p);
+            StopStrays();
             p.Dispose();
         }
 
