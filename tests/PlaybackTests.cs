@@ -51,6 +51,7 @@ namespace Tests
         private static int Row(Player p, string FileName)
         {
             DataGridView dg = TestApp.Field<DataGridView>(p, "PlaylistGrid");
+            TestApp.Until(() => dg.Rows.Cast<DataGridViewRow>().Any(r => (r.Cells["FileName"].Value ?? "").ToString() == FileName), 3000);
             return dg.Rows.Cast<DataGridViewRow>().First(r => r.Cells["FileName"].Value.ToString() == FileName).Index;
         }
 

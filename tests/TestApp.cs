@@ -99,6 +99,22 @@ namespace Tests
                 System.Windows.Forms.Timer t = ur != null ? Field<System.Windows.Forms.Timer>(ur, "m_tPollingTimer") : null;
                 if (t != null)
                     t.Enabled = false;
+                p.Dispose();
+            }
+            // Mono still delivers messages to a Player whose window a test made anew (tray, login)
+            // before disposing it; they are let through here, with what they throw, before the
+            // next test starts.
+            DateTime dtEnd = DateTime.Now.AddMilliseconds(m_lStarted.Count > 0 ? 300 : 0);
+            while (DateTime.Now < dtEnd)
+            {
+                try
+                {
+                    Application.DoEvents();
+                }
+                catch (Exception)
+                {
+                }
+                Thread.Sleep(10);
             }
             m_lStarted.Clear();
         }
