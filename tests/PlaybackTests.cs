@@ -52,6 +52,7 @@ namespace Tests
         {
             DataGridView dg = TestApp.Field<DataGridView>(p, "PlaylistGrid");
             TestApp.Until(() => dg.Rows.Cast<DataGridViewRow>().Any(r => (r.Cells["FileName"].Value ?? "").ToString() == FileName), 3000);
+            Assert.True(dg.Rows.Cast<DataGridViewRow>().Any(r => (r.Cells["FileName"].Value ?? "").ToString() == FileName), "DIAG rows: " + string.Join("|", dg.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["FileName"].Value)) + " path=" + TestApp.Field<string>(p, "m_sPath") + " visible=" + dg.Visible);
             return dg.Rows.Cast<DataGridViewRow>().First(r => r.Cells["FileName"].Value.ToString() == FileName).Index;
         }
 
