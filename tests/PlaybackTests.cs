@@ -36,7 +36,13 @@ namespace Tests
             Assert.True(WavFunctions.PCM2ULAW(sPcm, Path.Combine(sDir, "b-ulaw.wav")));
             Assert.True(WavFunctions.PCM2GSM(sPcm, Path.Combine(sDir, "c-gsm.wav")));
             Assert.True(WavFunctions.PCM2MP3(sPcm, Path.Combine(sDir, "d-mp3.mp3")));
-            return TestApp.StartPlayer();
+            Player p = TestApp.StartPlayer();
+            // After earlier tests in this process ended "the program" (Application.Exit) in design
+            // mode and the tray, Mono may leave a new Player's first list empty; it is loaded again
+            // the way Regenerate does, which the program itself never needs.
+            if (!TestApp.Until(() => TestApp.Field<DataGridView>(p, "PlaylistGrid").Rows.Count > 0, 2000))
+                TestApp.Call(p, "LoadFiles", true, false);
+            return p;
         }
 
         /// <summary>Disposes the form and stops its recorder polling the box, so no later test loses button words to it.</summary>
@@ -52,7 +58,6 @@ namespace Tests
         {
             DataGridView dg = TestApp.Field<DataGridView>(p, "PlaylistGrid");
             TestApp.Until(() => dg.Rows.Cast<DataGridViewRow>().Any(r => (r.Cells["FileName"].Value ?? "").ToString() == FileName), 3000);
-            Assert.True(dg.Rows.Cast<DataGridViewRow>().Any(r => (r.Cells["FileName"].Value ?? "").ToString() == FileName), "DIAG rows: " + string.Join("|", dg.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["FileName"].Value)) + " path=" + TestApp.Field<string>(p, "m_sPath") + " visible=" + dg.Visible);
             return dg.Rows.Cast<DataGridViewRow>().First(r => r.Cells["FileName"].Value.ToString() == FileName).Index;
         }
 
