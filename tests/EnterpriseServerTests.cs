@@ -82,7 +82,7 @@ namespace Tests
             p.Close();
             TestApp.Pump(300);
             p.Dispose();
-            TestApp.Field<System.Windows.Forms.Timer>(TestApp.Field<USBRecorder.USBRecorder>(p, "urUSBRecorder"), "m_tPollingTimer").Enabled = false;
+            TestApp.StopPolling(p);
         }
 
         [Fact]

@@ -70,9 +70,7 @@ namespace Tests
         /// </summary>
         private static void Shut(Player p)
         {
-            USBRecorder.USBRecorder ur = TestApp.Field<USBRecorder.USBRecorder>(p, "urUSBRecorder");
-            if (ur != null && TestApp.Field<System.Windows.Forms.Timer>(ur, "m_tPollingTimer") != null)
-                TestApp.Field<System.Windows.Forms.Timer>(ur, "m_tPollingTimer").Stop();
+            TestApp.StopPolling(p);
             p.Dispose();
         }
 

@@ -48,10 +48,8 @@ namespace Tests
         /// <summary>Disposes the form and stops its recorder polling the box, so no later test loses button words to it.</summary>
         private static void Close(Player p)
         {
-            USBRecorder.USBRecorder ur = Box(p);
             p.Dispose();
-            if (ur != null && TestApp.Field<Timer>(ur, "m_tPollingTimer") != null)
-                TestApp.Field<Timer>(ur, "m_tPollingTimer").Stop();
+            TestApp.StopPolling(p);
         }
 
         private static int Row(Player p, string FileName)

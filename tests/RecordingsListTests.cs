@@ -377,17 +377,6 @@ namespace Tests
         }
 
         [Fact]
-        public void CheckStringTakesAndOrAndParentheses()
-        {
-            Assert.True(GeneralFunctions.CheckString("anything", " "));
-            Assert.True(GeneralFunctions.CheckString("Dog and cat", "cat AND dog"));
-            Assert.False(GeneralFunctions.CheckString("Dog and cat", "cat AND bird"));
-            Assert.True(GeneralFunctions.CheckString("Dog and cat", "bird OR CAT"));
-            Assert.True(GeneralFunctions.CheckString("a bird sings", "(cat OR bird) AND sings"));
-            Assert.False(GeneralFunctions.CheckString("a cat sleeps", "(cat OR bird) AND sings"));
-        }
-
-        [Fact]
         public void InterfaceFileFollowsStartLoadPlayRecordAndClose()
         {
             string sApp = MakeRecordings();

@@ -80,9 +80,17 @@ namespace Tests
         public static void Close(Player p)
         {
             p.Close();
-            m_lStarted.Add(p);
-            StopStrays();
+            StopPolling(p);
             p.Dispose();
+        }
+
+        /// <summary>Stops the button polling of the Player's recorder, which outlives the form.</summary>
+        public static void StopPolling(Player p)
+        {
+            USBRecorder.USBRecorder ur = Field<USBRecorder.USBRecorder>(p, "urUSBRecorder");
+            System.Windows.Forms.Timer t = ur != null ? Field<System.Windows.Forms.Timer>(ur, "m_tPollingTimer") : null;
+            if (t != null)
+                t.Enabled = false;
         }
 
         private static readonly List<Player> m_lStarted = new List<Player>();
@@ -95,10 +103,7 @@ namespace Tests
         {
             foreach (Player p in m_lStarted)
             {
-                USBRecorder.USBRecorder ur = Field<USBRecorder.USBRecorder>(p, "urUSBRecorder");
-                System.Windows.Forms.Timer t = ur != null ? Field<System.Windows.Forms.Timer>(ur, "m_tPollingTimer") : null;
-                if (t != null)
-                    t.Enabled = false;
+                StopPolling(p);
                 p.Dispose();
             }
             // Mono still delivers messages to a Player whose window a test made anew (tray, login)
