@@ -49,8 +49,9 @@ namespace WavPlayer
                 // For example, a press at (40, 10) stores (-40, -10); a later cursor at (500, 300)
                 // moves the form to (460, 290).
                 // The title label sends points of its own, so the point is taken within the form.
-                int tempX = -PointToClient(((Control)sender).PointToScreen(e.Location)).X;
-                int tempY = -PointToClient(((Control)sender).PointToScreen(e.Location)).Y;
+                Point ptGrabbed = PointToClient(((Control)sender).PointToScreen(e.Location));
+                int tempX = -ptGrabbed.X;
+                int tempY = -ptGrabbed.Y;
                 mouseOffset = new Point(tempX, tempY);
 
                 isMouseDown = true;
