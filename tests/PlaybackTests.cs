@@ -268,6 +268,7 @@ namespace Tests
             try
             {
                 Size szFull = p.Size;
+                LoadFromMenu(p, "b-ulaw.wav");
                 Control cPanel = TestApp.Field<Control>(p, "SmallPlayerPanel");
                 TestApp.Click(p, "ZoomBtn_Click");
                 Assert.Equal(cPanel.Size, p.Size);
@@ -277,8 +278,7 @@ namespace Tests
                 Assert.Equal(p.BackgroundImage.Size, p.Size);
                 Assert.True(TestApp.Field<Control>(p, "PlayBtn").Visible);
 
-                // Back in the full player, a bookmark opens the list again.
-                LoadFromMenu(p, "b-ulaw.wav");
+                // Back in the full player, a bookmark on the loaded file opens the list again.
                 TestApp.Click(p, "BookmarkBtn_Click");
                 Assert.Equal(szFull.Height, p.Height);
 
