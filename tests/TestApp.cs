@@ -22,6 +22,8 @@ namespace Tests
 
         public static string Install()
         {
+            // Earlier Players go first, so that nothing they still run sees this test's AppVars.
+            StopStrays();
             string sApp = TestFolders.NewScratch();
             CopyFolder(Path.Combine(TestFolders.AppFolder, "..", "003_WavPlayer", "Data"), Path.Combine(sApp, "Data"));
             CopyFolder(Path.Combine(TestFolders.AppFolder, "..", "003_WavPlayer", "Images"), Path.Combine(sApp, "Images"));
@@ -84,9 +86,15 @@ namespace Tests
             p.Dispose();
         }
 
-        /// <summary>Stops the button polling of the Player's recorder, which outlives the form.</summary>
+        /// <summary>
+        /// Stops the Player's timers (a disposed form's tick still runs its login, tray and list
+        /// code against AppVars) and its recorder's button polling, which outlive the form.
+        /// </summary>
         public static void StopPolling(Player p)
         {
+            foreach (FieldInfo fi in typeof(Player).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+                if (fi.FieldType == typeof(System.Windows.Forms.Timer) && fi.GetValue(p) != null)
+                    ((System.Windows.Forms.Timer)fi.GetValue(p)).Enabled = false;
             USBRecorder.USBRecorder ur = Field<USBRecorder.USBRecorder>(p, "urUSBRecorder");
             System.Windows.Forms.Timer t = ur != null ? Field<System.Windows.Forms.Timer>(ur, "m_tPollingTimer") : null;
             if (t != null)
