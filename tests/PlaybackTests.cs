@@ -268,7 +268,6 @@ namespace Tests
             try
             {
                 Size szFull = p.Size;
-                LoadFromMenu(p, "b-ulaw.wav");
                 Control cPanel = TestApp.Field<Control>(p, "SmallPlayerPanel");
                 TestApp.Click(p, "ZoomBtn_Click");
                 Assert.Equal(cPanel.Size, p.Size);
@@ -278,7 +277,8 @@ namespace Tests
                 Assert.Equal(p.BackgroundImage.Size, p.Size);
                 Assert.True(TestApp.Field<Control>(p, "PlayBtn").Visible);
 
-                // Back in the full player, a bookmark on the loaded file opens the list again.
+                // Back in the full player, a bookmark opens the list again.
+                LoadFromMenu(p, "b-ulaw.wav");
                 TestApp.Click(p, "BookmarkBtn_Click");
                 Assert.Equal(szFull.Height, p.Height);
 
