@@ -208,25 +208,60 @@ namespace Tests
             }
         }
 
+        /// <summary>Types a value into a cell as the user does: the cell made current, edited, then Enter.</summary>
+        private static void Edit(DataGridView Grid, int Row, string Column, string Value)
+        {
+            Grid.CurrentCell = Grid.Rows[Row].Cells[Column];
+            Grid.BeginEdit(true);
+            Grid.EditingControl.Text = Value;
+            Grid.EndEdit();
+            TestApp.Pump(200);
+        }
+
+        /// <summary>A left click on a row's User Name cell, and the Delete key pressed with the grid focused.</summary>
+        private static void ClickRow(DataGridView Grid, int Row)
+        {
+            System.Drawing.Rectangle rc = Grid.GetCellDisplayRectangle(Grid.Columns["UserFullName"].Index, Row, false);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, rc.X + 5, rc.Y + 5, 0);
+            TestApp.Call(Grid, "OnMouseDown", e);
+            TestApp.Call(Grid, "OnMouseUp", e);
+            TestApp.Pump(200);
+        }
+
+        private static void PressDelete(DataGridView Grid)
+        {
+            TestApp.Call(Grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            TestApp.Pump(200);
+        }
+
         [Fact]
         public void UsersAreAddedEditedWithEncryptedSettingsAndDeletedButNotAdmin()
         {
             TestApp.Install();
+            AddUser("carol", "Normal", "c1");
             Player p = TestApp.StartPlayer();
             try
             {
+                TestApp.Field<TabControl>(p, "TabControl").SelectedTab = TestApp.Field<TabPage>(p, "AdminTabPage");
+                TestApp.Field<TabControl>(p, "AdminTabs").SelectedTab = TestApp.Field<TabPage>(p, "UsersTabPage");
+                TestApp.Pump(300);
                 DataGridView g = TestApp.Field<DataGridView>(p, "UsersGrid");
                 // Roles come from Roles.ini.
                 Assert.Equal(new[] { "Admin", "Normal" }, TestApp.Field<DataGridViewComboBoxColumn>(p, "UserRole").Items.Cast<object>().Select(o => o.ToString()).ToArray());
-                int nRow = g.Rows.Add();
-                g.Rows[nRow].Cells["UserId"].Value = "Bob";
-                TestApp.Call(p, "UsersGrid_CellEndEdit", g, new DataGridViewCellEventArgs(g.Columns["UserId"].Index, nRow));
+                // Delete keeps Admin.
+                ClickRow(g, 0);
+                PressDelete(g);
+                Assert.Contains(TestApp.MessageBoxes, m => m.Contains("Admin user cannot be deleted"));
+                Assert.Equal("Admin", g.Rows[0].Cells["UserId"].Value);
+                Assert.Equal("Admin", Ini(AppVars.USERS_FILE, "Admin", "UserRole"));
+
+                // An id typed in the new row stores the user at once (Admin, empty password).
+                int nRow = g.NewRowIndex;
+                Edit(g, nRow, "UserId", "Bob");
                 Assert.Equal("Admin", Ini(AppVars.USERS_FILE, "Bob", "UserRole"));
+                Assert.Equal("", Ini(AppVars.USERS_FILE, "Bob", "Password"));
                 foreach (string sColumn in new[] { "UserFullName", "UserRole", "UserRecordingPrefix" })
-                {
-                    g.Rows[nRow].Cells[sColumn].Value = sColumn == "UserRole" ? "Normal" : "x" + sColumn;
-                    TestApp.Call(p, "UsersGrid_CellEndEdit", g, new DataGridViewCellEventArgs(g.Columns[sColumn].Index, nRow));
-                }
+                    Edit(g, nRow, sColumn, sColumn == "UserRole" ? "Normal" : "x" + sColumn);
                 Assert.Equal("xUserFullName", Ini(AppVars.USERS_FILE, "Bob", "UserFullName"));
                 Assert.Equal("Normal", Ini(AppVars.USERS_FILE, "Bob", "UserRole"));
                 Assert.Equal("xUserRecordingPrefix", Ini(AppVars.USERS_FILE, "Bob", "UserRecordingPrefix"));
@@ -240,9 +275,8 @@ namespace Tests
                 g.Rows.RemoveAt(nDup);
 
                 // The selected user's settings pages write under that user; passwords encrypted.
-                g.ClearSelection();
-                g.Rows[nRow].Selected = true;
-                TestApp.Pump(200);
+                ClickRow(g, nRow);
+                TestApp.Field<TextBox>(p, "PasswordTextBox").Text = "b1";
                 TestApp.Field<TextBox>(p, "FTPPasswordTextBox").Text = "ftp-secret";
                 TestApp.Field<TextBox>(p, "FTPServerTextBox").Text = "127.0.0.1";
                 TestApp.Field<CheckBox>(p, "AutoPhoneRecordingCheckbox").Checked = true;
@@ -258,15 +292,20 @@ namespace Tests
                 g.ClearSelection();
                 Assert.Equal("Bob", Ini(AppVars.VARS_FILE, "General", "UserBeforeLogin"));
 
-                // Admin is kept; Bob goes once confirmed.
-                DataGridViewRowCancelEventArgs eAdmin = new DataGridViewRowCancelEventArgs(g.Rows[0]);
-                TestApp.Call(p, "UsersGrid_UserDeletingRow", g, eAdmin);
-                Assert.True(eAdmin.Cancel);
+                // Clicking carol's row above Bob's (Mono has both selected for a moment) leaves
+                // their passwords as they were.
+                ClickRow(g, nRow);
+                ClickRow(g, 1);
+                Assert.Equal("carol", g.SelectedRows[0].Cells["UserId"].Value);
+                Assert.Equal("c1", new EncryptDecrypt(AppVars.EncryptionKey).Decrypt(Ini(AppVars.USERS_FILE, "carol", "Password")));
+                Assert.Equal("b1", new EncryptDecrypt(AppVars.EncryptionKey).Decrypt(Ini(AppVars.USERS_FILE, "Bob", "Password")));
+
+                // Delete removes Bob once confirmed.
                 TestApp.Answer = DialogResult.Yes;
-                DataGridViewRowCancelEventArgs eBob = new DataGridViewRowCancelEventArgs(g.Rows[nRow]);
-                TestApp.Call(p, "UsersGrid_UserDeletingRow", g, eBob);
-                Assert.False(eBob.Cancel);
-                Assert.Equal(new[] { "Admin" }, IniFile.GetAllSections(AppVars.USERS_FILE));
+                ClickRow(g, nRow);
+                PressDelete(g);
+                Assert.Equal(new[] { "Admin", "carol" }, IniFile.GetAllSections(AppVars.USERS_FILE));
+                Assert.Equal(2, g.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
             }
             finally
             {

@@ -8,15 +8,27 @@ using Xunit;
 namespace Tests
 {
     /// <summary>USBRecorder driving the recorder box through the CyUSB stand-in.</summary>
-    public class USBRecorderTests
+    public class USBRecorderTests : IDisposable
     {
-        private static USBRecorder.USBRecorder NewRecorder()
+        private USBRecorder.USBRecorder m_urRecorder;
+
+        private USBRecorder.USBRecorder NewRecorder()
         {
             TestApp.StopStrays();
-            USBRecorder.USBRecorder ur = new USBRecorder.USBRecorder();
-            ur.InitDevice(ur.GetDevices()[0].USBAddress);
-            Assert.True(ur.DeviceInitialized);
-            return ur;
+            m_urRecorder = new USBRecorder.USBRecorder();
+            m_urRecorder.InitDevice(m_urRecorder.GetDevices()[0].USBAddress);
+            Assert.True(m_urRecorder.DeviceInitialized);
+            return m_urRecorder;
+        }
+
+        /// <summary>
+        /// Stops the recorder's button polling, which outlives the test and would take the button
+        /// words of later tests from the box they share.
+        /// </summary>
+        public void Dispose()
+        {
+            if (m_urRecorder != null)
+                TestApp.Field<System.Windows.Forms.Timer>(m_urRecorder, "m_tPollingTimer").Enabled = false;
         }
 
         private static void WaitUntil(Func<bool> Condition, int Milliseconds)
@@ -43,17 +55,20 @@ namespace Tests
         }
 
         [Fact]
-        public void PhoneRecordingGivesMuLawWavWithPatchedSizes()
+        public void PhoneRecordingGivesTheInputAsMuLawWavWithPatchedSizesWhileItsLengthIsRead()
         {
             string sDir = TestFolders.NewScratch();
-            byte[] aInput = Enumerable.Range(0, 4000).Select(i => (byte)(i * 7)).ToArray();
+            byte[] aInput = Enumerable.Range(0, 40000).Select(i => (byte)(i * 7 + i / 251)).ToArray();
             File.WriteAllBytes(Path.Combine(sDir, "input.ul"), aInput);
             Environment.SetEnvironmentVariable("CYUSB_INPUT", Path.Combine(sDir, "input.ul"));
             string sFile = Path.Combine(sDir, "rec.wav");
             USBRecorder.USBRecorder ur = NewRecorder();
 
             ur.RecordFromPhone(sFile, false);
-            Thread.Sleep(300);
+            // The Player's timer reads the length all through a recording, from another thread.
+            DateTime dtEnd = DateTime.Now.AddMilliseconds(2000);
+            while (DateTime.Now < dtEnd)
+                Assert.True(ur.RecordingLength >= 58);
             ur.StopRecord();
             WaitUntil(() => File.Exists(sFile) && IsClosed(sFile), 5000);
             Environment.SetEnvironmentVariable("CYUSB_INPUT", null);
@@ -91,7 +106,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SetStateSendsOnlyTheSwitchBytesThatChanged()
+        public void SetStateSendsOnlyTheSwitchBytesThatChangedSinceTheBoxWasInitialised()
         {
             string sLog = Path.Combine(TestFolders.NewScratch(), "control.txt");
             USBRecorder.USBRecorder ur = NewRecorder();
@@ -99,10 +114,18 @@ namespace Tests
             Environment.SetEnvironmentVariable("CYUSB_CONTROL", sLog);
 
             ur.SetState(8);
-            Environment.SetEnvironmentVariable("CYUSB_CONTROL", null);
-
             string[] aSent = File.ReadAllLines(sLog).Select(l => l.Substring(l.IndexOf(' ') + 1)).ToArray();
             Assert.Equal(new[] { "179 3", "180 0" }, aSent);
+
+            // A box (re)initialised, as after it is plugged in again, gets all its switch bytes
+            // (the first polling stopped, since InitDevice starts another).
+            Dispose();
+            ur.InitDevice(ur.GetDevices()[0].USBAddress);
+            File.Delete(sLog);
+            ur.SetState(8);
+            Environment.SetEnvironmentVariable("CYUSB_CONTROL", null);
+            aSent = File.ReadAllLines(sLog).Select(l => l.Substring(l.IndexOf(' ') + 1)).ToArray();
+            Assert.Equal(new[] { "179 3", "180 0", "181 0", "182 0" }, aSent);
         }
 
         [Fact]

@@ -87,6 +87,19 @@ namespace Tests
         }
 
         [Fact]
+        public void GsmCompressesALengthThatEndsInTheFirstFrameOfABlock()
+        {
+            string sDir = TestFolders.NewScratch();
+            short[] aSamples = new short[8064];
+            Array.Copy(Tone(), aSamples, 8000);
+            WritePcm(Path.Combine(sDir, "tone.wav"), aSamples);
+
+            Assert.True(WavFunctions.PCM2GSM(Path.Combine(sDir, "tone.wav"), Path.Combine(sDir, "g.wav")));
+            Assert.True(WavFunctions.GSM2PCM(Path.Combine(sDir, "g.wav"), Path.Combine(sDir, "back.wav")));
+            Assert.True(Correlation(Tone(), ReadPcm(Path.Combine(sDir, "back.wav")), 0) > 0.95);
+        }
+
+        [Fact]
         public void MuLawOutputCarriesTheBoxHeaderWithPatchedSizes()
         {
             string sDir = TestFolders.NewScratch();

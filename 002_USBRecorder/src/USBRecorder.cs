@@ -77,6 +77,7 @@ namespace USBRecorder
         string m_sRecordingFileName = "";
         string m_sPlayingFileName = "";
         BinaryWriter m_bwRecording;
+        long m_nRecordingLength = 58;
         bool m_bRecording = false;
         bool m_bPlaying = false;
         bool m_bPlaybackPaused = false;
@@ -146,6 +147,7 @@ namespace USBRecorder
         public void InitDevice(int USBAddress)
         {
             m_nUSBAddress = USBAddress;
+            m_stLastState = null;
 
             for (int iLoop = 0; iLoop < usbDevices.Count; iLoop++)
             {
@@ -193,9 +195,9 @@ namespace USBRecorder
 
         /// <summary>
         /// Sends the four switch bytes in a fixed order: relay, transformer, mic, headset audio.
-        /// The first state ever passed is kept by reference as the cache that SendToControlEndPoint
-        /// compares against and overwrites. Later calls therefore change that object's fields, not
-        /// the object itself.
+        /// The first state passed after InitDevice is kept by reference as the cache that
+        /// SendToControlEndPoint compares against and overwrites. Later calls therefore change
+        /// that object's fields, not the object itself.
         /// </summary>
         public void SetState(USBRecorderState State)
         {
@@ -341,14 +343,15 @@ namespace USBRecorder
         }
 
         /// <summary>
-        /// Never less than 58, the size of WavALawHeader. It counts bytes, not seconds.
+        /// Never less than 58, the size of WavALawHeader. It counts bytes, not seconds: those
+        /// RecordThread has written, so reading it leaves the writer's stream to that thread.
         /// </summary>
         public long RecordingLength
         {
             get 
             { 
                 if(m_bwRecording!=null)
-                    return Math.Max( m_bwRecording.BaseStream.Length,58);
+                    return Math.Max( m_nRecordingLength,58);
                 else
                     return 58;
             }
@@ -559,6 +562,7 @@ namespace USBRecorder
             // FileMode.Create truncates any existing file of that name.
             m_bwRecording = new BinaryWriter(new FileStream(m_sRecordingFileName, FileMode.Create));
             m_bwRecording.Write(WavALawHeader);
+            m_nRecordingLength = WavALawHeader.Length;
 
             int nTarget;
             byte[] bBuffer;
@@ -582,7 +586,10 @@ namespace USBRecorder
 
 
                     if (bytBuffer != null)
+                    {
                         m_bwRecording.Write(bytBuffer);
+                        m_nRecordingLength += bytBuffer.Length;
+                    }
 
                     if (m_bRecordFromRoom)
                         SetLED(LEDs.RecRoom, LEDStatus.On);

@@ -248,7 +248,7 @@ namespace WavPlayer
             this.SensitivityPhoneTextBox = new System.Windows.Forms.TextBox();
             this.PhoneVoiceActivationStartTextBox = new System.Windows.Forms.TextBox();
             this.PhoneVoiceActivationEndsTextBox = new System.Windows.Forms.TextBox();
-            this.UsersGrid = new System.Windows.Forms.DataGridView();
+            this.UsersGrid = new WavPlayerHelpers.DataGridViewEx();
             this.UserId = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.UserFullName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.UserRole = new System.Windows.Forms.DataGridViewComboBoxColumn();

@@ -460,7 +460,7 @@ namespace WavPlayer
 
         private void UserTextBox_TextChanged(object sender, System.EventArgs e)
 		{
-			if (UsersGrid.SelectedRows.Count == 0 || UsersGrid.SelectedRows[0].Cells["UserId"].Value == null) 
+			if (UsersGrid.SelectedRows.Count != 1 || UsersGrid.SelectedRows[0].Cells["UserId"].Value == null) 
 				return;
 			TextBox sent = (TextBox)sender;
 			

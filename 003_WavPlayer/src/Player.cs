@@ -120,7 +120,7 @@ namespace WavPlayer
         private TextBox RWIntervalTextBox;
         private TextBox EmailPasswordTextBox;
         private TextBox PasswordTextBox;
-        private DataGridView UsersGrid;
+        private DataGridViewEx UsersGrid;
         private TabPage RolesTabPage;
         private Panel RoleSpecificSettings;
         private CheckBox HideRecordingsCheckbox;

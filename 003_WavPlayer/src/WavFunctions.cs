@@ -146,7 +146,7 @@ namespace WavPlayer
                 for (int nFrame = 0; nFrame < nBlocks * 2; nFrame++)
                 {
                     Array.Clear(vFrame, 0, 160);
-                    Array.Copy(vSamples, nFrame * 160, vFrame, 0, Math.Max(0, Math.Min(160, vSamples.Length - nFrame * 160)));
+                    Array.Copy(vSamples, Math.Min(nFrame * 160, vSamples.Length), vFrame, 0, Math.Max(0, Math.Min(160, vSamples.Length - nFrame * 160)));
                     gsm_encode(hGsm, vFrame, vCoded);
                     Array.Copy(vCoded, 0, vData, nFrame / 2 * 65 + nFrame % 2 * 32, 32 + nFrame % 2);
                 }

@@ -79,6 +79,44 @@ namespace WavPlayerHelpers
 			return bResult;
 		}
 
+		/// <summary>
+		/// Mono's grid deletes the selected rows on Delete without raising UserDeletingRow, as the
+		/// .NET grid does, so it is raised here first for each; a cancelled one keeps them all.
+		/// </summary>
+		protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Delete && AllowUserToDeleteRows)
+			{
+				foreach (DataGridViewRow grRow in SelectedRows)
+				{
+					DataGridViewRowCancelEventArgs eDeleting = new DataGridViewRowCancelEventArgs(grRow);
+					if (!grRow.IsNewRow)
+					{
+						OnUserDeletingRow(eDeleting);
+					}
+					if (eDeleting.Cancel)
+					{
+						return true;
+					}
+				}
+			}
+			return base.ProcessDataGridViewKey(e);
+		}
+
+		/// <summary>
+		/// Mono's grid raises CellEndEdit for a cell of the new row while that row still reads as
+		/// empty; it becomes a real row, holding the value, just after, so the event waits for that.
+		/// </summary>
+		protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+		{
+			if (e.RowIndex >= 0 && e.RowIndex == NewRowIndex && IsHandleCreated)
+			{
+				BeginInvoke(new Action<DataGridViewCellEventArgs>(base.OnCellEndEdit), e);
+				return;
+			}
+			base.OnCellEndEdit(e);
+		}
+
 		private int CompareCells(DataGridViewColumn Column, DataGridViewRow Row1, DataGridViewRow Row2)
 		{
 			DataGridViewSortCompareEventArgs e = new DataGridViewSortCompareEventArgs(Column, Row1.Cells[Column.Index].Value, Row2.Cells[Column.Index].Value, Row1.Index, Row2.Index);
