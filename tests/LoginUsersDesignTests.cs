@@ -15,28 +15,8 @@ namespace Tests
     /// Login and users, the admin settings, role privileges and design mode, through the Player
     /// and DesignMode forms as the program builds them (under Xvfb).
     /// </summary>
-    public class LoginUsersDesignTests : IDisposable
+    public class LoginUsersDesignTests
     {
-        /// <summary>
-        /// Mono still sends paint and mouse messages to a Player whose window a test's login or
-        /// tray step made anew before disposing it; unhandled, they end the whole test run.
-        /// </summary>
-        private readonly ThreadExceptionEventHandler m_tehDisposed = (s, e) =>
-        {
-            if (!(e.Exception is ObjectDisposedException))
-                throw e.Exception;
-        };
-
-        public LoginUsersDesignTests()
-        {
-            Application.ThreadException += m_tehDisposed;
-        }
-
-        public void Dispose()
-        {
-            Application.ThreadException -= m_tehDisposed;
-        }
-
         /// <summary>Answers each Login dialog that opens with the next (user, password); a null user cancels.</summary>
         private static System.Windows.Forms.Timer AnswerLogins(params string[] UserThenPassword)
         {

@@ -20,6 +20,20 @@ namespace Tests
         public static DialogResult Answer = DialogResult.Cancel;
         private static System.Windows.Forms.Timer m_tBoxWatch;
 
+        /// <summary>
+        /// Mono still sends paint and mouse messages to a Player whose window a test's login or
+        /// tray step made anew before disposing it, even during later tests; unhandled, the
+        /// ObjectDisposedException makes Mono end "the program", closing the later test's Player.
+        /// </summary>
+        static TestApp()
+        {
+            Application.ThreadException += (s, e) =>
+            {
+                if (!(e.Exception is ObjectDisposedException))
+                    throw e.Exception;
+            };
+        }
+
         public static string Install()
         {
             // Earlier Players go first, so that nothing they still run sees this test's AppVars.
