@@ -198,7 +198,7 @@ namespace Tests
             TestApp.Pump(200);
         }
 
-        /// <summary>A left click on a row's User Name cell, and the Delete key pressed with the grid focused.</summary>
+        /// <summary>A left click on a row's User Name cell.</summary>
         private static void ClickRow(DataGridView Grid, int Row)
         {
             System.Drawing.Rectangle rc = Grid.GetCellDisplayRectangle(Grid.Columns["UserFullName"].Index, Row, false);
@@ -208,6 +208,7 @@ namespace Tests
             TestApp.Pump(200);
         }
 
+        /// <summary>The Delete key pressed with the grid focused.</summary>
         private static void PressDelete(DataGridView Grid)
         {
             TestApp.Call(Grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));

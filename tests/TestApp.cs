@@ -109,7 +109,12 @@ namespace Tests
             foreach (FieldInfo fi in typeof(Player).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
                 if (fi.FieldType == typeof(System.Windows.Forms.Timer) && fi.GetValue(p) != null)
                     ((System.Windows.Forms.Timer)fi.GetValue(p)).Enabled = false;
-            USBRecorder.USBRecorder ur = Field<USBRecorder.USBRecorder>(p, "urUSBRecorder");
+            StopPolling(Field<USBRecorder.USBRecorder>(p, "urUSBRecorder"));
+        }
+
+        /// <summary>Stops a recorder's button polling, which outlives its test and the box it shares.</summary>
+        public static void StopPolling(USBRecorder.USBRecorder ur)
+        {
             System.Windows.Forms.Timer t = ur != null ? Field<System.Windows.Forms.Timer>(ur, "m_tPollingTimer") : null;
             if (t != null)
                 t.Enabled = false;

@@ -27,8 +27,7 @@ namespace Tests
         /// </summary>
         public void Dispose()
         {
-            if (m_urRecorder != null)
-                TestApp.Field<System.Windows.Forms.Timer>(m_urRecorder, "m_tPollingTimer").Enabled = false;
+            TestApp.StopPolling(m_urRecorder);
         }
 
         private static void WaitUntil(Func<bool> Condition, int Milliseconds)

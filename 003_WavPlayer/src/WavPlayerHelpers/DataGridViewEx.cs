@@ -89,11 +89,12 @@ namespace WavPlayerHelpers
 			{
 				foreach (DataGridViewRow grRow in SelectedRows)
 				{
-					DataGridViewRowCancelEventArgs eDeleting = new DataGridViewRowCancelEventArgs(grRow);
-					if (!grRow.IsNewRow)
+					if (grRow.IsNewRow)
 					{
-						OnUserDeletingRow(eDeleting);
+						continue;
 					}
+					DataGridViewRowCancelEventArgs eDeleting = new DataGridViewRowCancelEventArgs(grRow);
+					OnUserDeletingRow(eDeleting);
 					if (eDeleting.Cancel)
 					{
 						return true;
