@@ -208,13 +208,6 @@ namespace Tests
             TestApp.Pump(200);
         }
 
-        /// <summary>The Delete key pressed with the grid focused.</summary>
-        private static void PressDelete(DataGridView Grid)
-        {
-            TestApp.Call(Grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));
-            TestApp.Pump(200);
-        }
-
         [Fact]
         public void UsersAreAddedEditedWithEncryptedSettingsAndDeletedButNotAdmin()
         {
@@ -231,7 +224,7 @@ namespace Tests
                 Assert.Equal(new[] { "Admin", "Normal" }, TestApp.Field<DataGridViewComboBoxColumn>(p, "UserRole").Items.Cast<object>().Select(o => o.ToString()).ToArray());
                 // Delete keeps Admin.
                 ClickRow(g, 0);
-                PressDelete(g);
+                TestApp.PressDelete(g);
                 Assert.Contains(TestApp.MessageBoxes, m => m.Contains("Admin user cannot be deleted"));
                 Assert.Equal("Admin", g.Rows[0].Cells["UserId"].Value);
                 Assert.Equal("Admin", Ini(AppVars.USERS_FILE, "Admin", "UserRole"));
@@ -284,7 +277,7 @@ namespace Tests
                 // Delete removes Bob once confirmed.
                 TestApp.Answer = DialogResult.Yes;
                 ClickRow(g, nRow);
-                PressDelete(g);
+                TestApp.PressDelete(g);
                 Assert.Equal(new[] { "Admin", "carol" }, IniFile.GetAllSections(AppVars.USERS_FILE));
                 Assert.Equal(2, g.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
             }

@@ -312,7 +312,21 @@ namespace Tests
                 Assert.True(Ctl<CheckBox>(p, "SubjectContainsCheckbox").Checked);
                 Assert.Equal("budget OR (night AND call)", Ctl<TextBox>(p, "SubjectContainsTextBox").Text);
 
+                // The Delete key on a second query's row asks first: No keeps it, Yes removes it.
+                Ctl<TextBox>(p, "SaveQueryTextBox").Text = "Nights";
+                TestApp.Click(p, "SaveQueryBtn_Click");
+                q.ClearSelection();
+                q.Rows[1].Selected = true;
+                TestApp.PressDelete(q);
+                Assert.Contains(TestApp.MessageBoxes, m => m.Contains("Delete the selected query?"));
+                Assert.Equal(2, q.Rows.Count);
+                Assert.Equal(new[] { "Talks", "Nights" }, IniFile.GetAllSections(sIni));
                 TestApp.Answer = DialogResult.Yes;
+                TestApp.PressDelete(q);
+                Assert.Equal("Talks", q.Rows.Cast<DataGridViewRow>().Single().Cells["QueryName"].Value);
+                Assert.Equal(new[] { "Talks" }, IniFile.GetAllSections(sIni));
+
+                q.Rows[0].Selected = true;
                 TestApp.Click(p, "DeleteQueryBtn_Click");
                 Assert.Equal(0, q.Rows.Count);
                 Assert.Empty(IniFile.GetAllSections(sIni));

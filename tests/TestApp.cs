@@ -215,5 +215,12 @@ namespace Tests
             Call(Target, Handler, null, EventArgs.Empty);
             Pump(200);
         }
+
+        /// <summary>The Delete key pressed with the grid focused.</summary>
+        public static void PressDelete(DataGridView Grid)
+        {
+            Call(Grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Pump(200);
+        }
     }
 }

@@ -83,7 +83,7 @@ namespace WavPlayer
             this.BetweenHoursCheckbox = new System.Windows.Forms.CheckBox();
             this.QueryTodayCheckbox = new System.Windows.Forms.CheckBox();
             this.BetweenDatesCheckbox = new System.Windows.Forms.CheckBox();
-            this.QueriesGridView = new System.Windows.Forms.DataGridView();
+            this.QueriesGridView = new WavPlayerHelpers.DataGridViewEx();
             this.QueryName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.QueryComment = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.SaveQueryTextBox = new System.Windows.Forms.TextBox();

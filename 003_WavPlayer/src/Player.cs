@@ -146,7 +146,7 @@ namespace WavPlayer
         private DataGridViewTextBoxColumn BookmarkTitle;
         private DataGridViewTextBoxColumn BookmarkComment;
         private Panel QueryPanel;
-        private DataGridView QueriesGridView;
+        private DataGridViewEx QueriesGridView;
         private DateTimePicker DatePicker2;
         private DateTimePicker DatePicker1;
         private Label BetweenDatesAndLabel;
