@@ -118,7 +118,7 @@ namespace Tests
 
             // A box (re)initialised, as after it is plugged in again, gets all its switch bytes
             // (the first polling stopped, since InitDevice starts another).
-            Dispose();
+            TestApp.StopPolling(ur);
             ur.InitDevice(ur.GetDevices()[0].USBAddress);
             File.Delete(sLog);
             ur.SetState(8);
