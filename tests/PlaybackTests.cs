@@ -178,7 +178,7 @@ namespace Tests
                 TestApp.Pump(300);
                 byte[] aOut = File.ReadAllBytes(sOut);
                 Assert.InRange(aOut.Length, 23900, 24002);
-                Assert.Equal(File.ReadAllBytes(sFile).Skip(56).Take(aOut.Length), aOut);
+                Assert.Equal(File.ReadAllBytes(sFile).Skip(58).Take(aOut.Length), aOut);
                 Assert.StartsWith("Loaded: b-ulaw.wav", Text(p, "FileNameLabel"));
 
                 // The headset, at half the volume, from the middle of the file.
@@ -386,7 +386,7 @@ namespace Tests
             Assert.Equal(10, wpBad.Duration);
             Assert.False(wpBad.Playing);
 
-            // The box counts 8000 bytes a second from byte 56, never before it.
+            // The box counts 8000 bytes a second from byte 58, never before it.
             USBRecorder.USBRecorder ur = new USBRecorder.USBRecorder();
             ur.PlaybackPosition = 2.5;
             Assert.Equal(2.5, ur.PlaybackPosition);

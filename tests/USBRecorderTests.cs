@@ -101,7 +101,14 @@ namespace Tests
             Environment.SetEnvironmentVariable("CYUSB_OUTPUT", null);
 
             Assert.True(bStopped);
-            Assert.Equal(File.ReadAllBytes(sFile).Skip(56), File.ReadAllBytes(sOut));
+            Assert.Equal(File.ReadAllBytes(sFile).Skip(58), File.ReadAllBytes(sOut));
+
+            // A file that is not there ends its playback at once.
+            bStopped = false;
+            ur.PlayPhone(Path.Combine(sDir, "missing.wav"));
+            WaitUntil(() => bStopped, 3000);
+            Assert.True(bStopped);
+            Assert.False(ur.Playing);
         }
 
         [Fact]
@@ -116,9 +123,14 @@ namespace Tests
             string[] aSent = File.ReadAllLines(sLog).Select(l => l.Substring(l.IndexOf(' ') + 1)).ToArray();
             Assert.Equal(new[] { "179 3", "180 0" }, aSent);
 
-            // A box (re)initialised, as after it is plugged in again, gets all its switch bytes
-            // (the first polling stopped, since InitDevice starts another).
-            TestApp.StopPolling(ur);
+            // A box plugged in again and initialised gets all its switch bytes.
+            bool bConnected = false;
+            ur.OnDeviceConnected += () => bConnected = true;
+            CyUSB.USBDeviceList.Unplug(ur.USBAddress);
+            WaitUntil(() => !ur.DeviceInitialized, 3000);
+            CyUSB.USBDeviceList.PlugIn();
+            WaitUntil(() => bConnected, 3000);
+            Assert.True(bConnected);
             ur.InitDevice(ur.GetDevices()[0].USBAddress);
             File.Delete(sLog);
             ur.SetState(8);

@@ -38,8 +38,11 @@ namespace Tests
             string sApp = PrepareAppFolder();
             string sOutside = sApp + "-outside.txt";
             Directory.CreateDirectory(Path.Combine(sApp, "UpdatedFiles", "Data"));
+            Directory.CreateDirectory(Path.Combine(sApp, "UpdatedFiles", "lang"));
             Directory.CreateDirectory(Path.Combine(sApp, "Data"));
             File.WriteAllText(Path.Combine(sApp, "UpdatedFiles", "new.txt"), "new");
+            // A folder the application folder does not have yet.
+            File.WriteAllText(Path.Combine(sApp, "UpdatedFiles", "lang", "de.xml"), "de");
             File.WriteAllText(Path.Combine(sApp, "UpdatedFiles", "Data", "Strings.ini"), "[Main]\r\nTitle=Old title\r\n");
             File.WriteAllText(Path.Combine(sApp, "Data", "Strings.ini"), "before");
             File.WriteAllText(Path.Combine(sApp, "Data", "Config.ini"), "[General]\r\nKeep=1\r\n");
@@ -61,6 +64,7 @@ namespace Tests
             RunUpdater(sApp, "no-such-process", "restart.sh");
 
             Assert.Equal("new", File.ReadAllText(Path.Combine(sApp, "new.txt")));
+            Assert.Equal("de", File.ReadAllText(Path.Combine(sApp, "lang", "de.xml")));
             Assert.Equal("before", File.ReadAllText(Path.Combine(sApp, "BeforeUpdate", "Data", "Strings.ini")));
             Assert.Contains("Title=New title", File.ReadAllText(Path.Combine(sApp, "Data", "Strings.ini")));
             Assert.False(File.Exists(Path.Combine(sApp, "obsolete.txt")));

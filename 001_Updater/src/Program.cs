@@ -287,12 +287,14 @@ namespace Updater
                 {
                     running = false;
 
-                    for (int i = 0; i < Process.GetProcessesByName(args[0]).Length; i++)
+                    // One lookup per pass, so each index names the same process for both calls.
+                    Process[] processes = Process.GetProcessesByName(args[0]);
+                    for (int i = 0; i < processes.Length; i++)
                     {
                         // The executable path of a killed instance is remembered so the same
                         // program can be restarted afterwards.
-                        processToStart = Process.GetProcessesByName(args[0])[i].MainModule.FileName;
-                        Process.GetProcessesByName(args[0])[i].Kill();
+                        processToStart = processes[i].MainModule.FileName;
+                        processes[i].Kill();
                         Thread.Sleep(1000);
                         running = true;
                     }

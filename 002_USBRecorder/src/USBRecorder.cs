@@ -113,13 +113,15 @@ namespace USBRecorder
         }
 
         /// <summary>
-        /// Rebuilds the device list on every call and registers the plug-and-play callback, so
-        /// arrival and removal events follow this list. It accepts product 0x1005 under either
-        /// vendor ID. Counting first sizes the result array exactly.
+        /// Rebuilds the device list on every call, disposing the earlier one, and registers the
+        /// plug-and-play callback, so arrival and removal events follow this list. It accepts
+        /// product 0x1005 under either vendor ID. Counting first sizes the result array exactly.
         /// </summary>
         public USBRecorderDevice[] GetDevices()
         {
             CyUSB.App_PnP_Callback PnPDelegate = new App_PnP_Callback(PnP_Event_Handler);
+            if (usbDevices != null)
+                usbDevices.Dispose();
             usbDevices = new USBDeviceList(CyConst.DEVICES_CYUSB, PnPDelegate);
 
             int nCount = 0;
@@ -184,7 +186,10 @@ namespace USBRecorder
 
                 // A Windows Forms timer ticks on the thread that owns the message loop, so
                 // InitDevice must run on the UI thread for button polling to work. The 8 ms
-                // interval is only a request, since these timers are coarser in practice.
+                // interval is only a request, since these timers are coarser in practice. The
+                // timer of an earlier InitDevice is let go first.
+                if (m_tPollingTimer != null)
+                    m_tPollingTimer.Dispose();
                 m_tPollingTimer = new System.Windows.Forms.Timer();
                 m_tPollingTimer.Interval = 8;
                 m_tPollingTimer.Tick += new EventHandler(tPollingTimer_Tick);
@@ -308,8 +313,11 @@ namespace USBRecorder
         {
             if (usbDevices != null)
             {
+                if (m_tPollingTimer != null)
+                    m_tPollingTimer.Dispose();
                 usbDevices.Dispose();
-                if (Playing == true)
+                // A paused playback is stopped too.
+                if (m_bPlaying == true)
                     StopPlay();
 
                 try
@@ -380,9 +388,9 @@ namespace USBRecorder
 
         void tPollingTimer_Tick(object sender, EventArgs e)
         {
-            // While recording, RecordThread does the polling, so the timer does not also use the
-            // control endpoint.
-            if (!m_bRecording)
+            // While recording or playing, RecordThread or PlayThread does the polling, so the timer
+            // does not also use the control endpoint.
+            if (!m_bRecording && !m_bPlaying)
                 PollWord();
 
             CheckButtons();
@@ -791,8 +799,17 @@ namespace USBRecorder
 
         private void PlayThread()
         {
+            // A missing file ends playback at once, the way the end of a file does below.
             if (File.Exists(m_sPlayingFileName) == false)
+            {
+                m_bPlaying = false;
+                m_bPlaybackPaused = false;
+                PlaybackPosition = 0;
+                if (OnPlaybackStop != null)
+                    OnPlaybackStop();
+                UseHeadset = UseHeadset;
                 return;
+            }
 
             FileStream fs = File.OpenRead(m_sPlayingFileName);
 
@@ -805,11 +822,11 @@ namespace USBRecorder
 
             m_brPlayingFile = new BinaryReader(new FileStream(m_sPlayingFileName, FileMode.Open, FileAccess.Read));
             // A start point past the end falls back to the file start. Math.Max below keeps it
-            // from landing before byte 56.
+            // from landing before byte 58.
             if (m_nPlayingStartingPosition > m_brPlayingFile.BaseStream.Length)
-                m_nPlayingStartingPosition = 56;
+                m_nPlayingStartingPosition = 58;
 
-            m_brPlayingFile.BaseStream.Seek(Math.Max(m_nPlayingStartingPosition,56), SeekOrigin.Begin);
+            m_brPlayingFile.BaseStream.Seek(Math.Max(m_nPlayingStartingPosition,58), SeekOrigin.Begin);
 
             // Sends at most 64 bytes per bulk transfer. The last chunk may be shorter.
             while (m_bPlaying && m_brPlayingFile.BaseStream.Position < m_brPlayingFile.BaseStream.Length)
@@ -852,19 +869,19 @@ namespace USBRecorder
         }
 
         /// <summary>
-        /// Position in seconds at 8000 bytes per second after a 56-byte offset. For example,
-        /// setting 2.5 targets byte 56 + 20000 = 20056.
+        /// Position in seconds at 8000 bytes per second after a 58-byte offset. For example,
+        /// setting 2.5 targets byte 58 + 20000 = 20058.
         /// </summary>
         public double PlaybackPosition
         {
             get
             {
                 if (m_bPlaying == false)
-                    return Math.Max(m_nPlayingStartingPosition - 56, 0) / 8000d;
+                    return Math.Max(m_nPlayingStartingPosition - 58, 0) / 8000d;
                 else
                     try
                     {
-                        return (double)(m_brPlayingFile.BaseStream.Position - 56) / 8000;
+                        return (double)(m_brPlayingFile.BaseStream.Position - 58) / 8000;
                     }
                     catch (Exception) { return 0; }
             }
@@ -875,9 +892,9 @@ namespace USBRecorder
                 try
                 {
                     if (m_bPlaying)
-                        m_brPlayingFile.BaseStream.Position = 56 + Convert.ToInt32(value * 8000);
+                        m_brPlayingFile.BaseStream.Position = 58 + Convert.ToInt32(value * 8000);
                     else
-                        m_nPlayingStartingPosition = 56 + Convert.ToInt32(value * 8000);
+                        m_nPlayingStartingPosition = 58 + Convert.ToInt32(value * 8000);
 
                 }
                 catch (Exception) { ;}
