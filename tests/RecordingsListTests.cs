@@ -107,10 +107,13 @@ namespace Tests
                 Assert.True(TestApp.Until(() => Column(p, "Subject").Contains("Day call"), 5000));
                 Assert.Equal("Day call", Entry("Admin-Beta.wav").SelectSingleNode("Subject").InnerText);
 
-                // Recover rebuilds the list from the files; a new file is then listed.
+                // Recover rebuilds the list from the files; a new file is then listed, also with
+                // an .inf of one line (no source or subject).
                 Wav("Delta.wav", 1);
+                File.WriteAllText(Path.Combine(m_sRec, "Delta.inf"), "{FileName Delta} {Date 01/20/21 10:00:00} {Xfrom Rm} {User Admin} {Tm [00:00:01.00]}\r\n");
+                Assert.True(TestApp.Until(() => Column(p, "FileName").Contains("Delta.wav"), 5000));
                 TestApp.Click(p, "RecoverBtn_Click");
-                Assert.NotNull(Entry("Delta.wav"));
+                Assert.Equal("Rm|", Entry("Delta.wav").SelectSingleNode("Xfrom").InnerText + "|" + Entry("Delta.wav").SelectSingleNode("Subject").InnerText);
                 Assert.Equal("4", TestApp.Field<Label>(p, "ListedItemsValue").Text);
 
                 // Another folder without a list is scanned (as Choose does), and gets no list.
@@ -136,6 +139,8 @@ namespace Tests
             try
             {
                 DataGridView g = Grid(p);
+                // A list cut short is rebuilt from the folder at the first rename.
+                File.WriteAllText(Path.Combine(m_sRec, "RecordingsList.xml"), "<Recordings><Recording>");
                 // Rename in the cell: the prefix and extension stay, the .inf follows.
                 foreach (string[] asName in new[] { new[] { "Admin-Alpha.wav", "Lunch", "Admin-Lunch" }, new[] { "Gamma.wav", "Solo", "Solo" } })
                 {
@@ -149,6 +154,7 @@ namespace Tests
                     Assert.NotNull(Entry(asName[2] + ".wav"));
                 }
                 Assert.StartsWith("{FileName Lunch}", InfText("Admin-Lunch"));
+                Assert.NotNull(Entry("Admin-Beta.wav"));
                 // Escape while editing puts the whole name back.
                 g.CurrentCell = g.Rows[0].Cells[1];
                 string sName = g.CurrentCell.Value.ToString();
@@ -191,6 +197,7 @@ namespace Tests
         public void RecordingDataAndBookmarksAreKeptInTheInf()
         {
             MakeRecordings();
+            Wav("Admin-My.wav", 1);
             Player p = TestApp.StartPlayer();
             try
             {
@@ -228,6 +235,15 @@ namespace Tests
                 Assert.Equal("Plan 2027", Entry("Admin-Plan.wav").SelectSingleNode("Subject").InnerText);
                 Assert.Equal(2, Entry("Admin-Plan.wav").SelectNodes("Bookmarks/Bookmark").Count);
 
+                // A name already taken keeps the recording's name, .inf and bookmarks.
+                TestApp.Field<TextBox>(p, "FileNameTextBox").Text = "Beta";
+                TestApp.Call(p, "ApplyChangesBtn_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                TestApp.Pump(300);
+                Assert.Contains(TestApp.MessageBoxes, m => m.Contains("A file with this name already exists."));
+                Assert.Equal("Plan", TestApp.Field<TextBox>(p, "FileNameTextBox").Text);
+                Assert.Contains("] decision}", InfText("Admin-Plan"));
+                Assert.Contains("Night call", InfText("Admin-Beta"));
+
                 // Read back on load; a double-click on a bookmark plays from it.
                 TestApp.Call(p, "LoadRow", Grid(p).Rows[i], true);
                 Assert.Equal("00:00:00|decision|we agree\r\n", string.Join("|", b.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
@@ -243,6 +259,13 @@ namespace Tests
                 TestApp.Answer = DialogResult.Yes;
                 TestApp.Click(p, "ClearBookmarksBtn_Click");
                 Assert.DoesNotContain("{Bookmark", InfText("Admin-Plan"));
+
+                // Only the name part is renamed, also where the folder's name holds it ("My Recs").
+                TestApp.Call(p, "LoadRow", Grid(p).Rows[Row(p, "Admin-My.wav")], true);
+                TestApp.Field<TextBox>(p, "FileNameTextBox").Text = "Talk";
+                TestApp.Call(p, "ApplyChangesBtn_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                TestApp.Pump(300);
+                Assert.Equal(new[] { "Admin-Beta.wav", "Admin-Plan.wav", "Admin-Talk.wav", "Gamma.wav" }, Directory.GetFiles(m_sRec, "*.wav").Select(Path.GetFileName).OrderBy(n => n).ToArray());
             }
             finally
             {

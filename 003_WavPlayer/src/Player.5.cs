@@ -119,7 +119,7 @@ namespace WavPlayer
                                     j++; // skip comment marker
                                     // Lines are collected up to the "<End>" marker. The j bound
                                     // stops the loop at the last line when the marker is absent.
-                                    while (sLines[j].IndexOf("<End>") != 0 && j < sLines.Length - 1)
+                                    while (j < sLines.Length - 1 && sLines[j].IndexOf("<End>") != 0)
                                     {
                                         sComment += sLines[j].Trim('\r', '\n') + "\r\n";      // Concatenate comment
                                         j++;
@@ -616,6 +616,8 @@ namespace WavPlayer
 
             string sExistingFileName = (new FileInfo(sExistingPathAndFileName)).Name;
             sExistingFileName = sExistingFileName.Replace((new FileInfo(sExistingPathAndFileName)).Extension, "");
+            // The name part starts after the user prefix's '-', if there is one.
+            int iNamePartStart = sExistingPathAndFileName.Length - (new FileInfo(sExistingPathAndFileName)).Name.Length + sExistingFileName.IndexOf('-') + 1;
             // The row reference is kept here and restored after the close and reopen below, so
             // later steps still refer to the row being edited.
             DataGridViewRow loadedRow = m_grLoadedRow;
@@ -631,30 +633,32 @@ namespace WavPlayer
                 // Close current file and rename
                 Playlist_FileSelected(null);
 
+                // The new path replaces only the name part of the file name. If the move fails,
+                // the old name and path are kept and the rest of the method uses them.
+                string sNewPathAndFileName = sExistingPathAndFileName.Remove(iNamePartStart, sExistingFileName.Length).Insert(iNamePartStart, sNewName);
                 try
                 {
-                    // The new path is built by replacing the old base name anywhere in the full
-                    // path. If the move fails, the old name is kept and the rest of the method
-                    // uses it.
-                    File.Move(sExistingPathAndFileName, sExistingPathAndFileName.Replace(sExistingFileName, sNewName));
+                    File.Move(sExistingPathAndFileName, sNewPathAndFileName);
                 }
                 catch (Exception exFile)
                 {
                     MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "Errors", "FileAlreadyExists"), this.Text);
                     FileNameTextBox.Text = sExistingFileName;
                     sNewName = sExistingFileName;
+                    sNewPathAndFileName = sExistingPathAndFileName;
                 }
 
                 try
                 {
-                    if (File.Exists(sExistingPathAndFileName.Replace(sExistingFileName, sNewName).Replace((new FileInfo(sExistingPathAndFileName)).Extension, ".inf")))
-                        File.Delete(sExistingPathAndFileName.Replace(sExistingFileName, sNewName).Replace((new FileInfo(sExistingPathAndFileName)).Extension, ".inf"));
+                    // A sidecar at the target name is deleted only when the audio file moved.
+                    if (sNewPathAndFileName != sExistingPathAndFileName && File.Exists(sNewPathAndFileName.Replace((new FileInfo(sExistingPathAndFileName)).Extension, ".inf")))
+                        File.Delete(sNewPathAndFileName.Replace((new FileInfo(sExistingPathAndFileName)).Extension, ".inf"));
 
                     // The sidecar is moved to follow the audio file after any sidecar already at
                     // the target name is deleted. When there is no sidecar, the exception is
                     // ignored.
                     File.Move(sExistingPathAndFileName.Replace((new FileInfo(sExistingPathAndFileName)).Extension, ".inf"),
-                                 sExistingPathAndFileName.Replace(sExistingFileName, sNewName).Replace((new FileInfo(sExistingPathAndFileName)).Extension, ".inf"));
+                                 sNewPathAndFileName.Replace((new FileInfo(sExistingPathAndFileName)).Extension, ".inf"));
                 }
                 catch (Exception exINF)
                 {
@@ -662,7 +666,7 @@ namespace WavPlayer
                 }
 
                 // Reopen file and start playing if it was before closing it.
-                Playlist_FileSelected(sExistingPathAndFileName.Replace(sExistingFileName, sNewName));
+                Playlist_FileSelected(sNewPathAndFileName);
                 // Playback resumes at the earlier position only if the file was playing before the
                 // rename. dPos stays -1 otherwise.
                 if (dPos > -1)

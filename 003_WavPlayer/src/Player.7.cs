@@ -122,9 +122,9 @@ namespace WavPlayer
                 sFrom = GeneralFunctions.ParseKey(sData[0], "Xfrom", new char[]{'{','}'}, ' ');
                 sUser = GeneralFunctions.ParseKey(sData[0], "User", new char[]{'{','}'}, ' ');
                 sTime = GeneralFunctions.ParseKey(sData[0], "Tm", new char[]{'{','}'}, ' ').Trim(new char[]{'[', ']'});
-                // Assumes the .inf has at least two lines. A one-line file throws here.
-                sSource = GeneralFunctions.ParseKey(sData[1], "Source", new char[]{'{','}'}, ' ');
-                sSubject = GeneralFunctions.ParseKey(sData[1], "Subject", new char[]{'{','}'}, ' ');
+                // A one-line .inf has no source or subject.
+                sSource = sData.Length > 1 ? GeneralFunctions.ParseKey(sData[1], "Source", new char[]{'{','}'}, ' ') : "";
+                sSubject = sData.Length > 1 ? GeneralFunctions.ParseKey(sData[1], "Subject", new char[]{'{','}'}, ' ') : "";
                 sFormat = WavFunctions.GetAudioFileFormat(WAVFileName);
             }
             bool bSaved = false;
@@ -141,7 +141,7 @@ namespace WavPlayer
                     CreateXMLList(XMLFileName);
                 }
                 // Retries at most 10 times while the list file is locked. DoEvents keeps the UI
-                // responsive.
+                // responsive. A list that is not XML is rebuilt from its folder, as LoadFiles does.
                 while(!bSaved && iRetries++ < 10)
                 {
                     try
@@ -151,6 +151,8 @@ namespace WavPlayer
                     }
                     catch(Exception e)
                     {
+                        if(e is XmlException)
+                            CreateXMLListForFolder(XMLFileName, new FileInfo(XMLFileName).DirectoryName);
                         Thread.Sleep(100);
                         Application.DoEvents();
                     }
@@ -181,7 +183,7 @@ namespace WavPlayer
                         // The length is read from the audio itself. If the file cannot be opened,
                         // a zero length is stored so the entry is still added.
                         Audio oAudio = new Audio(WAVFileName);
-                        ndRec.AppendChild(xdRecListDoc.CreateElement("Tm")).InnerText = GeneralFunctions.SecondsToTimeString(oAudio.Duration, true);
+                        ndRec.AppendChild(xdRecListDoc.CreateElement("Tm")).InnerText = sTime = GeneralFunctions.SecondsToTimeString(oAudio.Duration, true);
                     }
                     catch(Exception e)
                     {
@@ -259,12 +261,10 @@ namespace WavPlayer
                                         {
                                             // Buscamos el comentario
                                             iCont++;
-                                            // The bounds check comes after the indexed read, so
-                                            // iCont must still be inside sData when it is read.
                                             // The loop stops at the line starting with "<End>" or
                                             // at the last line, which is never added to the
                                             // comment.
-                                            while(sData[iCont].IndexOf("<End>") != 0 && iCont < sData.Length - 1)                                        
+                                            while(iCont < sData.Length - 1 && sData[iCont].IndexOf("<End>") != 0)                                        
                                             {
                                                 sBookmarkComment += sData[iCont].Trim(new char[]{'\r', '\n'}) + "\r\n";
                                                 iCont ++;
@@ -331,13 +331,12 @@ namespace WavPlayer
                 {
                     sTime = "00:00:00.00";
                 }
-                // Parses "HH:MM:SS.cc", e.g. "00:01:05.50" gives 3600*0 + 60*1 + 5 + 50/100. The
-                // last term is integer division, so hundredths under 100 add 0 and the result is
-                // whole seconds, here 65.
+                // Parses "HH:MM:SS.cc", e.g. "00:01:05.50" gives 3600*0 + 60*1 + 5 + 50/100, here
+                // 65.5.
                 float fTotalTime = (Convert.ToInt32(sTime.Split(':')[0]) * 3600) + 
                     (Convert.ToInt32(sTime.Split(':')[1]) * 60) +
                     Convert.ToInt32(sTime.Split(':')[2].Split('.')[0]) +
-                    Convert.ToInt32(sTime.Split('.')[1])/100;
+                    Convert.ToInt32(sTime.Split('.')[1])/100f;
                 RecordingFile rf = new RecordingFile(sFileName, 
                     dt, 
                     recType,
