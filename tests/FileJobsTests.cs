@@ -107,6 +107,35 @@ namespace Tests
                 Assert.Equal("WAV", Select(p, "a.wav").Cells["Format"].Value);
                 Assert.Equal("CCITT u-Law", ListedFormat(p, "a.wav"));
                 Assert.Empty(TestApp.MessageBoxes.FindAll(s => s.Contains("ail")));
+
+                if (ToMp3 == "True")
+                {
+                    // A full disk (b.mp3 a link to /dev/full) fails the copy of the compressed
+                    // file: the recording is kept, and the task is tried again.
+                    string sB = MakeRecording(p, "b.wav", 1);
+                    Process.Start("ln", "-s /dev/full " + (Folder(p) + "/b.mp3").Replace('\\', '/')).WaitForExit();
+                    Select(p, "b.wav");
+                    TestApp.Click(p, "compressToolStripMenuItem_Click");
+                    Assert.True(TestApp.Until(() => Log(p).Contains("Compressing failed - Reason"), 20000), Log(p));
+                    Assert.True(File.Exists(sB));
+                    File.Delete(Folder(p) + "\\b.mp3");
+                    RunTasks();
+                    Assert.False(File.Exists(sB));
+                    Assert.Equal("MP3", WavFunctions.GetAudioFileFormat(Folder(p) + "\\b.mp3"));
+                }
+
+                // A recording cut off before its data can't be decoded: one message, nothing is
+                // encoded and the file stays as it was.
+                string sCut = Folder(p) + "\\cut.wav";
+                byte[] aCut = new byte[50];
+                Array.Copy(USBRecorder.USBRecorder.WavALawHeader, aCut, 50);
+                File.WriteAllBytes(sCut, aCut);
+                TestApp.Call(p, "AddRowToList", sCut);
+                Select(p, "cut.wav");
+                TestApp.Click(p, "compressToolStripMenuItem_Click");
+                RunTasks();
+                Assert.Single(TestApp.MessageBoxes.FindAll(s => s.Contains(IniFile.GetString(AppVars.STRINGS_FILE, "Player", "CompressionFailed"))));
+                Assert.Equal(aCut, File.ReadAllBytes(sCut));
             }
             finally
             {

@@ -385,6 +385,7 @@ namespace Tests
             global::WavPlayer.WavPlayer wpBad = new global::WavPlayer.WavPlayer(Path.Combine(sDir, "x.wav"));
             Assert.Equal(10, wpBad.Duration);
             Assert.False(wpBad.Playing);
+            Assert.Equal(0, wpBad.Volume);
 
             // The box counts 8000 bytes a second from byte 56, never before it.
             USBRecorder.USBRecorder ur = new USBRecorder.USBRecorder();

@@ -210,6 +210,12 @@ namespace Tests
                 TextBox tbComment = TestApp.Field<TextBox>(p, "BookmarkCommentTextBox");
                 tbComment.Focus();
                 tbComment.Text = "we agree";
+                // Selecting both, after leaving the box, clears it; going back into it and out
+                // again (on Apply) loses neither comment.
+                b.Focus();
+                b.Rows[0].Selected = true;
+                Assert.Equal("", tbComment.Text);
+                tbComment.Focus();
 
                 TestApp.Field<TextBox>(p, "FileNameTextBox").Text = "Plan";
                 TestApp.Field<TextBox>(p, "SubjectTextBox").Text = "Plan 2027";
@@ -223,6 +229,7 @@ namespace Tests
                 Assert.Contains("{Subject Plan 2027}{Source Jane}", sInf);
                 Assert.Contains("] decision}", sInf);
                 Assert.True(sInf.Contains("we agree\r\n<End>"), sInf);
+                Assert.Contains("first words", sInf);
                 int i = Row(p, "Admin-Plan.wav");
                 Assert.Equal("Jane", Grid(p).Rows[i].Cells["Source"].Value);
                 Assert.Equal("Plan 2027", Entry("Admin-Plan.wav").SelectSingleNode("Subject").InnerText);

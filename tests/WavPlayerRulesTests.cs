@@ -64,6 +64,9 @@ namespace Tests
             Assert.True(GeneralFunctions.CheckString("Call with Bob", "(alice OR bob) AND call"));
             Assert.False(GeneralFunctions.CheckString("Call with Bob", "alice OR (bob AND meeting)"));
             Assert.True(GeneralFunctions.CheckString("anything", " "));
+            // A term inside another term is replaced only where it stands.
+            Assert.True(GeneralFunctions.CheckString("Two cats", "cat OR cats"));
+            Assert.False(GeneralFunctions.CheckString("A dog", "cat AND (dog OR dogs)"));
         }
     }
 }

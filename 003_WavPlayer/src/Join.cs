@@ -59,7 +59,7 @@ namespace WavPlayer
 
         private void MoveUpBtn_Click(object sender, EventArgs e)
         {
-            if (FilesList.SelectedIndex > 0)
+            if (FilesList.SelectedIndex > 0 && JoinBtn.Enabled)
             {
                 int iInd = FilesList.SelectedIndex;
 
@@ -75,7 +75,7 @@ namespace WavPlayer
 
         private void MoveDownBtn_Click(object sender, EventArgs e)
         {
-            if (this.FilesList.SelectedIndex >= 0)
+            if (this.FilesList.SelectedIndex >= 0 && this.JoinBtn.Enabled)
             {
                 if (this.FilesList.SelectedIndex < (this.FilesList.Items.Count - 1))
                 {
@@ -91,11 +91,11 @@ namespace WavPlayer
 
         /// <summary>
         /// Removing down to fewer than two recordings closes the form, since nothing remains to
-        /// join.
+        /// join. Like moving, it waits while a join runs (Join disabled).
         /// </summary>
         private void RemoveBtn_Click(object sender, EventArgs e)
         {
-            if (this.FilesList.SelectedIndex >= 0)
+            if (this.FilesList.SelectedIndex >= 0 && this.JoinBtn.Enabled)
             {
                 // One slot shorter than before, because exactly one entry at SelectedIndex is
                 // skipped.
@@ -175,6 +175,7 @@ namespace WavPlayer
                                 
                                 BinaryWriter writer;
                                 FileStream output;
+                                TextWriter writerInf = null;
                                 try 
                                 {
                                     output = new FileStream(str2, FileMode.Create);
@@ -229,9 +230,18 @@ namespace WavPlayer
                                             if (!WavFunctions.PCM2ULAW(tempFileName, outFileName))
                                             {
                                                 MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, this.Name, "DecompressionFailed"));
+                                                try
+                                                {
+                                                    writer.Close();
+                                                    File.Delete(str2);
+                                                }
+                                                catch (Exception)
+                                                {
+                                                }
                                                 this.JoinBtn.Enabled = true;
                                                 return;
                                             }
+                                            File.Delete(tempFileName);
                                             fileName = outFileName;
                                             // Swaps the source size in the progress total for the
                                             // converted size, so the percentage follows the bytes
@@ -239,6 +249,10 @@ namespace WavPlayer
                                             length += new FileInfo(fileName).Length - new FileInfo(this.m_arfRecordingFiles[index].FileName).Length;
                                         }
                                         byte[] bytes = File.ReadAllBytes(fileName);
+                                        if (fileName != this.m_arfRecordingFiles[index].FileName)
+                                        {
+                                            File.Delete(fileName);
+                                        }
 
                                         // Each input's own 58-byte header is dropped and only its
                                         // sample data is appended.
@@ -272,7 +286,7 @@ namespace WavPlayer
                                     // The INF file shares the WAV's name and folder, differing
                                     // only in extension.
                                     string path = str2.Replace(new FileInfo(str2).Extension, ".inf");
-                                    TextWriter writerInf = File.CreateText(path);
+                                    writerInf = File.CreateText(path);
                                     string str7 = "";
                                     DateTime now = DateTime.Now;
                                     // Date written as MM/dd/yy HH:mm:ss with zero padding, e.g.
@@ -299,6 +313,7 @@ namespace WavPlayer
                                             // Split on LF with any CR removed afterwards, so both
                                             // CRLF and LF files are read.
                                             string[] str12 = reader.ReadToEnd().Split(new char[] { '\n' });
+                                            reader.Close();
                                             for (index = 0; index < str12.Length; index++)
                                             {
                                                 str12[index] = str12[index].Replace("\r", "").Replace("\n", "");
@@ -353,6 +368,11 @@ namespace WavPlayer
                                 }
                                 catch (Exception exc2)
                                 {
+                                    // The merged INF keeps the lines written before the error.
+                                    if (writerInf != null)
+                                    {
+                                        writerInf.Close();
+                                    }
                                     MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "Join", "JoinGenericError") + exc2.Message);
                                 }
                             }

@@ -115,9 +115,9 @@ namespace WavPlayer
 
         private void BookmarksGrid_SelectionChanged(object sender, EventArgs e)
         {
-            BookmarkCommentTextBox.Enabled = BookmarksGrid.SelectedRows.Count > 0;
-            // With several rows selected the comment box is cleared, but typing still writes only
-            // to the first selected row.
+            BookmarkCommentTextBox.Enabled = BookmarksGrid.SelectedRows.Count == 1;
+            // With several rows selected the comment box is cleared and disabled, and leaving it
+            // writes to no row.
             if (BookmarksGrid.SelectedRows.Count == 1 && BookmarksGrid.SelectedRows[0].Cells["BookmarkComment"].Value != null)
             {
                 BookmarkCommentTextBox.Text = BookmarksGrid.SelectedRows[0].Cells["BookmarkComment"].Value.ToString();
@@ -130,7 +130,7 @@ namespace WavPlayer
 
         private void BookmarkCommentTextBox_TextChanged(object sender, EventArgs e)
         {
-            if (BookmarksGrid.SelectedRows.Count > 0)
+            if (BookmarksGrid.SelectedRows.Count == 1)
             {
                 BookmarksGrid.SelectedRows[0].Cells["BookmarkComment"].Value = BookmarkCommentTextBox.Text;
             }
@@ -194,6 +194,11 @@ namespace WavPlayer
 
         private void FTPBtn_Click(object sender, EventArgs e)
         {
+            if (PlaylistGrid.SelectedRows.Count == 0)
+            {
+                return;
+            }
+
             // Ticks plus a random number keep task names unique for the same user. This method
             // acts on the first selected grid row, not on the loaded row.
             string sFileName = AppVars.User + "_" + System.DateTime.Now.Ticks.ToString() + "_" + Rand.Next().ToString();
@@ -654,11 +659,13 @@ namespace WavPlayer
                     string sOriginalFileName = sFileName;
                     string sFormatOut = "";
                     
-                    // A failed u-Law decode only shows a message, and the encode step still runs
-                    // on the temporary file.
+                    // A failed u-Law decode shows a message and ends the task, leaving the
+                    // recording as it is.
                     if (!WavFunctions.ULaw2PCM(sFileName, sTempFileGSM))
                     {
+                        File.Delete(sTempFileGSM);
                         System.Windows.Forms.MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, this.Name, "CompressionFailed"), this.Text);
+                        return true;
                     }
                     
                     if (CompressToMp3)
@@ -669,6 +676,8 @@ namespace WavPlayer
                         sTempFileGSMOut = sTempFileGSMOut.Replace(new FileInfo(sTempFileGSMOut).Extension, ".mp3");
                         if (!WavFunctions.PCM2MP3(sTempFileGSM, sTempFileGSMOut))
                         {
+                            File.Delete(sTempFileGSM);
+                            File.Delete(sTempFileGSMOut);
                             System.Windows.Forms.MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, this.Name, "CompressionFailed"), this.Text);
                             return true;
                         }
@@ -679,15 +688,21 @@ namespace WavPlayer
                     {
                         if (!WavFunctions.PCM2GSM(sTempFileGSM, sTempFileGSMOut))
                         {
+                            File.Delete(sTempFileGSM);
+                            File.Delete(sTempFileGSMOut);
                             System.Windows.Forms.MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, this.Name, "CompressionFailed"), this.Text);
                             return true;
                         }
                         sFormatOut = "GSM 6.10";
                     }
-                    // The original is deleted before the copy, so a failed copy leaves neither
-                    // file. The temporary PCM file from GetTempFileName is not deleted here.
-                    File.Delete(sOriginalFileName);
+                    // The original is deleted only after the copy, and only when the compressed
+                    // file took another name (MP3), so a failed copy leaves the recording.
+                    File.Delete(sTempFileGSM);
                     File.Copy(sTempFileGSMOut, sFileName,true);
+                    if (sFileName != sOriginalFileName)
+                    {
+                        File.Delete(sOriginalFileName);
+                    }
                     File.Delete(sTempFileGSMOut);
 
                     // bRefresh is always false and dPosition is always -1 here, so this block

@@ -103,7 +103,11 @@ namespace WavPlayer
                     using (Graphics gph = Graphics.FromImage(bitmp))
                         gph.DrawImage(img, new Point(0, 0));
 
-                    return Icon.FromHandle(bitmp.GetHicon());
+                    // The icon handle is a copy, so the image and the bitmap are released here.
+                    Icon icIcon = Icon.FromHandle(bitmp.GetHicon());
+                    img.Dispose();
+                    bitmp.Dispose();
+                    return icIcon;
                 }
                 return null;
             }
@@ -177,7 +181,14 @@ namespace WavPlayer
             // FileShare.Read lets other readers open the file while it is being hashed.
             FileStream file = new System.IO.FileStream(FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 8192);
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            md5.ComputeHash(file);
+            try
+            {
+                md5.ComputeHash(file);
+            }
+            finally
+            {
+                file.Close();
+            }
 
             byte [] retVal = md5.Hash;
             StringBuilder sb = new StringBuilder();
@@ -188,7 +199,6 @@ namespace WavPlayer
                 // in the server list, so both sides must use the same format.
                 sb.Append(string.Format("{0:X1}",b));
             }
-            file.Close();
             return sb.ToString();
         }
 
@@ -270,16 +280,22 @@ namespace WavPlayer
             // Copy the contents of the file to the request stream.
             request.ContentLength = b.Length;
 
-            Stream sr = request.GetRequestStream();
-            sr.Write(b, 0, b.Length);
-            sr.Close();
-            
-            FtpWebResponse response = (FtpWebResponse)request.GetResponse();
-            response.Close();
-            fs.Close();
+            // The temporary copy is deleted whether or not the upload succeeds.
+            try
+            {
+                using (Stream sr = request.GetRequestStream())
+                {
+                    sr.Write(b, 0, b.Length);
+                }
 
-            // The temporary copy is only deleted when the upload completes without an exception.
-            File.Delete(tempFileName);
+                FtpWebResponse response = (FtpWebResponse)request.GetResponse();
+                response.Close();
+            }
+            finally
+            {
+                fs.Close();
+                File.Delete(tempFileName);
+            }
         }
 
 
@@ -306,21 +322,23 @@ namespace WavPlayer
                 SearchString = SearchString.Replace(" AND ", "*");
                 SearchString = SearchString.Replace(" OR ", "+");
 
-                string[] theSearch = SearchString.Split(new char[] { '(', ')', '*', '+' });
+                // The operators and parentheses are kept as pieces of their own, so each term is
+                // replaced where it stands, never inside another term that contains it.
+                string[] theSearch = System.Text.RegularExpressions.Regex.Split(SearchString, @"([()*+])");
 
                 for (int i = 0; i < theSearch.Length; i++)
                 {
-                    if (theSearch[i] == "")
+                    if ("()*+".Contains(theSearch[i]))
                     {
                         continue;
                     }
                     // Each term becomes "1" if the input contains it, ignoring case, and "0"
                     // otherwise. For input "Dog and cat" and filter "cat AND dog", the expression
                     // becomes "1*1" = 1, so the result is true.
-                    SearchString = SearchString.Replace(theSearch[i], (InputString.ToUpper().IndexOf(theSearch[i].ToUpper()) > -1) ? "1" : "0");
+                    theSearch[i] = (InputString.ToUpper().IndexOf(theSearch[i].ToUpper()) > -1) ? "1" : "0";
                 }
 
-                return (EvalMathExpression.EvaluateStringAsDouble(SearchString) > 0);
+                return (EvalMathExpression.EvaluateStringAsDouble(string.Concat(theSearch)) > 0);
             }
 
         }
@@ -603,7 +621,15 @@ namespace WavPlayer
         {
             get
             {
-                return audMyAudio.Volume;
+                if (audMyAudio != null)
+                {
+                    return audMyAudio.Volume;
+                }
+                else
+                {
+                    // 0, full volume, as the sound card starts.
+                    return 0;
+                }
             }
             set
             {
@@ -687,8 +713,8 @@ namespace WavPlayer
                 else
                 {
                     // With no audio loaded, the length is estimated as file bytes / 8000 using
-                    // integer division, so an 80000-byte file gives 10.
-                    return (new FileInfo(m_FileName).Length / 8000);
+                    // integer division, so an 80000-byte file gives 10; a missing file gives 0.
+                    return File.Exists(m_FileName) ? (new FileInfo(m_FileName).Length / 8000) : 0;
                 }
             }
         }
