@@ -91,7 +91,7 @@ namespace WavPlayer
 
         /// <summary>
         /// Removing down to fewer than two recordings closes the form, since nothing remains to
-        /// join. Like moving, it waits while a join runs (Join disabled).
+        /// join. Like moving, it does nothing while a join runs, when the Join button is disabled.
         /// </summary>
         private void RemoveBtn_Click(object sender, EventArgs e)
         {
