@@ -137,18 +137,6 @@ namespace WavPlayer
 
             if (wpWavPlayer == null) return;
 
-            // m_bPaused only chooses the log text and report action; the real resume path depends
-            // on the device paused state below.
-            if (m_bPaused)
-            {
-                LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] {"Playback resumed"});
-                EnterpriseReport(RecorderStatus.PLAYING, RecorderAction.PLAY_RESUME);
-            }
-            else
-            {
-                LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] {"Playback started"});
-                EnterpriseReport(RecorderStatus.PLAYING, RecorderAction.PLAY_START);
-            }
             PauseBtn.BringToFront();
             SmallPauseBtn.BringToFront();
 
@@ -187,6 +175,19 @@ namespace WavPlayer
                 }
                 else
                     urUSBRecorder.ResumePlayback();
+            }
+
+            // m_bPaused only chooses the log text and report action; the real resume path depends
+            // on the device paused state above. A declined headset question returns before it.
+            if (m_bPaused)
+            {
+                LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] {"Playback resumed"});
+                EnterpriseReport(RecorderStatus.PLAYING, RecorderAction.PLAY_RESUME);
+            }
+            else
+            {
+                LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] {"Playback started"});
+                EnterpriseReport(RecorderStatus.PLAYING, RecorderAction.PLAY_START);
             }
 
             TrackPositionTimer.Enabled = true;
@@ -433,7 +434,7 @@ namespace WavPlayer
                     try
                     {
                         // The previous audio is released before replacing the player. If
-                        // construction fails, wpWavPlayer still references the disposed instance.
+                        // construction fails, the catch drops the player that held it.
                         if (wpWavPlayer != null && wpWavPlayer.audMyAudio != null)
                         {
                             wpWavPlayer.audMyAudio.Dispose();
@@ -443,6 +444,7 @@ namespace WavPlayer
                     }
                     catch (Exception)
                     {
+                        wpWavPlayer = null;
                         MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "Errors", "FailedToLoadAudioFile"));
                         return;
                     }
@@ -503,9 +505,9 @@ namespace WavPlayer
         {
             if (wpWavPlayer == null) return;
             
-            // Jumps to 3 s before the end. A file shorter than 3 s yields a negative position.
-            wpWavPlayer.Position = wpWavPlayer.Duration - 3;
-            urUSBRecorder.PlaybackPosition = wpWavPlayer.Duration - 3;
+            // Jumps to 3 s before the end, or to the start of a file shorter than 3 s.
+            wpWavPlayer.Position = Math.Max(0, wpWavPlayer.Duration - 3);
+            urUSBRecorder.PlaybackPosition = Math.Max(0, wpWavPlayer.Duration - 3);
         }
 
         private void FirstBtn_Click(object sender, EventArgs e)
@@ -544,10 +546,9 @@ namespace WavPlayer
         private void LoadBtn_Click(object sender, EventArgs e)
         {
             openFileDialog1.RestoreDirectory = true;
-            openFileDialog1.ShowDialog();
-            // A cancelled dialog leaves FileName empty or unchanged. An empty name unloads the
-            // current file through LoadFile.
-            LoadFile(@openFileDialog1.FileName);
+            // A cancelled dialog leaves the current file loaded.
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                LoadFile(@openFileDialog1.FileName);
         }
 
         private void ApplyUserPrivileges()

@@ -64,11 +64,11 @@ namespace WavPlayer {
 
                             LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] { "Updating file " + Result.Split('\n')[i].Split('|')[0] + " from Centralized Profile Server..." });
                             
-                            // The new version is recorded before the content is written. If
-                            // GetDataContent or the write then throws, the stored version already
-                            // matches and the file is not fetched again on the next start.
-                            IniFile.WriteString(AppVars.VARS_FILE, "FilesVersions", Result.Split('\n')[i].Split('|')[0], Result.Split('\n')[i].Split('|')[1]);
+                            // The new version is recorded only after the content is written. If
+                            // GetDataContent or the write throws, the stored version still differs
+                            // and the file is fetched again on the next start.
                             File.WriteAllText(DataFilePath, wsProfileService.GetDataContent(User, Password, Result.Split('\n')[i].Split('|')[0]));
+                            IniFile.WriteString(AppVars.VARS_FILE, "FilesVersions", Result.Split('\n')[i].Split('|')[0], Result.Split('\n')[i].Split('|')[1]);
                         }
                     }
                 }
@@ -446,8 +446,8 @@ namespace WavPlayer {
             else
                 LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] { "Device Connected" });
             
-            DeviceButtonsPanel.Enabled = true;
-            USBValueLabel.Text = "USB " + AppVars.USBRecorderAddress;
+            DeviceButtonsPanel.Enabled = AppVars.USBRecorderAddress > -1;
+            USBValueLabel.Text = AppVars.USBRecorderAddress > -1 ? "USB " + AppVars.USBRecorderAddress : "<None>";
 
             if (urUSBRecorder != null) {
                 if ((IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "HeadsetMode") == "On" && !PlayHeadsetCheckbox.Checked) ||

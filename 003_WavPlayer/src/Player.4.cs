@@ -277,12 +277,16 @@ namespace WavPlayer
                                     }
                                 }
                                 catch (Exception ex1)
-                                { }
+                                {
+                                    LogTextBox.BeginInvoke(new UpdateLog(AddToLog), "USB Recorder initialization failed - Reason: " + ex1.Message);
+                                }
                                 break;
                         }
                     }
                     catch (Exception ex)
-                    { }
+                    {
+                        LogTextBox.BeginInvoke(new UpdateLog(AddToLog), "Task " + AllTasks[a] + " failed - Reason: " + ex.Message);
+                    }
                 }
             }
 
@@ -567,8 +571,11 @@ namespace WavPlayer
                 m_sInitalPath = m_sPath;
             }
 
-            // The watcher reports changes to .inf files in the folder now shown. It is given the
-            // full path, as the runtime maps the "\\" of m_sPath only there.
+            // The watcher reports changes to .inf files in the folder now shown, and replaces the
+            // previous folder's. It is given the full path, as the runtime maps the "\\" of m_sPath
+            // only there.
+            if (fswListWatcher != null)
+                fswListWatcher.Dispose();
             fswListWatcher = new FileSystemWatcher(new DirectoryInfo(m_sPath).FullName, "*.inf");
             fswListWatcher.Changed += new FileSystemEventHandler(fswListWatcher_Changed);
             fswListWatcher.EnableRaisingEvents = true;

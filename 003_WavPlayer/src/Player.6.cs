@@ -53,9 +53,9 @@ namespace WavPlayer
 				// An empty prefix setting would leave a bare "-", so it is dropped and the name
 				// starts with the timestamp.
 				if(sPrefix=="-") sPrefix="";
-				// The name is [prefix-]yyMMdd!HHmmss_address.wav, with every field zero-padded to
-				// two digits. The year is taken modulo the century by subtracting 2000.
-				string sFileName = sPrefix + (DateTime.Now.Year - 2000).ToString().PadLeft(2, '0') + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0') + "!" + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0') + "_" + urUSBRecorder.USBAddress + ".wav";
+				// The name is [prefix-]yyMMdd!HHmmss_address.wav of the start time, with every field
+				// zero-padded to two digits. The year is taken modulo the century by subtracting 2000.
+				string sFileName = sPrefix + (m_dtRecordStart.Year - 2000).ToString().PadLeft(2, '0') + m_dtRecordStart.Month.ToString().PadLeft(2, '0') + m_dtRecordStart.Day.ToString().PadLeft(2, '0') + "!" + m_dtRecordStart.Hour.ToString().PadLeft(2, '0') + m_dtRecordStart.Minute.ToString().PadLeft(2, '0') + m_dtRecordStart.Second.ToString().PadLeft(2, '0') + "_" + urUSBRecorder.USBAddress + ".wav";
                 m_sRecordingFileName = m_sPath + "\\" + sFileName;
                 sFileName = sFileName.Replace(".wav", "");
                 // This shows the part after the first hyphen, which is the name without the user
@@ -142,7 +142,7 @@ namespace WavPlayer
 				//generate a filename using special prefix for this user (or no prefix)
 				string sPrefix = IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "UserRecordingPrefix", "") + "-"; ;
 				if (sPrefix == "-") sPrefix = "";
-				string sFileName = sPrefix + (DateTime.Now.Year - 2000).ToString().PadLeft(2, '0') + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0') + "!" + DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0') + "_" + urUSBRecorder.USBAddress + ".wav";
+				string sFileName = sPrefix + (m_dtRecordStart.Year - 2000).ToString().PadLeft(2, '0') + m_dtRecordStart.Month.ToString().PadLeft(2, '0') + m_dtRecordStart.Day.ToString().PadLeft(2, '0') + "!" + m_dtRecordStart.Hour.ToString().PadLeft(2, '0') + m_dtRecordStart.Minute.ToString().PadLeft(2, '0') + m_dtRecordStart.Second.ToString().PadLeft(2, '0') + "_" + urUSBRecorder.USBAddress + ".wav";
                 m_sRecordingFileName = m_sPath + "\\" + sFileName;
                 sFileName = sFileName.Replace(".wav", "");
                 OriginalFileNameValue.Text = sFileName.Split('-').Length <= 1 ? sFileName : sFileName.Split('-')[1];

@@ -575,9 +575,8 @@ namespace WavPlayer
                         }
                     }
 
-                    // m_bIsAutoRecording is not checked again between the room check and this
-                    // phone check.
-                    if (IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "AutoPhoneRecording") == "True")
+                    // The phone check runs only if the room check above started no recording.
+                    if (!m_bIsAutoRecording && IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "AutoPhoneRecording") == "True")
                     {
                         if (m_dtEnergyOnStart.AddSeconds(Convert.ToInt32(IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "PhoneVoiceActivationStart", "1"))) <= DateTime.Now)
                         {
@@ -616,7 +615,8 @@ namespace WavPlayer
                         }
                     }
 
-                    if (IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "AutoPhoneRecording") == "True")
+                    // The phone check runs only if the room check above stopped nothing.
+                    if (m_bIsAutoRecording && IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "AutoPhoneRecording") == "True")
                     {
                         if (m_dtEnergyOffStart.AddSeconds(Convert.ToInt32(IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "PhoneVoiceActivationEnds", "1"))) <= DateTime.Now)
                         {
