@@ -198,7 +198,7 @@ namespace Tests
                 File.WriteAllText(srv.AccountFile("Config.ini"), "[General]\nEnableCentralizedProfileUpdate=False\n");
                 File.WriteAllText(srv.AccountFile("Users.ini"), "[Admin]\nUserRole=Admin\n[Carol]\nUserRole=User\n");
                 File.WriteAllText(srv.AccountFile("Outside.ini"), "[Outside]\n");
-                File.WriteAllText(srv.AccountFile("Versions.txt"), "Config.ini|3\nUsers.ini|2\n..\\Outside.ini|1\n../Outside.ini|1\n");
+                File.WriteAllText(srv.AccountFile("Versions.txt"), "Config.ini|3\nUsers.ini|2\n..\\Outside.ini|1\n../Outside.ini|1\nRoles.ini|2\n");
                 Player p = TestApp.StartPlayer();
                 try
                 {
@@ -215,6 +215,8 @@ namespace Tests
                 Assert.Equal("True", IniFile.GetString(AppVars.CONFIG_FILE, "General", "EnableCentralizedProfileUpdate"));
                 Assert.False(File.Exists(Path.Combine(AppVars.STARTUP_PATH, "Outside.ini")));
                 Assert.Equal("", IniFile.GetString(AppVars.VARS_FILE, "FilesVersions", "..\\Outside.ini"));
+                // Listed, but the server has no content for it: no version is kept, so the next start fetches it again.
+                Assert.Equal("", IniFile.GetString(AppVars.VARS_FILE, "FilesVersions", "Roles.ini"));
             }
         }
 

@@ -104,6 +104,22 @@ namespace Tests
                 TestApp.Click(p, "PlayBtn_Click");
                 Assert.True(Audio(p).Playing);
 
+                // The open file dialog, last used for this file, is cancelled: the file keeps playing.
+                OpenFileDialog dlgOpen = TestApp.Field<OpenFileDialog>(p, "openFileDialog1");
+                dlgOpen.FileName = Audio(p).FileName;
+                Button btnCancel = (Button)typeof(FileDialog).GetField("cancelButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dlgOpen);
+                using (Timer tCancel = new Timer { Interval = 100 })
+                {
+                    tCancel.Tick += (s, e) =>
+                    {
+                        if (btnCancel.Visible)
+                            btnCancel.PerformClick();
+                    };
+                    tCancel.Start();
+                    TestApp.Click(p, "LoadBtn_Click");
+                }
+                Assert.True(Audio(p).Playing);
+
                 double dAt = Audio(p).Position;
                 TestApp.Click(p, "FFBtn_Click");
                 Assert.InRange(Audio(p).Position - dAt, 9.9, 10.6);

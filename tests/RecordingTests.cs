@@ -268,6 +268,17 @@ namespace Tests
                 TestApp.Click(p, "RecordBtn_Click");
                 Assert.False(Hold("0x200", () => !ur.Recording, 1500));
                 TestApp.Click(p, "RecordStopBtn_Click");
+
+                // With phone auto recording on too, a rise past both delays starts the room recording alone.
+                IniFile.WriteString(AppVars.USERS_FILE, "Admin", "AutoPhoneRecording", "True");
+                IniFile.WriteString(AppVars.USERS_FILE, "Admin", "PhoneVoiceActivationStart", "2");
+                NextSecond();
+                Assert.True(Hold("0x400", () => ur.Recording, 5000));
+                TestApp.Pump(200);
+                Assert.True(ur.RecordingFromRoom);
+                string sLog = TestApp.Field<TextBox>(p, "LogTextBox").Text;
+                Assert.DoesNotContain("Record phone started", sLog.Substring(0, sLog.IndexOf("Record room started")));
+                Assert.True(Hold("0x200", () => !ur.Recording, 5000));
             }
             finally
             {
