@@ -457,11 +457,13 @@ namespace WavPlayer {
                         MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, this.Name, "DecompressionFailed"), this.Text);
                         return true;
                     }
-                    // The original is deleted only after PCM2ULAW has succeeded. The converted
-                    // temp file is then moved into the original folder, possibly with the new .wav
-                    // name.
-                    File.Delete(OriginalFile);
-                    File.Move(TempFile2, sFileName);
+                    // The converted temp file is copied into the original folder, possibly with
+                    // the new .wav name, and only then is an original of another name deleted, so
+                    // a failed copy leaves the recording.
+                    File.Copy(TempFile2, sFileName, true);
+                    if (sFileName != OriginalFile)
+                        File.Delete(OriginalFile);
+                    File.Delete(TempFile2);
                     string newFormat = WavFunctions.GetAudioFileFormat(sFileName);
                     // The grid row and the XML entry are looked up by the old file name, so each
                     // is found before its FileName value is overwritten. The Format update runs

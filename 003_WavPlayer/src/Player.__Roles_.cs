@@ -149,10 +149,9 @@ namespace WavPlayer
             openFileDialog1.Filter = "All Supported Audio Files|*.wav;*.mp3|All Files|*.*";
             openFileDialog1.FileName = "";
             OpenFileBtn.BackgroundImage = GeneralFunctions.GetImage(AppVars.DESIGN_FILE, OpenFileBtn.FindForm().Name, OpenFileBtn.Name + ".BackgroundImage");
-            openFileDialog1.ShowDialog();
-            // A cancelled dialog leaves FileName empty, and that empty name is still passed to
-            // LoadFile.
-            LoadFile(openFileDialog1.FileName);
+            // A cancelled dialog leaves the current file loaded.
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                LoadFile(openFileDialog1.FileName);
             System.Windows.Forms.Application.DoEvents();
             OpenFileBtn.BackgroundImage = GeneralFunctions.GetImage(AppVars.DESIGN_FILE, OpenFileBtn.FindForm().Name, OpenFileBtn.Name + ".BackgroundImage");
         }
