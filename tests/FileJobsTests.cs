@@ -236,7 +236,7 @@ namespace Tests
             }
         }
 
-        /// <summary>A Debian-packaged server (python3-pyftpdlib, python3-aiosmtpd) on a free port of 127.0.0.1, ended on Dispose.</summary>
+        /// <summary>A Debian-packaged server (python3-pyftpdlib, python3-aiosmtpd), a module or a script of it, on a free port of 127.0.0.1, ended on Dispose.</summary>
         internal sealed class Server : IDisposable
         {
             public readonly int Port;
@@ -248,7 +248,7 @@ namespace Tests
                 tl.Start();
                 Port = ((IPEndPoint)tl.LocalEndpoint).Port;
                 tl.Stop();
-                m_pServer = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m " + Module + " " + Args.Replace("PORT", Port.ToString())) { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
+                m_pServer = Process.Start(new ProcessStartInfo("/usr/bin/python3", (Module.EndsWith(".py") ? "" : "-m ") + Module + " " + Args.Replace("PORT", Port.ToString())) { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
                 m_pServer.ErrorDataReceived += (s, e) => { };
                 m_pServer.BeginErrorReadLine();
                 Assert.True(TestApp.Until(() => { try { new TcpClient("127.0.0.1", Port).Close(); return true; } catch (SocketException) { return false; } }, 15000), Module + " did not start");
@@ -340,6 +340,26 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// aiosmtpd taking mail into a Maildir only after STARTTLS, for one account (arguments: port,
+        /// Maildir, certificate, key, login, password). TLS 1.0 is let in: Mono's SmtpClient offers no
+        /// later version for STARTTLS.
+        /// </summary>
+        internal const string SmtpdScript = @"import ssl, sys, time
+from aiosmtpd.controller import Controller
+from aiosmtpd.handlers import Mailbox
+from aiosmtpd.smtp import AuthResult
+c = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+c.minimum_version = ssl.TLSVersion.TLSv1
+c.set_ciphers('DEFAULT:@SECLEVEL=0')
+c.load_cert_chain(sys.argv[3], sys.argv[4])
+def auth(server, session, envelope, mechanism, data):
+    return AuthResult(success=(data.login, data.password) == (sys.argv[5].encode(), sys.argv[6].encode()))
+Controller(Mailbox(sys.argv[2]), hostname='127.0.0.1', port=int(sys.argv[1]), tls_context=c, require_starttls=True, authenticator=auth).start()
+while True:
+    time.sleep(60)
+";
+
         /// <summary>Opens SendEmail from the list menu item Handler on Names, fills and sends it, and waits until it closes.</summary>
         private static void SendFromList(Player p, string Handler, string To, string Convert, params string[] Names)
         {
@@ -363,11 +383,18 @@ namespace Tests
         {
             TestApp.Install();
             string sMaildir = TestFolders.NewScratch() + "/mail";
-            using (Server smtp = new Server("aiosmtpd", "-n -l 127.0.0.1:PORT -c aiosmtpd.handlers.Mailbox " + sMaildir))
+            // The server takes the login and the mail only after STARTTLS, with a certificate made
+            // for it that this test alone trusts.
+            string sSmtp = TestFolders.NewScratch() + "/smtpd";
+            File.WriteAllText(sSmtp + ".py", SmtpdScript);
+            Process.Start(new ProcessStartInfo("openssl", "req -x509 -newkey rsa:2048 -nodes -days 2 -subj /CN=127.0.0.1 -addext subjectAltName=IP:127.0.0.1 -keyout " + sSmtp + ".key -out " + sSmtp + ".pem") { UseShellExecute = false, RedirectStandardError = true }).WaitForExit();
+            byte[] abCert = new System.Security.Cryptography.X509Certificates.X509Certificate2(sSmtp + ".pem").RawData;
+            using (Server smtp = new Server(sSmtp + ".py", "PORT " + sMaildir + " " + sSmtp + ".pem " + sSmtp + ".key me@example.com pw"))
             {
                 Player p = TestApp.StartPlayer();
                 try
                 {
+                    ServicePointManager.ServerCertificateValidationCallback = (s, c, ch, e) => c != null && System.Linq.Enumerable.SequenceEqual(c.GetRawCertData(), abCert);
                     IniFile.WriteString(AppVars.USERS_FILE, "Admin", "SMTPServer", "127.0.0.1");
                     IniFile.WriteString(AppVars.USERS_FILE, "Admin", "SMTPPort", smtp.Port.ToString());
                     IniFile.WriteString(AppVars.USERS_FILE, "Admin", "EmailAddress", "me@example.com");
@@ -395,6 +422,7 @@ namespace Tests
                 finally
                 {
                     TestApp.Close(p);
+                    ServicePointManager.ServerCertificateValidationCallback = null;
                 }
             }
         }

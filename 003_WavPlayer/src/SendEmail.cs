@@ -677,6 +677,8 @@ namespace WavPlayer
 				Smtp.Port = Convert.ToInt32( IniFile.GetString( AppVars.USERS_FILE, AppVars.User, "SMTPPort", "25" ) );
 				Smtp.UseDefaultCredentials = false;
 				Smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
+				// The stored password goes only over a connection that STARTTLS has encrypted.
+				Smtp.EnableSsl = true;
 
 				// The first ';' entry becomes the main recipient and the rest are added after it.
 				// For "a@x; b@y" the message goes To a@x, then b@y.
