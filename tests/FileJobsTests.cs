@@ -452,6 +452,14 @@ while True:
                     Assert.Contains(sPart, sMail);
                 Assert.Equal("MP3", WavFunctions.GetAudioFileFormat(Path.Combine(sOutbox, "o1.mp3")));
                 Assert.Empty(TestApp.MessageBoxes);
+
+                // "E-mail using Outlook" (its Run Outlook button) opens Outlook even when the user's
+                // SMTP settings are complete and Outlook is not the user's choice.
+                foreach (string s in new[] { "UseOutlookToSendMail=False", "SMTPServer=127.0.0.1", "EmailAddress=me@example.com", "EmailPassword=" + new EncryptDecrypt(AppVars.EncryptionKey).Encrypt("pw") })
+                    IniFile.WriteString(AppVars.USERS_FILE, "Admin", s.Split('=')[0], s.Substring(s.IndexOf('=') + 1));
+                SendFromList(p, "emailUsingOutlookToolStripMenuItem_Click", "", "ConvertToMP3", "o1.wav");
+                Assert.True(Directory.GetFiles(sOutbox, "Mail_*.txt").Length == 2, Log(p));
+                Assert.Empty(TestApp.MessageBoxes);
             }
             finally
             {

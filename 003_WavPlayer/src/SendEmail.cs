@@ -463,9 +463,9 @@ namespace WavPlayer
 		//***************************************
 		private void SendBtn_Click(object sender, EventArgs e)
 		{
-			// The checkbox is read again at send time, so it overrides the Outlook choice passed
-			// to the constructor.
-			m_bUseOutlook = UseOutlookCheckbox.Checked;
+			// The checkbox, shown only with the mail fields, is read at send time. In Outlook-only
+			// mode (RunBtn) it is hidden and the Outlook choice passed to the constructor stays.
+			m_bUseOutlook = m_bUseOutlook || UseOutlookCheckbox.Checked;
 			m_sToAddress = RecipientEmailAddressComboBox.Text;
 			
 			// Only one send thread runs at a time. The form stays disabled while it works, and the
