@@ -309,6 +309,56 @@ namespace Tests
                 Assert.False(File.Exists(Path.Combine(sApp, "UpdatedFiles", "bad.txt")));
                 Assert.Equal(0, oServer.Count("outside"));
                 Assert.Contains(TestApp.MessageBoxes, m => m.Contains(Str("AutoUpdateFailed")));
+
+                // A file the server no longer has ends the update there: it is reported, and no
+                // later file is fetched.
+                Directory.Delete(Path.Combine(sApp, "UpdatedFiles"), true);
+                TestApp.MessageBoxes.Clear();
+                fUpdate = new UpdateProcess(@"\gone.txt,4,0,00" + "\n" + sList.Split('\n').First(s => s.StartsWith(@"\Docs\good.txt")) + "\n", sApp + @"\UpdatedFiles", false);
+                fUpdate.ShowDialog();
+                fUpdate.Dispose();
+                Assert.True(TestApp.Until(() => oServer.Count("gone.txt") == 1, 5000));
+                TestApp.Pump(500);
+                Assert.Equal(1, oServer.Count("good.txt"));
+                Assert.False(File.Exists(sGood));
+                Assert.Contains(TestApp.MessageBoxes, m => m.Contains(Str("AutoUpdateFailed")));
+
+                // Cancel while a file downloads stops the download, and the cancelled form
+                // fetches nothing more.
+                TcpListener oSilent = new TcpListener(IPAddress.Loopback, 0);
+                oSilent.Start();
+                IniFile.WriteString(AppVars.CONFIG_FILE, "AutoUpdate", "UpdateFilesBasePath", "http://127.0.0.1:" + ((IPEndPoint)oSilent.LocalEndpoint).Port + "/Proj");
+                fUpdate = new UpdateProcess(sList, sApp + @"\UpdatedFiles", false);
+                Timer tCancel = new Timer { Interval = 100 };
+                tCancel.Tick += (s, e) =>
+                {
+                    if (oSilent.Pending())
+                    {
+                        tCancel.Stop();
+                        TestApp.Call(fUpdate, "CancelBtn_Click", null, EventArgs.Empty);
+                    }
+                };
+                tCancel.Start();
+                fUpdate.ShowDialog();
+                bool bDropped = false;
+                using (TcpClient oRequest = oSilent.AcceptTcpClient())
+                {
+                    oRequest.ReceiveTimeout = 5000;
+                    try
+                    {
+                        while (oRequest.GetStream().Read(new byte[4096], 0, 4096) > 0)
+                        {
+                        }
+                        bDropped = true;
+                    }
+                    catch (IOException)
+                    {
+                    }
+                }
+                TestApp.Pump(1000);
+                Assert.True(bDropped, "the cancelled download went on");
+                Assert.False(oSilent.Pending());
+                oSilent.Stop();
             }
         }
 

@@ -26,6 +26,7 @@ namespace WavPlayer
         private int m_nTotalFiles = 0;
         private bool m_bForcedUpdate = false;
         private bool m_bCanceled = false;
+        private WebClient m_oWebClient = null;
         
         public UpdateProcess(string FilesToUpdate, string TargetPath, bool ForcedUpdate)
         {
@@ -90,7 +91,7 @@ namespace WavPlayer
                 }
 
                 string vPath = m_sTargetPath + m_asFilesToUpdate[m_nCurrentFileIndex].Split(',')[0];
-                string v1 = new FileInfo(vPath).FullName.Replace(new FileInfo(vPath).Name, "");
+                string v1 = new FileInfo(vPath).DirectoryName;
 
                 if (!Directory.Exists(v1))
                 {
@@ -99,12 +100,12 @@ namespace WavPlayer
 
                 UpdateDownloadStatus(0);
 
-                WebClient oWebClient = new WebClient();
+                m_oWebClient = new WebClient();
 
-                oWebClient.DownloadProgressChanged += oWebClient_DownloadProgressChanged;
-                oWebClient.DownloadFileCompleted += oWebClient_DownloadFileCompleted;
+                m_oWebClient.DownloadProgressChanged += oWebClient_DownloadProgressChanged;
+                m_oWebClient.DownloadFileCompleted += oWebClient_DownloadFileCompleted;
 
-                oWebClient.DownloadFileAsync(new Uri(IniFile.GetString(AppVars.CONFIG_FILE, "AutoUpdate", "UpdateFilesBasePath")
+                m_oWebClient.DownloadFileAsync(new Uri(IniFile.GetString(AppVars.CONFIG_FILE, "AutoUpdate", "UpdateFilesBasePath")
                             + "/" + m_asFilesToUpdate[m_nCurrentFileIndex].Split(',')[0].Replace('\\', '/')),
                             m_sTargetPath + m_asFilesToUpdate[m_nCurrentFileIndex].Split(',')[0]);
             }
@@ -112,12 +113,23 @@ namespace WavPlayer
 
         private void oWebClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Error != null)
+            m_oWebClient.Dispose();
+
+            if (e.Error != null || m_bCanceled)
             {
                 if (File.Exists(m_sTargetPath + m_asFilesToUpdate[m_nCurrentFileIndex].Split(',')[0]))
                 {
                     File.Delete(m_sTargetPath + m_asFilesToUpdate[m_nCurrentFileIndex].Split(',')[0]);
                 }
+
+                // A failed download ends the update, which is reported and not handed to the
+                // Updater; a cancelled one's form is already gone.
+                if (!m_bCanceled)
+                {
+                    MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "AutoUpdate", "AutoUpdateFailed"));
+                    this.Close();
+                }
+                return;
             }
             else
             {
@@ -135,9 +147,9 @@ namespace WavPlayer
 
             Application.DoEvents();
 
-            this.m_nTotalDownloaded += Convert.ToInt64(m_asFilesToUpdate[m_nCurrentFileIndex].Split(',')[1]);
-
             UpdateDownloadStatus(Convert.ToInt64(m_asFilesToUpdate[m_nCurrentFileIndex].Split(',')[1]));
+
+            this.m_nTotalDownloaded += Convert.ToInt64(m_asFilesToUpdate[m_nCurrentFileIndex].Split(',')[1]);
 
             m_nCurrentFileIndex++;
 
@@ -186,6 +198,7 @@ namespace WavPlayer
             if (!m_bForcedUpdate)
             {
                 m_bCanceled = true;
+                m_oWebClient.CancelAsync();
                 this.Dispose();
                 this.Close();
             }
