@@ -298,6 +298,22 @@ namespace Tests
                 Assert.Equal(2, Box(a).USBAddress);
                 Assert.Equal("USB 2", TestApp.Field<Label>(a, "USBValueLabel").Text);
 
+                // Closing the chooser while it waits for another copy's check leaves that copy's
+                // lock alone, and the closed chooser marks no box.
+                string sLock = Path.GetTempPath() + "/BUSYCHECKING.USB";
+                File.WriteAllText(sLock, "other copy");
+                File.Delete(Path.GetTempPath() + "/USB3.USB");
+                ChooseRecorder fWaiting = new ChooseRecorder(Box(a).GetDevices());
+                Timer tClose = new Timer { Interval = 500 };
+                tClose.Tick += (s, e) => { tClose.Stop(); fWaiting.Close(); };
+                tClose.Start();
+                fWaiting.ShowDialog();
+                TestApp.Pump(500);
+                string sLockText = File.ReadAllText(sLock);
+                File.Delete(sLock);
+                Assert.Equal("other copy", sLockText);
+                Assert.False(File.Exists(Path.GetTempPath() + "/USB3.USB"));
+
                 IniFile.WriteString(AppVars.CONFIG_FILE, "General", "AutoSelectDevice", "False");
                 tChooser.Start();
                 b = TestApp.StartPlayer();

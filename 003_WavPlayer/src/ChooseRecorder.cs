@@ -34,6 +34,8 @@ namespace WavPlayer
 		private System.Windows.Forms.Panel PleaseWaitPanel;
 		private System.Windows.Forms.Label PleaseWaitLabel;
 		private int m_nRefreshCounter = 0;
+		private bool m_bClosed = false;
+		private bool m_bHoldsCheckLock = false;
 		public ChooseRecorder(USBRecorder.USBRecorderDevice[] Devices)
 		{
 			m_urdDevices = Devices;
@@ -51,20 +53,25 @@ namespace WavPlayer
 			}
 			// A BUSYCHECKING.USB file younger than one minute means another copy is checking, so
 			// wait for it; an older one is treated as left behind and overwritten. Any IO failure
-			// retries the whole wait.
+			// retries the whole wait. A dialog closed while it waits checks nothing.
 			bool bFinishedPreCheck = false;
 			while (!bFinishedPreCheck)
 			{
 				try
 				{
-					while (System.IO.File.Exists(System.IO.Path.GetTempPath()+"\\BUSYCHECKING.USB") 
-						&& (new System.IO.FileInfo(System.IO.Path.GetTempPath()+"\\BUSYCHECKING.USB").CreationTime > DateTime.Now.AddMinutes(-1)))
+					while (!m_bClosed && System.IO.File.Exists(System.IO.Path.GetTempPath()+"\\BUSYCHECKING.USB") 
+						&& (new System.IO.FileInfo(System.IO.Path.GetTempPath()+"\\BUSYCHECKING.USB").LastWriteTime > DateTime.Now.AddMinutes(-1)))
 					{
 						System.Threading.Thread.Sleep(200);
 						// Keeps the form painting while this loop blocks the UI thread.
 						Application.DoEvents();
 					}
+					if (m_bClosed)
+					{
+						return;
+					}
 					System.IO.File.WriteAllText(System.IO.Path.GetTempPath()+"\\BUSYCHECKING.USB", "delete me");
+					m_bHoldsCheckLock = true;
 					bFinishedPreCheck = true;
 				}
 				catch (Exception)
@@ -204,11 +211,13 @@ namespace WavPlayer
 		}
 
 		/// <summary>
-		/// Releases the check lock even when the dialog closes without a choice.
+		/// Releases this copy's check lock even when the dialog closes without a choice; a lock
+		/// that another copy holds while this one waits stays.
 		/// </summary>
 		private void ChooseRecorder_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			if (System.IO.File.Exists(System.IO.Path.GetTempPath()+"\\BUSYCHECKING.USB"))
+			m_bClosed = true;
+			if (m_bHoldsCheckLock && System.IO.File.Exists(System.IO.Path.GetTempPath()+"\\BUSYCHECKING.USB"))
 			{
 				System.IO.File.Delete(System.IO.Path.GetTempPath()+"\\BUSYCHECKING.USB");
 			}
