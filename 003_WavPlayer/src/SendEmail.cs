@@ -444,7 +444,9 @@ namespace WavPlayer
 			if( m_sToAddress != "" )
 			for( int i = 0; i < m_sToAddress.Split(';').Length; i++ )
 			{
-				MailObj.Recipients.Add(m_sToAddress.Split(';')[i].Trim());	
+				// An empty entry, as after a closing ';', names no one.
+				if( m_sToAddress.Split(';')[i].Trim() != "" )
+					MailObj.Recipients.Add(m_sToAddress.Split(';')[i].Trim());	
 			}
 
 			MailObj.Subject = SubjectTextBox.Text;
@@ -516,6 +518,7 @@ namespace WavPlayer
 						while( ! WavFunctions.PCM2MP3( sTempFileName, asFileNames[i] ) )
 						{
 							MessageBox.Show( IniFile.GetString( AppVars.STRINGS_FILE, "Errors", "CompressionFailed" ) );
+							File.Delete( sTempFileName );
 							return;
 						}
 					}
@@ -526,6 +529,7 @@ namespace WavPlayer
 						while( ! WavFunctions.PCM2MP3( sTempFileName, asFileNames[i] ) )
 						{
 							MessageBox.Show( IniFile.GetString( AppVars.STRINGS_FILE, "Errors", "CompressionFailed" ) );
+							File.Delete( sTempFileName );
 							return;
 						}
 					}
@@ -569,6 +573,7 @@ namespace WavPlayer
 						if( ! WavFunctions.PCM2GSM( sTempFileName, asFileNames[i] ) )
 						{
 							MessageBox.Show( IniFile.GetString( AppVars.STRINGS_FILE, "Errors", "CompressionFailed" ) );
+							File.Delete( sTempFileName );
 							return;
 						}
 					}
@@ -579,6 +584,7 @@ namespace WavPlayer
 						while( ! WavFunctions.PCM2GSM( sTempFileName, asFileNames[i] ) )
 						{
 							MessageBox.Show( IniFile.GetString( AppVars.STRINGS_FILE, "Errors", "CompressionFailed" ) );
+							File.Delete( sTempFileName );
 							return;
 						}
 					}
@@ -620,6 +626,7 @@ namespace WavPlayer
 						if( ! WavFunctions.PCM2ULAW( sTempFileName, asFileNames[i] ) )
 						{
 							MessageBox.Show( IniFile.GetString( AppVars.STRINGS_FILE, "Errors", "CompressionFailed" ) );
+							File.Delete( sTempFileName );
 							return;
 						}
 					}
@@ -630,6 +637,7 @@ namespace WavPlayer
 						while( ! WavFunctions.PCM2ULAW( sTempFileName, asFileNames[i] ) )
 						{
 							MessageBox.Show( IniFile.GetString( AppVars.STRINGS_FILE, "Errors", "CompressionFailed" ) );
+							File.Delete( sTempFileName );
 							return;
 						}
 					}
@@ -659,13 +667,16 @@ namespace WavPlayer
 		//***************************************
 		private void SendEmailUsingSmtp( string[] FileNames )
 		{			
+			// Both are disposed once the send ends, so the attachments' files are released.
+			SmtpClient Smtp = null;
+			MailMessage MailObj = null;
 			try
 			{
                 string FromAddress = IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "EmailAddress");
 				string Subject = SubjectTextBox.Text;
 				string Body = MessageTextBox.Text;
 				
-				SmtpClient Smtp = new SmtpClient();
+				Smtp = new SmtpClient();
 
 				// The third argument is the credential domain, set here to the SMTP server name.
 				NetworkCredential basicCredential = new NetworkCredential( IniFile.GetString( AppVars.USERS_FILE, AppVars.User, "EmailAddress" ),
@@ -682,10 +693,12 @@ namespace WavPlayer
 
 				// The first ';' entry becomes the main recipient and the rest are added after it.
 				// For "a@x; b@y" the message goes To a@x, then b@y.
-				MailMessage MailObj = new MailMessage( FromAddress, m_sToAddress.Split(';')[0], Subject, Body);
+				MailObj = new MailMessage( FromAddress, m_sToAddress.Split(';')[0], Subject, Body);
 				for( int nAttach = 1; nAttach < m_sToAddress.Split(';').Length; nAttach++ )
 				{
-					MailObj.To.Add(m_sToAddress.Split(';')[nAttach].Trim());
+					// An empty entry, as after a closing ';', names no one.
+					if( m_sToAddress.Split(';')[nAttach].Trim() != "" )
+						MailObj.To.Add(m_sToAddress.Split(';')[nAttach].Trim());
 				}
 				//Attach files
 				for( int i = 0; i < FileNames.Length; i++ )
@@ -694,11 +707,15 @@ namespace WavPlayer
 				}
 				//Send the message
 				Smtp.Send( MailObj );
+				MailObj.Dispose();
+				Smtp.Dispose();
 				
 				MessageBox.Show( IniFile.GetString( AppVars.STRINGS_FILE, "SendEmail", "MessageSent" ) );
 			}
 			catch( Exception )
 			{
+				if( MailObj != null ) MailObj.Dispose();
+				if( Smtp != null ) Smtp.Dispose();
 				// On any SMTP failure the user may retry through Outlook with the same converted
 				// files.
 				if( MessageBox.Show( IniFile.GetString( AppVars.STRINGS_FILE, "SendEmail", "MessageNotSentUseOutlook" ), this.Text, MessageBoxButtons.YesNo ) == DialogResult.Yes )
