@@ -313,6 +313,12 @@ namespace Tests
                 File.Delete(sLock);
                 Assert.Equal("other copy", sLockText);
                 Assert.False(File.Exists(Path.GetTempPath() + "/USB3.USB"));
+                // Nor does one closed while it checks pick a box later.
+                fWaiting = new ChooseRecorder(Box(a).GetDevices());
+                tClose.Start();
+                fWaiting.ShowDialog();
+                TestApp.Pump(3000);
+                Assert.Equal(2, AppVars.USBRecorderAddress);
 
                 IniFile.WriteString(AppVars.CONFIG_FILE, "General", "AutoSelectDevice", "False");
                 tChooser.Start();

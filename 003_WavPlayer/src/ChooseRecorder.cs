@@ -212,11 +212,12 @@ namespace WavPlayer
 
 		/// <summary>
 		/// Releases this copy's check lock even when the dialog closes without a choice; a lock
-		/// that another copy holds while this one waits stays.
+		/// that another copy holds while this one waits stays. A closed dialog checks no more.
 		/// </summary>
 		private void ChooseRecorder_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
 			m_bClosed = true;
+			RefreshTimer.Enabled = false;
 			if (m_bHoldsCheckLock && System.IO.File.Exists(System.IO.Path.GetTempPath()+"\\BUSYCHECKING.USB"))
 			{
 				System.IO.File.Delete(System.IO.Path.GetTempPath()+"\\BUSYCHECKING.USB");
