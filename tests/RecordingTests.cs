@@ -319,6 +319,9 @@ namespace Tests
                 fWaiting.ShowDialog();
                 TestApp.Pump(3000);
                 Assert.Equal(2, AppVars.USBRecorderAddress);
+                // Its marks are gone (a took box 2's) before the next copy's check makes them anew.
+                Assert.True(TestApp.Until(() => !File.Exists(Path.GetTempPath() + "/USB2.USB"), 5000));
+                File.Delete(Path.GetTempPath() + "/USB3.USB");
 
                 IniFile.WriteString(AppVars.CONFIG_FILE, "General", "AutoSelectDevice", "False");
                 tChooser.Start();
