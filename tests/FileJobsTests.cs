@@ -369,26 +369,6 @@ namespace Tests
             }
         }
 
-        /// <summary>
-        /// aiosmtpd taking mail into a Maildir only after STARTTLS, for one account (arguments: port,
-        /// Maildir, certificate, key, login, password). TLS 1.0 is let in: Mono's SmtpClient offers no
-        /// later version for STARTTLS.
-        /// </summary>
-        internal const string SmtpdScript = @"import ssl, sys, time
-from aiosmtpd.controller import Controller
-from aiosmtpd.handlers import Mailbox
-from aiosmtpd.smtp import AuthResult
-c = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
-c.minimum_version = ssl.TLSVersion.TLSv1
-c.set_ciphers('DEFAULT:@SECLEVEL=0')
-c.load_cert_chain(sys.argv[3], sys.argv[4])
-def auth(server, session, envelope, mechanism, data):
-    return AuthResult(success=(data.login, data.password) == (sys.argv[5].encode(), sys.argv[6].encode()))
-Controller(Mailbox(sys.argv[2]), hostname='127.0.0.1', port=int(sys.argv[1]), tls_context=c, require_starttls=True, authenticator=auth).start()
-while True:
-    time.sleep(60)
-";
-
         /// <summary>Opens SendEmail from the list menu item Handler on Names, fills and sends it, and waits until it closes.</summary>
         private static void SendFromList(Player p, string Handler, string To, string Convert, params string[] Names)
         {
@@ -412,13 +392,12 @@ while True:
         {
             TestApp.Install();
             string sMaildir = TestFolders.NewScratch() + "/mail";
-            // The server takes the login and the mail only after STARTTLS, with a certificate made
-            // for it that this test alone trusts.
+            // The server (tests/smtpd.py) takes the login and the mail only after STARTTLS, with a
+            // certificate made for it that this test alone trusts.
             string sSmtp = TestFolders.NewScratch() + "/smtpd";
-            File.WriteAllText(sSmtp + ".py", SmtpdScript);
             Process.Start(new ProcessStartInfo("openssl", "req -x509 -newkey rsa:2048 -nodes -days 2 -subj /CN=127.0.0.1 -addext subjectAltName=IP:127.0.0.1 -keyout " + sSmtp + ".key -out " + sSmtp + ".pem") { UseShellExecute = false, RedirectStandardError = true }).WaitForExit();
             byte[] abCert = new System.Security.Cryptography.X509Certificates.X509Certificate2(sSmtp + ".pem").RawData;
-            using (Server smtp = new Server(sSmtp + ".py", "PORT " + sMaildir + " " + sSmtp + ".pem " + sSmtp + ".key me@example.com pw"))
+            using (Server smtp = new Server(Path.Combine(TestFolders.AppFolder, "..", "tests", "smtpd.py"), "PORT " + sMaildir + " " + sSmtp + ".pem " + sSmtp + ".key me@example.com pw"))
             {
                 Player p = TestApp.StartPlayer();
                 try
