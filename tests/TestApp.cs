@@ -39,8 +39,8 @@ namespace Tests
             // Earlier Players go first, so that nothing they still run sees this test's AppVars.
             StopStrays();
             string sApp = TestFolders.NewScratch();
-            CopyFolder(Path.Combine(TestFolders.AppFolder, "..", "003_WavPlayer", "Data"), Path.Combine(sApp, "Data"));
-            CopyFolder(Path.Combine(TestFolders.AppFolder, "..", "003_WavPlayer", "Images"), Path.Combine(sApp, "Images"));
+            CopyFolder(Path.Combine(TestFolders.AppFolder, "..", "WavPlayer", "Data"), Path.Combine(sApp, "Data"));
+            CopyFolder(Path.Combine(TestFolders.AppFolder, "..", "WavPlayer", "Images"), Path.Combine(sApp, "Images"));
             AppVars.STARTUP_PATH = sApp;
             AppVars.IMAGES_FOLDER = sApp + @"\Images";
             AppVars.BACKUPIMAGES_FOLDER = sApp + @"\Images\Backup";
