@@ -104,7 +104,7 @@ namespace Updater
             // A null key name makes the call list every key in the section instead of reading one
             // value. The string is passed as the buffer the call writes into.
             GetPrivateProfileString(category, null, null, returnString, 32768, iniFile);
-            List<string> result = new List<string>(returnString.ToString().Split('\0'));
+            List<string> result = new List<string>(returnString.Split('\0'));
             // The buffer comes back as names separated by nulls, ending in a double null, followed
             // by the unused space padding. For example, "a\0b\0\0   " splits into "a", "b", "" and
             // "   ". Dropping the last two entries leaves only the names.
@@ -187,79 +187,79 @@ namespace Updater
 
         private static void ProcessScript(string FileName)
         {
-            XmlDocument X = new XmlDocument();
-            X.Load(FileName);
+            XmlDocument script = new XmlDocument();
+            script.Load(FileName);
 
             // A script marked processed is never run again. The mark is written only after every
             // statement has run, so a script that throws partway through runs again on the next
             // update.
-            if (X.SelectSingleNode("script/processed") != null)
+            if (script.SelectSingleNode("script/processed") != null)
             {
-                if (X.SelectSingleNode("script/processed").InnerText == "true")
+                if (script.SelectSingleNode("script/processed").InnerText == "true")
                 {
                     return;
                 }
             }
 
-            XmlNodeList X1 = X.SelectNodes("script/statements/statement");
-            for (int i = 0; i < X1.Count; i++)
+            XmlNodeList statements = script.SelectNodes("script/statements/statement");
+            for (int i = 0; i < statements.Count; i++)
             {
                 // Each statement is matched against every known type. An unknown type does
                 // nothing.
-                if (X1[i].SelectSingleNode("type").InnerText == "DeleteFile")
+                if (statements[i].SelectSingleNode("type").InnerText == "DeleteFile")
                 {
-                    string target = ResolveScriptPath(X1[i].SelectSingleNode("file").InnerText);
+                    string target = ResolveScriptPath(statements[i].SelectSingleNode("file").InnerText);
                     if (target != null && System.IO.File.Exists(target))
                     {
                         System.IO.File.Delete(target);
                     }
                 }
 
-                if (X1[i].SelectSingleNode("type").InnerText == "ReplaceString")
+                if (statements[i].SelectSingleNode("type").InnerText == "ReplaceString")
                 {
-                    string target = ResolveScriptPath(X1[i].SelectSingleNode("file").InnerText);
+                    string target = ResolveScriptPath(statements[i].SelectSingleNode("file").InnerText);
                     if (target != null && System.IO.File.Exists(target))
                     {
-                        ReplaceInFile(target, X1[i].SelectSingleNode("searchtext").InnerText, X1[i].SelectSingleNode("replacetext").InnerText);
+                        ReplaceInFile(target, statements[i].SelectSingleNode("searchtext").InnerText, statements[i].SelectSingleNode("replacetext").InnerText);
                     }
                 }
 
-                if (X1[i].SelectSingleNode("type").InnerText == "AddSection")
+                if (statements[i].SelectSingleNode("type").InnerText == "AddSection")
                 {
-                    string target = ResolveScriptPath(X1[i].SelectSingleNode("file").InnerText);
+                    string target = ResolveScriptPath(statements[i].SelectSingleNode("file").InnerText);
                     if (target != null)
                     {
-                        AddSection(target, X1[i].SelectSingleNode("sectionname").InnerText);
+                        AddSection(target, statements[i].SelectSingleNode("sectionname").InnerText);
                     }
                 }
 
-                if (X1[i].SelectSingleNode("type").InnerText == "AddKeyToSection")
+                if (statements[i].SelectSingleNode("type").InnerText == "AddKeyToSection")
                 {
-                    string target = ResolveScriptPath(X1[i].SelectSingleNode("file").InnerText);
+                    string target = ResolveScriptPath(statements[i].SelectSingleNode("file").InnerText);
                     if (target != null)
                     {
-                        AddKeyToSection(target, X1[i].SelectSingleNode("sectionname").InnerText, X1[i].SelectSingleNode("keyword").InnerText, X1[i].SelectSingleNode("value").InnerText);
+                        AddKeyToSection(target, statements[i].SelectSingleNode("sectionname").InnerText, statements[i].SelectSingleNode("keyword").InnerText, statements[i].SelectSingleNode("value").InnerText);
                     }
                 }
 
-                if (X1[i].SelectSingleNode("type").InnerText == "EditKeyInSection")
+                if (statements[i].SelectSingleNode("type").InnerText == "EditKeyInSection")
                 {
-                    string target = ResolveScriptPath(X1[i].SelectSingleNode("file").InnerText);
+                    string target = ResolveScriptPath(statements[i].SelectSingleNode("file").InnerText);
                     if (target != null)
                     {
-                        EditKeyInSection(target, X1[i].SelectSingleNode("sectionname").InnerText, X1[i].SelectSingleNode("keyword").InnerText, X1[i].SelectSingleNode("value").InnerText);
+                        EditKeyInSection(target, statements[i].SelectSingleNode("sectionname").InnerText, statements[i].SelectSingleNode("keyword").InnerText, statements[i].SelectSingleNode("value").InnerText);
                     }
                 }
             }
-            if (X.SelectSingleNode("script/processed") != null)
+            if (script.SelectSingleNode("script/processed") != null)
             {
-                X.SelectSingleNode("script/processed").InnerText = "true";
+                script.SelectSingleNode("script/processed").InnerText = "true";
             }
             else
             {
-                X.SelectSingleNode("script").AppendChild(X.CreateNode(XmlNodeType.Element, "processed", "")).InnerText = "true"; ;
+                script.SelectSingleNode("script").AppendChild(script.CreateNode(XmlNodeType.Element, "processed", "")).InnerText = "true";
             }
-            X.Save(FileName);
+            script.Save(FileName);
         }
 
         static void Main(string[] args)
