@@ -77,7 +77,7 @@ namespace USBRecorder
         string m_sRecordingFileName = "";
         string m_sPlayingFileName = "";
         BinaryWriter m_bwRecording;
-        long m_nRecordingLength = 58;
+        long m_nRecordingLength = WavALawHeader.Length;
         bool m_bRecording = false;
         bool m_bPlaying = false;
         bool m_bPlaybackPaused = false;
@@ -207,8 +207,6 @@ namespace USBRecorder
         public void SetState(USBRecorderState State)
         {
             byte[] bBuffer;
-
-            bBuffer = new byte[1];
 
             bBuffer = new byte[1];
             bBuffer[0] = State.Relay;
@@ -359,9 +357,9 @@ namespace USBRecorder
             get 
             { 
                 if(m_bwRecording!=null)
-                    return Math.Max( m_nRecordingLength,58);
+                    return Math.Max( m_nRecordingLength,WavALawHeader.Length);
                 else
-                    return 58;
+                    return WavALawHeader.Length;
             }
         }
 
@@ -382,7 +380,7 @@ namespace USBRecorder
 
             byte[] bControlBuffer = GetFromDevice(183);
 
-            int nWord = Convert.ToInt32(bControlBuffer[0]) + (Convert.ToInt32(bControlBuffer[1]) * 256);
+            int nWord = bControlBuffer[0] + bControlBuffer[1] * 256;
             m_nLastPolledWord = nWord;
         }
 
@@ -406,7 +404,7 @@ namespace USBRecorder
 
             // The event fires only if at least one known button bit is set. The whole word is
             // passed on, so it can hold several flags at once.
-            if ((nReceiveRegister & 0x0002) > 0 || (nReceiveRegister & 0x0001) > 0 || (nReceiveRegister & 0x0004) > 0 || (nReceiveRegister & 0x0008) > 0 || (nReceiveRegister & 0x0010) > 0 || (nReceiveRegister & 0x0400) > 0 || (nReceiveRegister & 0x0200) > 0)
+            if ((nReceiveRegister & (int)Buttons.RecRoom) > 0 || (nReceiveRegister & (int)Buttons.RecPhone) > 0 || (nReceiveRegister & (int)Buttons.PlayStop) > 0 || (nReceiveRegister & (int)Buttons.NavRight) > 0 || (nReceiveRegister & (int)Buttons.NavLeft) > 0 || (nReceiveRegister & (int)Buttons.EnergyOn) > 0 || (nReceiveRegister & (int)Buttons.EnergyOff) > 0)
                 if (OnBtnClick != null)
                     OnBtnClick((Buttons)nReceiveRegister);
 
@@ -572,15 +570,13 @@ namespace USBRecorder
             m_bwRecording.Write(WavALawHeader);
             m_nRecordingLength = WavALawHeader.Length;
 
-            int nTarget;
             byte[] bBuffer;
 
             // Writes 0x02 to target 0xB9 before capture begins. The stop path below writes 0 to
             // the same target.
-            nTarget = 0xB9;
             bBuffer = new byte[1];
             bBuffer[0] = 0x02;
-            SendToControlEndPoint(Convert.ToByte(nTarget), bBuffer);
+            SendToControlEndPoint(0xB9, bBuffer);
 
             while (m_bRecording)
             {
@@ -612,9 +608,9 @@ namespace USBRecorder
                     GetFromBulkEndPoint();
 
                     if (m_bRecordFromRoom)
-                        SetLED(LEDs.RecRoom, (LEDStatus)(((DateTime.Now.Second % 2 == 0)) ? 1 : 0));
+                        SetLED(LEDs.RecRoom, DateTime.Now.Second % 2 == 0 ? LEDStatus.On : LEDStatus.Off);
                     else
-                        SetLED(LEDs.RecPhone, (LEDStatus)(((DateTime.Now.Second % 2 == 0)) ? 1 : 0));
+                        SetLED(LEDs.RecPhone, DateTime.Now.Second % 2 == 0 ? LEDStatus.On : LEDStatus.Off);
                 } // m_bRecordPaused
 
             } // m_bRecording
@@ -623,9 +619,8 @@ namespace USBRecorder
             SetLED(LEDs.RecPhone, LEDStatus.Off);
 
 
-            nTarget = 0xB9;
             bBuffer = new byte[1];
-            SendToControlEndPoint(Convert.ToByte(nTarget), bBuffer);
+            SendToControlEndPoint(0xB9, bBuffer);
 
             // Assigning the property to itself re-runs its setter. That reapplies state 3 or 2
             // and, when auto recording is on, its recording state.
@@ -638,10 +633,10 @@ namespace USBRecorder
             m_bwRecording.Write((int)(m_bwRecording.BaseStream.Length - 8)); //Overall Length
 
             m_bwRecording.Seek(46, SeekOrigin.Begin);
-            m_bwRecording.Write((int)(m_bwRecording.BaseStream.Length - 58)); //fact
+            m_bwRecording.Write((int)(m_bwRecording.BaseStream.Length - WavALawHeader.Length)); //fact
 
             m_bwRecording.Seek(54, SeekOrigin.Begin);
-            m_bwRecording.Write((int)(m_bwRecording.BaseStream.Length - 58)); //datalength
+            m_bwRecording.Write((int)(m_bwRecording.BaseStream.Length - WavALawHeader.Length)); //datalength
             m_bwRecording.Close();
             m_bwRecording = null;
         }
@@ -729,33 +724,28 @@ namespace USBRecorder
         public void SetEnergySensitivity(byte Sensitivity)
         {
 
-            int nTarget;
             byte[] bBuffer;
 
             // Writes 0 to 0xB9 first, then the sensitivity byte to 0xBA.
-            nTarget = 0xB9;
             bBuffer = new byte[1];
-            SendToControlEndPoint(Convert.ToByte(nTarget), bBuffer);
+            SendToControlEndPoint(0xB9, bBuffer);
 
-            nTarget = 0xBA;
             bBuffer = new byte[1];
             bBuffer[0] = Sensitivity;
-            SendToControlEndPoint(Convert.ToByte(nTarget), bBuffer);
+            SendToControlEndPoint(0xBA, bBuffer);
 
         }
 
         public void ResetRegisters()
         {
 
-            int nTarget;
             byte[] bBuffer;
 
-            nTarget = 0xB9;
             bBuffer = new byte[1];
-            SendToControlEndPoint(Convert.ToByte(nTarget), bBuffer);
+            SendToControlEndPoint(0xB9, bBuffer);
 
             // Reads the button word to clear it, and the result is not used.
-            byte[] bControlBuffer = GetFromDevice(183);
+            GetFromDevice(183);
 
         }
 
@@ -816,25 +806,23 @@ namespace USBRecorder
             // The reader is used only to get the format handle for ChangeVolume. The file is
             // reopened separately for the raw byte reads.
             ar = new WaveReader(fs);
-            IntPtr iFormat;
-            iFormat = ar.ReadFormat();
+            IntPtr iFormat = ar.ReadFormat();
             fs.Close();
 
             m_brPlayingFile = new BinaryReader(new FileStream(m_sPlayingFileName, FileMode.Open, FileAccess.Read));
             // A start point past the end falls back to the file start. Math.Max below keeps it
             // from landing before byte 58.
             if (m_nPlayingStartingPosition > m_brPlayingFile.BaseStream.Length)
-                m_nPlayingStartingPosition = 58;
+                m_nPlayingStartingPosition = WavALawHeader.Length;
 
-            m_brPlayingFile.BaseStream.Seek(Math.Max(m_nPlayingStartingPosition,58), SeekOrigin.Begin);
+            m_brPlayingFile.BaseStream.Seek(Math.Max(m_nPlayingStartingPosition,WavALawHeader.Length), SeekOrigin.Begin);
 
             // Sends at most 64 bytes per bulk transfer. The last chunk may be shorter.
             while (m_bPlaying && m_brPlayingFile.BaseStream.Position < m_brPlayingFile.BaseStream.Length)
             {
                 PollWord();
 
-                byte[] bytWord = new byte[Math.Min((m_brPlayingFile.BaseStream.Length - m_brPlayingFile.BaseStream.Position), 64)];
-                bytWord = m_brPlayingFile.ReadBytes((int)Math.Min((Int64)64, (m_brPlayingFile.BaseStream.Length - m_brPlayingFile.BaseStream.Position)));
+                byte[] bytWord = m_brPlayingFile.ReadBytes((int)Math.Min(64, m_brPlayingFile.BaseStream.Length - m_brPlayingFile.BaseStream.Position));
 
                 // A volume of 100 sends bytes unchanged, and any other value is rescaled through
                 // the Alvas format.
@@ -842,7 +830,7 @@ namespace USBRecorder
                     bytWord = AudioCompressionManager.ChangeVolume(iFormat, bytWord, m_nVolume);
 
 
-                bool bSuccess = this.SendToBulkOutEndPoint(bytWord);
+                SendToBulkOutEndPoint(bytWord);
 
 
                 // Busy-waits while paused but keeps polling so button presses are still reported.
@@ -877,11 +865,11 @@ namespace USBRecorder
             get
             {
                 if (m_bPlaying == false)
-                    return Math.Max(m_nPlayingStartingPosition - 58, 0) / 8000d;
+                    return Math.Max(m_nPlayingStartingPosition - WavALawHeader.Length, 0) / 8000d;
                 else
                     try
                     {
-                        return (double)(m_brPlayingFile.BaseStream.Position - 58) / 8000;
+                        return (double)(m_brPlayingFile.BaseStream.Position - WavALawHeader.Length) / 8000;
                     }
                     catch (Exception) { return 0; }
             }
@@ -892,12 +880,12 @@ namespace USBRecorder
                 try
                 {
                     if (m_bPlaying)
-                        m_brPlayingFile.BaseStream.Position = 58 + Convert.ToInt32(value * 8000);
+                        m_brPlayingFile.BaseStream.Position = WavALawHeader.Length + Convert.ToInt32(value * 8000);
                     else
-                        m_nPlayingStartingPosition = 58 + Convert.ToInt32(value * 8000);
+                        m_nPlayingStartingPosition = WavALawHeader.Length + Convert.ToInt32(value * 8000);
 
                 }
-                catch (Exception) { ;}
+                catch (Exception) { }
             }
         }
 
@@ -947,14 +935,12 @@ namespace USBRecorder
 
             SetState(8);
 
-            int nTarget;
             byte[] bBuffer;
 
             // Writes 0x01 to 0xB9 before the thread starts. RecordThread uses 0x02 here instead.
-            nTarget = 0xB9;
             bBuffer = new byte[1];
             bBuffer[0] = 0x01;
-            SendToControlEndPoint(Convert.ToByte(nTarget), bBuffer);
+            SendToControlEndPoint(0xB9, bBuffer);
 
 
             // As with recording, a live thread keeps its open file and only sees the new flags.
@@ -976,13 +962,11 @@ namespace USBRecorder
 
             SetState(11);
 
-            int nTarget;
             byte[] bBuffer;
 
-            nTarget = 0xB9;
             bBuffer = new byte[1];
             bBuffer[0] = 0x01;
-            SendToControlEndPoint(Convert.ToByte(nTarget), bBuffer);
+            SendToControlEndPoint(0xB9, bBuffer);
 
             if (PlayingThread == null || PlayingThread.IsAlive == false)
             {
@@ -1022,12 +1006,10 @@ namespace USBRecorder
 
         public void SetGainValue(byte Value)
         {
-            int nTarget;
             byte[] bBuffer = new byte[1];
             bBuffer[0] = Value;
 
-            nTarget = 0xA7;
-            SendToControlEndPoint(Convert.ToByte(nTarget), bBuffer);
+            SendToControlEndPoint(0xA7, bBuffer);
         }
     }
 
