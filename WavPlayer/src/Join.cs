@@ -99,18 +99,18 @@ namespace WavPlayer
             {
                 // One slot shorter than before, because exactly one entry at SelectedIndex is
                 // skipped.
-                RecordingFile[] fileArray = new RecordingFile[this.m_arfRecordingFiles.Length - 1];
-                int num2 = 0;
+                RecordingFile[] arfRemaining = new RecordingFile[this.m_arfRecordingFiles.Length - 1];
+                int nNext = 0;
                 for (int i = 0; i < this.m_arfRecordingFiles.Length; i++)
                 {
                     if (i != this.FilesList.SelectedIndex)
                     {
-                        fileArray[num2] = this.m_arfRecordingFiles[i];
-                        num2++;
+                        arfRemaining[nNext] = this.m_arfRecordingFiles[i];
+                        nNext++;
                     }
                 }
 
-                this.m_arfRecordingFiles = fileArray;
+                this.m_arfRecordingFiles = arfRemaining;
                 this.LoadItems();
 
                 if (this.m_arfRecordingFiles.Length < 2)
@@ -147,30 +147,30 @@ namespace WavPlayer
                         {
                             // With no prefix set the result is just "-", which is cleared so the
                             // name does not begin with a dash.
-                            string str = IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "UserRecordingPrefix", "") + "-";
-                            if (str == "-")
+                            string sPrefix = IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "UserRecordingPrefix", "") + "-";
+                            if (sPrefix == "-")
                             {
-                                str = "";
+                                sPrefix = "";
                             }
                             if (this.OutputFileNameTextBox.Text != "")
                             {
-                                string str2 = this.m_sPath + @"\" + str + this.OutputFileNameTextBox.Text + @".wav";
-                                if (File.Exists(str2))
+                                string sOutputFile = this.m_sPath + @"\" + sPrefix + this.OutputFileNameTextBox.Text + @".wav";
+                                if (File.Exists(sOutputFile))
                                 {
                                     MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "Join", "FileAlreadyExists"));
                                     this.JoinBtn.Enabled = true;
                                     return;
                                 }
                                 // Summed source sizes are the denominator of the progress bar.
-                                long length = 0L;
-                                int num3 = 0;
-                                while (num3 < this.m_arfRecordingFiles.Length)
+                                long nTotalLength = 0L;
+                                int nFile = 0;
+                                while (nFile < this.m_arfRecordingFiles.Length)
                                 {
                                     // Rewrites each FileName in place to a full path from its bare
                                     // name, so a retry after an early return prefixes the folder once.
-                                    this.m_arfRecordingFiles[num3].FileName = this.m_sPath + @"\" + new FileInfo(this.m_arfRecordingFiles[num3].FileName).Name;
-                                    length += new FileInfo(this.m_arfRecordingFiles[num3].FileName).Length;
-                                    num3++;
+                                    this.m_arfRecordingFiles[nFile].FileName = this.m_sPath + @"\" + new FileInfo(this.m_arfRecordingFiles[nFile].FileName).Name;
+                                    nTotalLength += new FileInfo(this.m_arfRecordingFiles[nFile].FileName).Length;
+                                    nFile++;
                                 }
                                 
                                 BinaryWriter writer;
@@ -178,15 +178,15 @@ namespace WavPlayer
                                 TextWriter writerInf = null;
                                 try 
                                 {
-                                    output = new FileStream(str2, FileMode.Create);
+                                    output = new FileStream(sOutputFile, FileMode.Create);
                                     writer = new BinaryWriter(output);
                                     // The fixed header comes first; its size fields are patched
                                     // once all data is written.
                                     writer.Write(USBRecorder.USBRecorder.WavALawHeader);
                                 }
-                                catch (Exception exc1)
+                                catch (Exception)
                                 {
-                                    MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "Join", "InvalidFileName").Replace("%FILE%", str2));
+                                    MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "Join", "InvalidFileName").Replace("%FILE%", sOutputFile));
                                     this.JoinBtn.Enabled = true;
                                     return;
                                 }
@@ -201,7 +201,7 @@ namespace WavPlayer
                                             try
                                             {
                                                 writer.Close();
-                                                File.Delete(str2);
+                                                File.Delete(sOutputFile);
                                             }
                                             catch (Exception)
                                             {
@@ -233,7 +233,7 @@ namespace WavPlayer
                                                 try
                                                 {
                                                     writer.Close();
-                                                    File.Delete(str2);
+                                                    File.Delete(sOutputFile);
                                                 }
                                                 catch (Exception)
                                                 {
@@ -246,7 +246,7 @@ namespace WavPlayer
                                             // Swaps the source size in the progress total for the
                                             // converted size, so the percentage follows the bytes
                                             // actually written.
-                                            length += new FileInfo(fileName).Length - new FileInfo(this.m_arfRecordingFiles[index].FileName).Length;
+                                            nTotalLength += new FileInfo(fileName).Length - new FileInfo(this.m_arfRecordingFiles[index].FileName).Length;
                                         }
                                         byte[] bytes = File.ReadAllBytes(fileName);
                                         if (fileName != this.m_arfRecordingFiles[index].FileName)
@@ -260,7 +260,7 @@ namespace WavPlayer
                                         adSeconds[index] = (bytes.Length - 58) / 8000.0;
                                         // Capped at 100 in case the written total passes the
                                         // estimate.
-                                        this.progressBar1.Value = Math.Min(Convert.ToInt32(writer.BaseStream.Length * 100.0 / length), 100);
+                                        this.progressBar1.Value = Math.Min(Convert.ToInt32(writer.BaseStream.Length * 100.0 / nTotalLength), 100);
                                         Application.DoEvents();
                                     }
 
@@ -285,95 +285,94 @@ namespace WavPlayer
 
                                     // The INF file shares the WAV's name and folder, differing
                                     // only in extension.
-                                    string path = str2.Replace(new FileInfo(str2).Extension, ".inf");
-                                    writerInf = File.CreateText(path);
-                                    string str7 = "";
+                                    string sInfFile = sOutputFile.Replace(new FileInfo(sOutputFile).Extension, ".inf");
+                                    writerInf = File.CreateText(sInfFile);
                                     DateTime now = DateTime.Now;
                                     // Date written as MM/dd/yy HH:mm:ss with zero padding, e.g.
                                     // 03/07/24 09:05:02.
-                                    string str8 = now.Month.ToString().PadLeft(2, '0') + @"/" + now.Day.ToString().PadLeft(2, '0') + @"/" + now.Year.ToString().Substring(2) + " " + now.Hour.ToString().PadLeft(2, '0') + ":" + now.Minute.ToString().PadLeft(2, '0') + ":" + now.Second.ToString().PadLeft(2, '0');
+                                    string sDate = now.Month.ToString().PadLeft(2, '0') + @"/" + now.Day.ToString().PadLeft(2, '0') + @"/" + now.Year.ToString().Substring(2) + " " + now.Hour.ToString().PadLeft(2, '0') + ":" + now.Minute.ToString().PadLeft(2, '0') + ":" + now.Second.ToString().PadLeft(2, '0');
                                     // Duration assumes one byte per sample at 8000 per second:
                                     // 80,000 data bytes give 10 seconds.
-                                    str7 = @"{FileName " + this.OutputFileNameTextBox.Text + @"} {Date " + str8 + @"} {Xfrom " + this.m_arfRecordingFiles[0].Type + @"} {User " + AppVars.User + @"} {Tm [" + GeneralFunctions.SecondsToTimeString(((double)(new FileInfo(str2).Length - 58L)) / 8000.0, true) + "]}";
-                                    AppVars.Temp = str2;
-                                    writerInf.WriteLine(str7);
+                                    string sInfHeader = @"{FileName " + this.OutputFileNameTextBox.Text + @"} {Date " + sDate + @"} {Xfrom " + this.m_arfRecordingFiles[0].Type + @"} {User " + AppVars.User + @"} {Tm [" + GeneralFunctions.SecondsToTimeString((new FileInfo(sOutputFile).Length - 58L) / 8000.0, true) + "]}";
+                                    AppVars.Temp = sOutputFile;
+                                    writerInf.WriteLine(sInfHeader);
                                     writerInf.WriteLine("{Subject }{Source }");
-                                    string str9 = "<Begin Bookmarks and Comments>\r\n";
-                                    string str10 = "<Begin Comments Body>\r\n";
-                                    double milliseconds = 0.0;
+                                    string sBookmarks = "<Begin Bookmarks and Comments>\r\n";
+                                    string sComments = "<Begin Comments Body>\r\n";
+                                    double dOffsetSeconds = 0.0;
                                     // Each source INF has its bookmark and comment times moved by
                                     // the length of the recordings that come before it in join
                                     // order.
                                     for (int i = 0; i < this.m_arfRecordingFiles.Length; i++)
                                     {
-                                        string path1 = this.m_arfRecordingFiles[i].FileName.Replace(new FileInfo(this.m_arfRecordingFiles[i].FileName).Extension, ".inf");
-                                        if (File.Exists(path1))
+                                        string sSourceInfFile = this.m_arfRecordingFiles[i].FileName.Replace(new FileInfo(this.m_arfRecordingFiles[i].FileName).Extension, ".inf");
+                                        if (File.Exists(sSourceInfFile))
                                         {
-                                            TextReader reader = File.OpenText(path1);
+                                            TextReader reader = File.OpenText(sSourceInfFile);
                                             // Split on LF with any CR removed afterwards, so both
                                             // CRLF and LF files are read.
-                                            string[] str12 = reader.ReadToEnd().Split(new char[] { '\n' });
+                                            string[] asLines = reader.ReadToEnd().Split(new char[] { '\n' });
                                             reader.Close();
-                                            for (index = 0; index < str12.Length; index++)
+                                            for (index = 0; index < asLines.Length; index++)
                                             {
-                                                str12[index] = str12[index].Replace("\r", "").Replace("\n", "");
+                                                asLines[index] = asLines[index].Replace("\r", "").Replace("\n", "");
                                             }
-                                            for (index = 0; index < str12.Length; index++)
+                                            for (index = 0; index < asLines.Length; index++)
                                             {
-                                                string str13;
-                                                if (str12[index].IndexOf("{Bookmark") == 0)
+                                                string sText;
+                                                if (asLines[index].IndexOf("{Bookmark") == 0)
                                                 {
                                                     // The time is the number between the first '[' and
                                                     // the following ']'; Convert.ToInt32 throws on any
                                                     // other text, ending the join in the catch below.
-                                                    str = str12[index].Substring(str12[index].IndexOf('[') + 1);
-                                                    str = str.Substring(0, str.IndexOf(']'));
-                                                    str = str.Trim();
-                                                    int num6 = Convert.ToInt32(str);
-                                                    num6 += Convert.ToInt32(milliseconds);
-                                                    str13 = str12[index].Substring(str12[index].IndexOf(']') + 1);
+                                                    string sTime = asLines[index].Substring(asLines[index].IndexOf('[') + 1);
+                                                    sTime = sTime.Substring(0, sTime.IndexOf(']'));
+                                                    sTime = sTime.Trim();
+                                                    int nTime = Convert.ToInt32(sTime);
+                                                    nTime += Convert.ToInt32(dOffsetSeconds);
+                                                    sText = asLines[index].Substring(asLines[index].IndexOf(']') + 1);
                                                     // Bookmark times are right-aligned to width six in
                                                     // the merged file.
-                                                    str9 = str9 + @"{Bookmark @ [" + Convert.ToString(num6).PadLeft(6, ' ') + "]" + str13 + "\r\n";
+                                                    sBookmarks = sBookmarks + @"{Bookmark @ [" + Convert.ToString(nTime).PadLeft(6, ' ') + "]" + sText + "\r\n";
                                                 }
-                                                if (str12[index].IndexOf("<Comment") == 0)
+                                                if (asLines[index].IndexOf("<Comment") == 0)
                                                 {
-                                                    str = str12[index].Substring(str12[index].IndexOf('[') + 1);
-                                                    str = str.Substring(0, str.IndexOf(']'));
-                                                    str = str.Trim();
-                                                    int num7 = Convert.ToInt32(str);
-                                                    num7 += Convert.ToInt32(milliseconds);
-                                                    str13 = "";
+                                                    string sTime = asLines[index].Substring(asLines[index].IndexOf('[') + 1);
+                                                    sTime = sTime.Substring(0, sTime.IndexOf(']'));
+                                                    sTime = sTime.Trim();
+                                                    int nTime = Convert.ToInt32(sTime);
+                                                    nTime += Convert.ToInt32(dOffsetSeconds);
+                                                    sText = "";
                                                     // Collects every line after the comment header up to
                                                     // and including "<End>", or to the end of the file
                                                     // when "<End>" is missing.
-                                                    while ((str12[index] != "<End>") && (index < (str12.Length - 1)))
+                                                    while ((asLines[index] != "<End>") && (index < (asLines.Length - 1)))
                                                     {
                                                         index++;
-                                                        str13 = str13 + str12[index] + "\r\n";
+                                                        sText = sText + asLines[index] + "\r\n";
                                                     }
-                                                    str10 = str10 + "<Comment @ [" + Convert.ToString(num7).PadLeft(6, ' ') + "]>\r\n";
-                                                    str10 = str10 + str13;
+                                                    sComments = sComments + "<Comment @ [" + Convert.ToString(nTime).PadLeft(6, ' ') + "]>\r\n";
+                                                    sComments = sComments + sText;
                                                 }
                                             }
                                         }
                                         // Offset grows by each recording's u-Law data written above,
                                         // whether or not it has an INF file.
-                                        milliseconds += adSeconds[i];
+                                        dOffsetSeconds += adSeconds[i];
                                     }
-                                    writerInf.Write(str9);
-                                    writerInf.Write(str10);
+                                    writerInf.Write(sBookmarks);
+                                    writerInf.Write(sComments);
 
                                     writerInf.Close();
                                 }
-                                catch (Exception exc2)
+                                catch (Exception ex)
                                 {
                                     // The merged INF keeps the lines written before the error.
                                     if (writerInf != null)
                                     {
                                         writerInf.Close();
                                     }
-                                    MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "Join", "JoinGenericError") + exc2.Message);
+                                    MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "Join", "JoinGenericError") + ex.Message);
                                 }
                             }
                         }
@@ -384,9 +383,9 @@ namespace WavPlayer
                         }
                     }
                 }
-                catch (Exception exc3)
+                catch (Exception ex)
                 {
-                    MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "Join", "JoinGenericError") + exc3.Message);
+                    MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "Join", "JoinGenericError") + ex.Message);
                 }
                 // Reached after success or any error caught here, so the form always closes once a
                 // join was attempted.
