@@ -694,11 +694,11 @@ namespace WavPlayer
 				// The first ';' entry becomes the main recipient and the rest are added after it.
 				// For "a@x; b@y" the message goes To a@x, then b@y.
 				MailObj = new MailMessage( FromAddress, m_sToAddress.Split(';')[0], Subject, Body);
-				for( int nAttach = 1; nAttach < m_sToAddress.Split(';').Length; nAttach++ )
+				for( int nRecipient = 1; nRecipient < m_sToAddress.Split(';').Length; nRecipient++ )
 				{
 					// An empty entry, as after a closing ';', names no one.
-					if( m_sToAddress.Split(';')[nAttach].Trim() != "" )
-						MailObj.To.Add(m_sToAddress.Split(';')[nAttach].Trim());
+					if( m_sToAddress.Split(';')[nRecipient].Trim() != "" )
+						MailObj.To.Add(m_sToAddress.Split(';')[nRecipient].Trim());
 				}
 				//Attach files
 				for( int i = 0; i < FileNames.Length; i++ )
