@@ -91,11 +91,11 @@ namespace WavPlayer
                 }
 
                 string vPath = m_sTargetPath + m_asFilesToUpdate[m_nCurrentFileIndex].Split(',')[0];
-                string v1 = new FileInfo(vPath).DirectoryName;
+                string sFolder = new FileInfo(vPath).DirectoryName;
 
-                if (!Directory.Exists(v1))
+                if (!Directory.Exists(sFolder))
                 {
-                    Directory.CreateDirectory(v1);
+                    Directory.CreateDirectory(sFolder);
                 }
 
                 UpdateDownloadStatus(0);
