@@ -79,12 +79,12 @@ namespace WavPlayer
             {
                 if (this.FilesList.SelectedIndex < (this.FilesList.Items.Count - 1))
                 {
-                    int iInd = this.FilesList.SelectedIndex;
-                    RecordingFile recTmp = this.m_arfRecordingFiles[this.FilesList.SelectedIndex + 1];
+                    int selectedIndex = this.FilesList.SelectedIndex;
+                    RecordingFile file = this.m_arfRecordingFiles[this.FilesList.SelectedIndex + 1];
                     this.m_arfRecordingFiles[this.FilesList.SelectedIndex + 1] = this.m_arfRecordingFiles[this.FilesList.SelectedIndex];
-                    this.m_arfRecordingFiles[this.FilesList.SelectedIndex] = recTmp;
+                    this.m_arfRecordingFiles[this.FilesList.SelectedIndex] = file;
                     this.LoadItems();
-                    this.FilesList.SelectedIndex = iInd + 1;
+                    this.FilesList.SelectedIndex = selectedIndex + 1;
                 }
             }
         }
