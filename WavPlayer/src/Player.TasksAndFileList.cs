@@ -22,7 +22,7 @@ namespace WavPlayer
 {
     public partial class Player : Form
     {
-        private void ProcessFTPTasks_Thread()
+        private void ProcessTasks_Thread()
         {
             List<string> AllTasks = IniFile.GetKeys(AppVars.TASKS_FILE, "Tasks");
 
@@ -308,14 +308,14 @@ namespace WavPlayer
             {
                 // Only one worker runs at a time, since a new thread is created only after the
                 // previous one has ended.
-                if (FTPThread == null || !(FTPThread.IsAlive))
+                if (TasksThread == null || !(TasksThread.IsAlive))
                 {
-                    FTPThread = new Thread(ProcessFTPTasks_Thread);
+                    TasksThread = new Thread(ProcessTasks_Thread);
                     // Being a background thread, the worker does not keep the process alive on
                     // exit.
-                    FTPThread.IsBackground = true;
-                    FTPThread.Priority = ThreadPriority.BelowNormal;
-                    FTPThread.Start();
+                    TasksThread.IsBackground = true;
+                    TasksThread.Priority = ThreadPriority.BelowNormal;
+                    TasksThread.Start();
                 }
             }
         }

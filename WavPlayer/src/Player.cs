@@ -377,7 +377,7 @@ namespace WavPlayer
         private bool bMovingTrackBar = false;
         private bool isMouseDown = false;
 
-        System.Threading.Thread FTPThread = null;
+        System.Threading.Thread TasksThread = null;
         string m_sPath = "";
         string m_sInitalPath = "";
         string m_sLoadedFile = "";
