@@ -50,9 +50,7 @@ namespace WavPlayer
                 // moves the form to (460, 290).
                 // The title label sends points of its own, so the point is taken within the form.
                 Point ptGrabbed = PointToClient(((Control)sender).PointToScreen(e.Location));
-                int tempX = -ptGrabbed.X;
-                int tempY = -ptGrabbed.Y;
-                mouseOffset = new Point(tempX, tempY);
+                mouseOffset = new Point(-ptGrabbed.X, -ptGrabbed.Y);
 
                 isMouseDown = true;
 
@@ -548,7 +546,7 @@ namespace WavPlayer
             openFileDialog1.RestoreDirectory = true;
             // A cancelled dialog leaves the current file loaded.
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
-                LoadFile(@openFileDialog1.FileName);
+                LoadFile(openFileDialog1.FileName);
         }
 
         private void ApplyUserPrivileges()
