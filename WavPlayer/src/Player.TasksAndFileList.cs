@@ -98,17 +98,17 @@ namespace WavPlayer
                         // extension stripped, e.g. "a.wav" and "a.mp3"; tasks without a path
                         // (InitUSBRecorder) match none. Empty earlier entries are cleaned up along
                         // the way.
-                        for (int a2 = 0; a2 < a; a2++)
+                        for (int iEarlier = 0; iEarlier < a; iEarlier++)
                         {
-                            if (IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[a2]) == "")
+                            if (IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[iEarlier]) == "")
                             {
-                                IniFile.WriteString(AppVars.TASKS_FILE, "Tasks", AllTasks[a2], null);
+                                IniFile.WriteString(AppVars.TASKS_FILE, "Tasks", AllTasks[iEarlier], null);
                             }
                             else
                             {
-                                if (sValue.Split('|')[1] != "" && IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[a2]).Split('|')[1] != "")
+                                if (sValue.Split('|')[1] != "" && IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[iEarlier]).Split('|')[1] != "")
                                 {
-                                    if (sValue.Split('|')[1].Replace(new FileInfo(sValue.Split('|')[1]).Extension, "") == IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[a2]).Split('|')[1].Replace(new FileInfo(IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[a2]).Split('|')[1]).Extension, ""))
+                                    if (sValue.Split('|')[1].Replace(new FileInfo(sValue.Split('|')[1]).Extension, "") == IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[iEarlier]).Split('|')[1].Replace(new FileInfo(IniFile.GetString(AppVars.TASKS_FILE, "Tasks", AllTasks[iEarlier]).Split('|')[1]).Extension, ""))
                                     {
                                         taskIsDuplicate = true;
                                     }
@@ -183,9 +183,9 @@ namespace WavPlayer
                                     }
                                     return;
                                 }
-                                catch (Exception ex1)
+                                catch (Exception ex)
                                 {
-                                    LogTextBox.BeginInvoke(new UpdateLog(AddToLog), "FTP upload failed - Reason: " + ex1.Message);
+                                    LogTextBox.BeginInvoke(new UpdateLog(AddToLog), "FTP upload failed - Reason: " + ex.Message);
                                     m_sStatusBarText = "";
 
                                     // Answering Yes keeps the task for a retry on a later pass.
@@ -276,9 +276,9 @@ namespace WavPlayer
                                         InitUSBRecorder();
                                     }
                                 }
-                                catch (Exception ex1)
+                                catch (Exception ex)
                                 {
-                                    LogTextBox.BeginInvoke(new UpdateLog(AddToLog), "USB Recorder initialization failed - Reason: " + ex1.Message);
+                                    LogTextBox.BeginInvoke(new UpdateLog(AddToLog), "USB Recorder initialization failed - Reason: " + ex.Message);
                                 }
                                 break;
                         }
@@ -550,7 +550,7 @@ namespace WavPlayer
                             m_sPath = "c:\\usbxrec\\USB" + IniFile.GetString("c:\\usbxrec\\userx.ini", "GENERAL", "LASTUSB");
                             // An autodetected folder is saved as the main data location, so later
                             // runs skip detection.
-                            IniFile.WriteString(AppVars.CONFIG_FILE, "General", "MainDataLocation", (m_sPath));
+                            IniFile.WriteString(AppVars.CONFIG_FILE, "General", "MainDataLocation", m_sPath);
                             MainDataLocationTextBox.Text = m_sPath;
                         }
                     }
@@ -623,9 +623,7 @@ namespace WavPlayer
                     }
                 }
 
-                XmlNodeList RecordsList;
-
-                RecordsList = xmlList.SelectNodes("Recordings/Recording");
+                XmlNodeList RecordsList = xmlList.SelectNodes("Recordings/Recording");
                 for (int a = 0; a < RecordsList.Count; a++)
                 {
                     // Entries whose file has gone are removed from the in-memory catalogue. The
