@@ -46,7 +46,7 @@ namespace WavPlayer
         private void LoadBookmarks(string AudioFile)
         {
             // If has bookmarks, it will have an .inf same name of file.
-            string sINFFile = AudioFile.Replace((new FileInfo(AudioFile)).Extension, ".inf"); ;
+            string sINFFile = AudioFile.Replace((new FileInfo(AudioFile)).Extension, ".inf");
 
             if (!File.Exists(sINFFile))
                 return;
@@ -404,9 +404,9 @@ namespace WavPlayer
                (Microsoft.Office.Interop.Outlook.MailItem)oApp.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olMailItem);
             oMsg.Subject = "Recording";
             oMsg.Body = "Listen to this!";
-            int iSource = 1;
+            int iPosition = 1;
 
-            oMsg.Attachments.Add(FileName, Microsoft.Office.Interop.Outlook.OlAttachmentType.olByValue, iSource, new FileInfo(FileName).Name);
+            oMsg.Attachments.Add(FileName, Microsoft.Office.Interop.Outlook.OlAttachmentType.olByValue, iPosition, new FileInfo(FileName).Name);
             oMsg.Display(false);
         }
 
@@ -470,15 +470,14 @@ namespace WavPlayer
                 string sAudioFile = m_sPath + "\\" + Row.Cells["FileName"].Value.ToString();
                 if (File.Exists(sAudioFile))
                 {
-                    UpdateLog del2 = new UpdateLog(AddToLog);
-                    this.LogTextBox.BeginInvoke(del2, new object[] { "File deleted: " + m_sPath + "\\" + Row.Cells["FileName"].Value.ToString() });
+                    this.LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] { "File deleted: " + m_sPath + "\\" + Row.Cells["FileName"].Value.ToString() });
                     File.Delete(m_sPath + "\\" + Row.Cells["FileName"].Value.ToString());
                 }
 
                 if (File.Exists(sAudioFile.Replace((new FileInfo(sAudioFile)).Extension, ".inf")))
                     File.Delete(sAudioFile.Replace((new FileInfo(sAudioFile)).Extension, ".inf"));
 
-                XmlDocument r = new XmlDocument();
+                XmlDocument xmlList = new XmlDocument();
                 bool Done = false;
                 int iRetries = 0;
                 // The list file is loaded and saved in loops of at most 10 tries, 100 ms apart,
@@ -487,7 +486,7 @@ namespace WavPlayer
                 {
                     try
                     {
-                        r.Load(m_sPath + "\\RecordingsList.xml");
+                        xmlList.Load(m_sPath + "\\RecordingsList.xml");
                         Done = true;
                     }
                     catch (Exception ex)
@@ -497,12 +496,12 @@ namespace WavPlayer
                     }
                 }
 
-                XmlNode oRoot = r.SelectSingleNode("Recordings/Recording[FileName=\"" + (new FileInfo(sAudioFile)).Name + "\"]");
+                XmlNode xnRecording = xmlList.SelectSingleNode("Recordings/Recording[FileName=\"" + (new FileInfo(sAudioFile)).Name + "\"]");
 
-                if (oRoot != null)
+                if (xnRecording != null)
                 {
-                    oRoot.RemoveAll();
-                    oRoot.ParentNode.RemoveChild(oRoot);
+                    xnRecording.RemoveAll();
+                    xnRecording.ParentNode.RemoveChild(xnRecording);
                 }
 
                 Done = false;
@@ -511,7 +510,7 @@ namespace WavPlayer
                 {
                     try
                     {
-                        r.Save(m_sPath + "\\RecordingsList.xml");
+                        xmlList.Save(m_sPath + "\\RecordingsList.xml");
                         Done = true;
                     }
                     catch (Exception ex)
@@ -684,14 +683,14 @@ namespace WavPlayer
                   IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "HideFiles") == "True"))
             {
                 // Remove this file from the list
-                XmlDocument r = new XmlDocument();
+                XmlDocument xmlList = new XmlDocument();
                 bool Done = false;
                 int iRetries = 0;
                 while (!Done && iRetries++ < 10)
                 {
                     try
                     {
-                        r.Load(m_sPath + "\\RecordingsList.xml");
+                        xmlList.Load(m_sPath + "\\RecordingsList.xml");
                         Done = true;
                     }
                     catch (Exception ex)
@@ -701,12 +700,12 @@ namespace WavPlayer
                     }
                 }
 
-                XmlNode oRoot = r.SelectSingleNode("Recordings/Recording[FileName=\"" + (new FileInfo(sExistingPathAndFileName)).Name + "\"]");
+                XmlNode xnRecording = xmlList.SelectSingleNode("Recordings/Recording[FileName=\"" + (new FileInfo(sExistingPathAndFileName)).Name + "\"]");
 
-                if (oRoot != null)
+                if (xnRecording != null)
                 {
-                    oRoot.RemoveAll();
-                    oRoot.ParentNode.RemoveChild(oRoot);
+                    xnRecording.RemoveAll();
+                    xnRecording.ParentNode.RemoveChild(xnRecording);
                 }
 
                 Done = false;
@@ -715,7 +714,7 @@ namespace WavPlayer
                 {
                     try
                     {
-                        r.Save(m_sPath + "\\RecordingsList.xml");
+                        xmlList.Save(m_sPath + "\\RecordingsList.xml");
                         Done = true;
                     }
                     catch (Exception ex)
