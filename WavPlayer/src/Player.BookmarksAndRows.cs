@@ -156,9 +156,9 @@ namespace WavPlayer
 
             // Build the INF file
             string sINF = "";
-            string[] TimeAndTitle;
+            string[] TimeParts;
             int iTm;
-            string Title;
+            string TitleSeparator;
             string Description;
 
             if (m_grLoadedRow != null && m_grLoadedRow.Index > -1)
@@ -204,15 +204,15 @@ namespace WavPlayer
             {
                 if (BookmarksGrid.Rows[i].Cells["BookmarkTime"].Value != null)
                 {
-                    TimeAndTitle = BookmarksGrid.Rows[i].Cells["BookmarkTime"].Value.ToString().Split(':');
-                    iTm = Convert.ToInt32(TimeAndTitle[0]) * 3600 + Convert.ToInt32(TimeAndTitle[1]) * 60 + Convert.ToInt32(TimeAndTitle[2]);
-                    Title = "";
+                    TimeParts = BookmarksGrid.Rows[i].Cells["BookmarkTime"].Value.ToString().Split(':');
+                    iTm = Convert.ToInt32(TimeParts[0]) * 3600 + Convert.ToInt32(TimeParts[1]) * 60 + Convert.ToInt32(TimeParts[2]);
+                    TitleSeparator = "";
                     if (BookmarksGrid.Rows[i].Cells["BookmarkTitle"].Value.ToString() != "")
-                        Title = " ";
+                        TitleSeparator = " ";
 
                     // Seconds are right-padded to six characters, so 75 is written as "[    75]".
                     // LoadBookmarks trims this padding back off.
-                    sINF += "{Bookmark @ [" + iTm.ToString().PadLeft(6, ' ') + "]" + Title + BookmarksGrid.Rows[i].Cells["BookmarkTitle"].Value.ToString() + "}";
+                    sINF += "{Bookmark @ [" + iTm.ToString().PadLeft(6, ' ') + "]" + TitleSeparator + BookmarksGrid.Rows[i].Cells["BookmarkTitle"].Value.ToString() + "}";
                     sINF += "\r\n";
                 }
             }
@@ -225,8 +225,8 @@ namespace WavPlayer
                     BookmarksGrid.Rows[i].Cells["BookmarkComment"].Value != null &&
                     BookmarksGrid.Rows[i].Cells["BookmarkComment"].Value.ToString() != "")
                 {
-                    TimeAndTitle = BookmarksGrid.Rows[i].Cells["BookmarkTime"].Value.ToString().Split(':');
-                    iTm = Convert.ToInt32(TimeAndTitle[0]) * 3600 + Convert.ToInt32(TimeAndTitle[1]) * 60 + Convert.ToInt32(TimeAndTitle[2]);
+                    TimeParts = BookmarksGrid.Rows[i].Cells["BookmarkTime"].Value.ToString().Split(':');
+                    iTm = Convert.ToInt32(TimeParts[0]) * 3600 + Convert.ToInt32(TimeParts[1]) * 60 + Convert.ToInt32(TimeParts[2]);
                     sINF += "<Comment @ [" + iTm.ToString().PadLeft(6, ' ') + "]>\r\n";
                     Description = BookmarksGrid.Rows[i].Cells["BookmarkComment"].Value.ToString();
                     sINF += Description.TrimEnd('\n', '\r') + "\r\n<End>";
