@@ -568,7 +568,7 @@ namespace WavPlayer
 
                 // The initial path is set only on the first call. Browsing elsewhere later does
                 // not change which folder uses the catalogue.
-                m_sInitalPath = m_sPath;
+                m_sInitialPath = m_sPath;
             }
 
             // The watcher reports changes to .inf files in the folder now shown, and replaces the
@@ -592,7 +592,7 @@ namespace WavPlayer
 
             XmlDocument xmlList = new XmlDocument();
 
-            if (!IgnoreWaveList && (m_sPath == m_sInitalPath))
+            if (!IgnoreWaveList && (m_sPath == m_sInitialPath))
             {
                 if (!File.Exists(m_sPath + "\\RecordingsList.xml"))
                 {

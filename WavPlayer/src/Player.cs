@@ -379,7 +379,7 @@ namespace WavPlayer
 
         System.Threading.Thread TasksThread = null;
         string m_sPath = "";
-        string m_sInitalPath = "";
+        string m_sInitialPath = "";
         string m_sLoadedFile = "";
         string m_sRecordingFileName = "";
         DataGridViewRow m_grLoadedRow = null;
