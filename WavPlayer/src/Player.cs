@@ -377,9 +377,9 @@ namespace WavPlayer
         private bool bMovingTrackBar = false;
         private bool isMouseDown = false;
 
-        System.Threading.Thread FTPThread = null;
+        System.Threading.Thread TasksThread = null;
         string m_sPath = "";
-        string m_sInitalPath = "";
+        string m_sInitialPath = "";
         string m_sLoadedFile = "";
         string m_sRecordingFileName = "";
         DataGridViewRow m_grLoadedRow = null;
