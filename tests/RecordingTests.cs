@@ -358,7 +358,7 @@ namespace Tests
             {
                 USBRecorder.USBRecorder ur = Box(p);
                 Assert.False(ur.DeviceInitialized);
-                TestApp.Call(p, "urUSBRecorder_OnDeviceDisonnected");
+                TestApp.Call(p, "urUSBRecorder_OnDeviceDisconnected");
                 USBDeviceList.PlugIn();
                 Assert.True(TestApp.Until(() => ur.DeviceInitialized, 3000));
                 Assert.Equal("USB 1", TestApp.Field<Label>(p, "USBValueLabel").Text);

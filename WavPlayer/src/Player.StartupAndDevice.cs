@@ -205,7 +205,7 @@ namespace WavPlayer {
             urUSBRecorder.OnBtnClick += new USBRecorder.USBRecorder.BtnClick(urUSBRecorder_OnBtnClick);
             urUSBRecorder.OnPlaybackStop += new USBRecorder.USBRecorder.PlaybackStopped(urUSBRecorder_OnPlaybackStop);
             urUSBRecorder.OnDeviceConnected += new USBRecorder.USBRecorder.DeviceConnected(urUSBRecorder_OnDeviceConnected);
-            urUSBRecorder.OnDeviceDisconnected += new USBRecorder.USBRecorder.DeviceDisconnected(urUSBRecorder_OnDeviceDisonnected);
+            urUSBRecorder.OnDeviceDisconnected += new USBRecorder.USBRecorder.DeviceDisconnected(urUSBRecorder_OnDeviceDisconnected);
             urUSBRecorder.OnLEDSet += new USBRecorder.USBRecorder.LEDSet(urUSBRecorder_OnLEDSet);
             urUSBRecorder.OnStateChanged += new USBRecorder.USBRecorder.StateChanged(urUSBRecorder_OnStateChanged);
 
@@ -414,7 +414,7 @@ namespace WavPlayer {
         /// (none when no box was found) is disposed. Headset playback is switched off because the device that carried it is
         /// gone.
         /// </summary>
-        private void urUSBRecorder_OnDeviceDisonnected() {
+        private void urUSBRecorder_OnDeviceDisconnected() {
             LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object []{ "Device Disconnected" });
             if (urUSBRecorder.Recording)
                 RecordStopBtn_Click(null, null);
