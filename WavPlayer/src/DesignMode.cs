@@ -1,105 +1,434 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text;
 using System.Windows.Forms;
-using System.Diagnostics;
 
 namespace WavPlayer
 {
     public partial class DesignMode : Form
     {
-        private Form m_fTarget = null;
-        private ToolTip m_tToolTip = null;
-        private void btnCopySizes_Click(object sender, EventArgs e)
+        private Form m_fMainForm;
+        private ToolTip m_ttToolTipControl;
+
+        public DesignMode(Form MainForm, ToolTip ToolTipControl)
         {
-            // Positive when the rightmost child edge falls short of the client width. For example,
-            // a 400 px client area with the furthest edge at 388 prints a right adjust of 12.
-            int iAdjust = m_fTarget.ClientSize.Width - GetControlRightEdge();
-            // Compares the lowest child edge with the form height less the banner height, so a
-            // positive value means controls reach below that line.
-            int iAdjustBottom = GetControlBottomEdge() - (m_fTarget.Height - lblBanner.Height);
-            // Only direct children and their immediate children are printed, and grandchildren
-            // inside nested panels are skipped. The lines follow a "Name.Property = value" form,
-            // and labels get their text added as a trailing // note.
-            foreach (Control cControl in m_fTarget.Controls)
+            m_fMainForm = MainForm;
+            m_fTarget = MainForm;
+            m_ttToolTipControl = ToolTipControl;
+            InitializeComponent();
+        }
+
+        public delegate void ControlSelected(string ControlName);
+        public event ControlSelected OnControlSelected;
+
+        /// <summary>
+        /// Items are appended, so calling this twice lists every name twice.
+        /// </summary>
+        public void SetControlList(List<string> ControlList)
+        {
+            for (int i = 0; i < ControlList.Count; i++)
             {
-                if (cControl is Label)
+                ControlListComboBox.Items.Add(ControlList[i]);
+            }
+        }
+
+        /// <summary>
+        /// The selection is set by text. Setting it to a listed name can raise SelectedIndexChanged
+        /// and refill the grid.
+        /// </summary>
+        public void SetControlData(string Name, string Type)
+        {
+            ControlListComboBox.Text = Name;
+            ControlTypeTextBox.Text = Type;
+        }
+
+        private void ControlListComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (ControlListComboBox.Text != "")
+            {
+                // Subscribers are told of the new selection before the grid is filled, so whatever
+                // they do to the main form happens before its current values are copied.
+                OnControlSelected(ControlListComboBox.Text);
+
+                Control ctrlCurrentControl;
+                // Find searches nested containers too, so controls inside panels or tabs can be
+                // picked. The name must match at least one control, because only the first match
+                // is used.
+                if (ControlListComboBox.Text != m_fMainForm.Name)
+                    ctrlCurrentControl = m_fMainForm.Controls.Find(ControlListComboBox.Text, true)[0];
+                else
+                    ctrlCurrentControl = m_fMainForm;
+
+                ControlTypeTextBox.Text = ctrlCurrentControl.GetType().Name.ToString();
+                // Controls are matched by their exact type name, so a subclass of Label, CheckBox
+                // or Button gets the basic property set, not the font and colour set.
+                if (ctrlCurrentControl.GetType().Name.ToString() == "Label" ||
+                    ctrlCurrentControl.GetType().Name.ToString() == "CheckBox" ||
+                    ctrlCurrentControl.GetType().Name.ToString() == "Button")
                 {
-                    System.Diagnostics.Debug.Print(cControl.Name + ".Width = " + cControl.Width.ToString() + "                          //" +((Label)cControl).Text);
+                    LabelDesignClass ldcTempLabel = new LabelDesignClass();
+                    ldcTempLabel.Text = ctrlCurrentControl.Text;
+                    ldcTempLabel.Font = ctrlCurrentControl.Font;
+                    ldcTempLabel.ForeColor = ctrlCurrentControl.ForeColor;
+                    ldcTempLabel.Location = ctrlCurrentControl.Location;
+                    ldcTempLabel.Size = ctrlCurrentControl.Size;
+                    ldcTempLabel.Visible = ctrlCurrentControl.Visible;
+                    ldcTempLabel.RightToLeft = ctrlCurrentControl.RightToLeft;
+
+                    // The grid edits a detached copy, so edits reach the control only through the
+                    // PropertyValueChanged handler below.
+                    propertyGrid1.SelectedObject = ldcTempLabel;
+                }
+                else if (ctrlCurrentControl.GetType().Name.ToString() == "PictureBox")
+                {
+                    PictureBoxDesignClass pdcTempPictureBox = new PictureBoxDesignClass();
+                    pdcTempPictureBox.Location = ctrlCurrentControl.Location;
+                    pdcTempPictureBox.Size = ctrlCurrentControl.Size;
+                    pdcTempPictureBox.ToolTip = IniFile.GetString(AppVars.STRINGS_FILE, m_fMainForm.Name, ctrlCurrentControl.Name + ".ToolTip");
+                    // An image path stored in the design file takes precedence. The control's
+                    // current background image is shown only when no path is stored.
+                    pdcTempPictureBox.NormalStateImage = IniFile.GetString(AppVars.DESIGN_FILE, m_fMainForm.Name, ctrlCurrentControl.Name + ".BackgroundImage")!=""?GeneralFunctions.GetImage(AppVars.DESIGN_FILE, m_fMainForm.Name, ctrlCurrentControl.Name + ".BackgroundImage"):ctrlCurrentControl.BackgroundImage;
+                    pdcTempPictureBox.Visible = ctrlCurrentControl.Visible;
+                    pdcTempPictureBox.RightToLeft = ctrlCurrentControl.RightToLeft;
+                    // The hover, pressed and disabled images are read from keys inside the
+                    // control's Tag. Without a Tag these three stay null in the grid.
+                    if (ctrlCurrentControl.Tag != null)
+                    {
+                        pdcTempPictureBox.HoverStateImage = GeneralFunctions.GetImage(GeneralFunctions.ParseKey(ctrlCurrentControl.Tag.ToString(), "AltImage"));
+                        pdcTempPictureBox.PressedStateImage = GeneralFunctions.GetImage(GeneralFunctions.ParseKey(ctrlCurrentControl.Tag.ToString(), "PressedImage"));
+                        pdcTempPictureBox.DisabledStateImage = GeneralFunctions.GetImage(GeneralFunctions.ParseKey(ctrlCurrentControl.Tag.ToString(), "DisImage"));
+                    }
+
+                    propertyGrid1.SelectedObject = pdcTempPictureBox;
+                }
+                else if (ControlListComboBox.Text == m_fMainForm.Name || ctrlCurrentControl.GetType().Name.ToString()=="Panel")
+                {
+                    FormPanelDesignClass fpdcTempPictureBox = new FormPanelDesignClass();
+                    fpdcTempPictureBox.Location = ctrlCurrentControl.Location;
+                    fpdcTempPictureBox.Size = ctrlCurrentControl.Size;
+                    fpdcTempPictureBox.NormalStateImage = IniFile.GetString(AppVars.DESIGN_FILE, m_fMainForm.Name, ctrlCurrentControl.Name + ".BackgroundImage") != "" ? GeneralFunctions.GetImage(AppVars.DESIGN_FILE, m_fMainForm.Name, ctrlCurrentControl.Name + ".BackgroundImage") : ctrlCurrentControl.BackgroundImage;
+                    fpdcTempPictureBox.Visible = ctrlCurrentControl.Visible;
+                    fpdcTempPictureBox.RightToLeft = ctrlCurrentControl.RightToLeft;
+
+                    propertyGrid1.SelectedObject = fpdcTempPictureBox;
                 }
                 else
                 {
-                    System.Diagnostics.Debug.Print(cControl.Name + ".Width = " + cControl.Width.ToString());
-                }
-                System.Diagnostics.Debug.Print(cControl.Name + ".Height = " + cControl.Height.ToString());
-                System.Diagnostics.Debug.Print(cControl.Name + ".Left = " + cControl.Left.ToString());
-                System.Diagnostics.Debug.Print(cControl.Name + ".Top = " + cControl.Top.ToString());
-                System.Diagnostics.Debug.Print("");
-                for (int i = 0; i < cControl.Controls.Count; i++)
-                {
-                    if (cControl.Controls[i] is Label)
-                    {
-                        System.Diagnostics.Debug.Print(cControl.Controls[i].Name + ".Width = " + cControl.Controls[i].Width.ToString() + "                          //" + ((Label)cControl.Controls[i]).Text);
-                    }
-                    else
-                    {
-                        System.Diagnostics.Debug.Print(cControl.Controls[i].Name + ".Width = " + cControl.Controls[i].Width.ToString());
-                    }
-                    System.Diagnostics.Debug.Print(cControl.Controls[i].Name + ".Height = " + cControl.Controls[i].Height.ToString());
-                    System.Diagnostics.Debug.Print(cControl.Controls[i].Name + ".Left = " + cControl.Controls[i].Left.ToString());
-                    System.Diagnostics.Debug.Print(cControl.Controls[i].Name + ".Top = " + cControl.Controls[i].Top.ToString());
-                    System.Diagnostics.Debug.Print("");
+                    BasicDesignClass bdcTest = new BasicDesignClass();
+                    bdcTest.Text = ctrlCurrentControl.Text;
+                    bdcTest.Location = ctrlCurrentControl.Location;
+                    bdcTest.Size = ctrlCurrentControl.Size;
+                    bdcTest.Visible = ctrlCurrentControl.Visible;
+                    bdcTest.RightToLeft = ctrlCurrentControl.RightToLeft;
+
+                    propertyGrid1.SelectedObject = bdcTest;
                 }
             }
-            System.Diagnostics.Debug.Print("right adjust = " + iAdjust.ToString());
-            System.Diagnostics.Debug.Print("bottom adjust = " + iAdjustBottom.ToString());
+        }
+
+        private void propertyGrid1_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
+        {
+            string sControlName = ControlListComboBox.Text;
+            Control ctrlCurrentControl;
+            if (ControlListComboBox.Text == m_fMainForm.Name)
+            {
+                // The main form is stored under the key prefix "this" rather than under its own
+                // name, so the keys it writes differ from those of child controls in the same
+                // section.
+                sControlName = "this";
+                ctrlCurrentControl = m_fMainForm;
+            }
+            else
+                ctrlCurrentControl = m_fMainForm.Controls.Find(sControlName, true)[0];
+
+            // The grid reports the label of the item that changed. Editing a whole Point or Size
+            // gives "Location" or "Size", while expanding it and editing one field gives "X", "Y",
+            // "Width" or "Height". Both forms write the same keys.
+            if (e.ChangedItem.Label == "Text")
+            {
+                // Text and tooltip go to the strings file, while layout and appearance go to the
+                // design file. Each value is written to the file before it is applied to the
+                // control.
+                IniFile.WriteString(AppVars.STRINGS_FILE, m_fMainForm.Name, sControlName + ".Text", e.ChangedItem.Value.ToString());
+                ctrlCurrentControl.Text = e.ChangedItem.Value.ToString();
+            }
+            if (e.ChangedItem.Label == "ToolTip")
+            {
+                IniFile.WriteString(AppVars.STRINGS_FILE, m_fMainForm.Name, sControlName + ".ToolTip", e.ChangedItem.Value.ToString());
+                // The tooltip is still saved when no ToolTip component was passed in. It is only
+                // not shown at once.
+                if (m_ttToolTipControl != null)
+                    m_ttToolTipControl.SetToolTip(ctrlCurrentControl, e.ChangedItem.Value.ToString());
+            }
+            if(e.ChangedItem.Label=="Location")
+            {
+                Point pNewLocation = (Point)e.ChangedItem.Value;
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Left", pNewLocation.X.ToString());
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Top", pNewLocation.Y.ToString());
+                ctrlCurrentControl.Location = pNewLocation;
+            }
+            if (e.ChangedItem.Label == "X")
+            {
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Left", e.ChangedItem.Value.ToString());
+                ctrlCurrentControl.Left = (int)e.ChangedItem.Value;
+            }
+            if (e.ChangedItem.Label == "Y")
+            {
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Top", e.ChangedItem.Value.ToString());
+                ctrlCurrentControl.Top = (int)e.ChangedItem.Value;
+            }
+            if (e.ChangedItem.Label == "Size")
+            {
+                Size sSizeNew = (Size)e.ChangedItem.Value;
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Width", sSizeNew.Width.ToString());
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Height", sSizeNew.Height.ToString());
+                ctrlCurrentControl.Size = sSizeNew;
+            }
+            if (e.ChangedItem.Label == "Width")
+            {
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Width", e.ChangedItem.Value.ToString());
+                ctrlCurrentControl.Width = (int)e.ChangedItem.Value;
+            }
+            if (e.ChangedItem.Label == "Height")
+            {
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Height", e.ChangedItem.Value.ToString());
+                ctrlCurrentControl.Height = (int)e.ChangedItem.Value;
+            }
+            if (e.ChangedItem.Label == "ForeColor")
+            {
+                Color cNewForecolor = (Color)e.ChangedItem.Value;
+                // The colour is stored as its ARGB value in hex. For example, opaque red is
+                // written as 0xFFFF0000.
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".ForeColor", "0x" + cNewForecolor.ToArgb().ToString("X"));
+                ctrlCurrentControl.ForeColor = cNewForecolor;
+            }
+            if (e.ChangedItem.Label == "Font")
+            {
+                Font fNewFont = (Font)e.ChangedItem.Value;
+                // Only the family, the size and bold are kept. Italic, underline and strikeout are
+                // applied to the control at once but are not written. For example, Arial at 9.75
+                // bold is written as "Arial,9.75,Bold".
+                string sKey1 = fNewFont.FontFamily.Name + "," + fNewFont.Size;
+                if (fNewFont.Bold == true)
+                    sKey1 = sKey1 + ",Bold";
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Font", sKey1);
+                ctrlCurrentControl.Font = fNewFont;
+            }
+            if (e.ChangedItem.Label == "Visible")
+            {
+                bool bVisible = (bool)e.ChangedItem.Value;
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Visible", e.ChangedItem.Value.ToString());
+                ctrlCurrentControl.Visible = bVisible;
+            }
+            // Any label that contains "Image" makes sure both image folders exist. The image
+            // properties themselves are read-only in the grid, and no value is written here.
+            if (e.ChangedItem.Label.IndexOf("Image") > -1)
+            {
+                if (!System.IO.Directory.Exists(AppVars.IMAGES_FOLDER))
+                    System.IO.Directory.CreateDirectory(AppVars.IMAGES_FOLDER);
+                if (!System.IO.Directory.Exists(AppVars.BACKUPIMAGES_FOLDER))
+                    System.IO.Directory.CreateDirectory(AppVars.BACKUPIMAGES_FOLDER);
+            }
+            
+            if (e.ChangedItem.Label == "RightToLeft")
+            {
+                RightToLeft NewRightToLeft = (RightToLeft)e.ChangedItem.Value;
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".RighToLeft", e.ChangedItem.Value.ToString());
+                ctrlCurrentControl.RightToLeft = NewRightToLeft;
+
+                // A TabControl also needs RightToLeftLayout before its tabs are mirrored, so it
+                // follows the RightToLeft setting.
+                if (ctrlCurrentControl.GetType().Name == "TabControl")
+                {
+                    TabControl tcTab = (TabControl)ctrlCurrentControl;
+                    tcTab.RightToLeftLayout = ((NewRightToLeft == RightToLeft.Yes) ? true : false);
+                }
+            }            
+            // This resets the working directory to the startup path after every edit, so later
+            // relative paths resolve from there.
+            System.IO.Directory.SetCurrentDirectory(AppVars.STARTUP_PATH);
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            Application.Exit();
         }
 
         /// <summary>
-        /// Returns the largest Left + Width over the form's controls and one level of their
-        /// children. Child coordinates are relative to their parent, so the result mixes two
-        /// frames. It returns 0 when the form has no controls.
+        /// Closing this window ends the whole application, just as the button does, after showing
+        /// the end message from the strings file.
         /// </summary>
-        private int GetControlRightEdge()
+        private void DesignMode_FormClosed(object sender, FormClosedEventArgs e)
         {
-            int iRightEdge = 0;
-            foreach (Control cControl in m_fTarget.Controls)
-            {
-                if((cControl.Left + cControl.Width)>iRightEdge)
-                {
-                    iRightEdge = cControl.Left + cControl.Width;
-                }
-                for (int i = 0; i < cControl.Controls.Count; i++)
-                {
-                    if ((cControl.Controls[i].Left + cControl.Controls[i].Width) > iRightEdge)
-                    {
-                        iRightEdge = cControl.Controls[i].Left + cControl.Controls[i].Width;
-                    }
-                }
-            }
-            return iRightEdge;
+            MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "General", "DesignModeEnded"));
+            Application.Exit();
+        }
+
+        private void DesignMode_Load(object sender, EventArgs e)
+        {
+            // The grid's change handler is attached only here, not in the designer file.
+            propertyGrid1.PropertyValueChanged += new PropertyValueChangedEventHandler(propertyGrid1_PropertyValueChanged);
+        }
+    }
+
+    /// <summary>
+    /// This is the property set shown in the grid for any control type without a richer set.
+    /// Category and Description set how each property is grouped and described in the grid.
+    /// </summary>
+    public class BasicDesignClass
+    {
+        [Category("Visual Settings")]
+        [Description("Text")]
+        public string Text
+        {
+            get { return m_sText; }
+            set { m_sText = value; }
+        }
+        
+        [Category("Visual Settings")]
+        [Description("Visible")]
+        public bool Visible
+        {
+            get { return m_bVisible; }
+            set { m_bVisible = value; }
+        }
+
+        private Point m_pLocation;
+        [Category("Location and Size")]
+        [Description("Location")]
+        public Point Location
+        {
+            get { return m_pLocation; }
+            set { m_pLocation = value; }
+        }
+
+        private Size m_sizSize;
+        [Category("Location and Size")]
+        [Description("Size")]
+        public Size Size
+        {
+            get { return m_sizSize; }
+            set { m_sizSize = value; }
+        }
+
+        [Category("Right To Left")]
+        [Description("RightToLeft")]
+        public RightToLeft RightToLeft
+        {
+            get { return m_rtlMode; }
+            set { m_rtlMode = value; }
+        }
+
+        private string m_sText = "";
+        private bool m_bVisible = true;
+        /// <summary>
+        /// Inherit matches the default of a control, so the grid starts out the same as the control
+        /// until values are copied in.
+        /// </summary>
+        private RightToLeft m_rtlMode = RightToLeft.Inherit;
+    }
+
+    /// <summary>
+    /// This set is used for labels, check boxes and buttons and adds font and colour.
+    /// </summary>
+    public class LabelDesignClass:BasicDesignClass
+    {
+        private Font m_fFont;
+        [Category("Visual Settings")]
+        [Description("Font")]
+        public Font Font
+        {
+            get { return m_fFont; }
+            set { m_fFont = value; }
         }
 
         /// <summary>
-        /// Returns the largest Top + Height over the same two levels, with the same caveat about
-        /// parent-relative coordinates, and 0 when there are no controls.
+        /// Color.Empty stands for no colour set. The selection handler always copies the control's
+        /// own colour over it.
         /// </summary>
-        private int GetControlBottomEdge()
+        private Color m_cColor=Color.Empty;
+        [Category("Visual Settings")]
+        [Description("ForeColor")]
+        public Color ForeColor
         {
-            int iBottomEdge = 0;
-            foreach (Control cControl in m_fTarget.Controls)
-            {
-                if ((cControl.Top + cControl.Height) > iBottomEdge)
-                {
-                    iBottomEdge = cControl.Top + cControl.Height;
-                }
-                for (int i = 0; i < cControl.Controls.Count; i++)
-                {
-                    if ((cControl.Controls[i].Top + cControl.Controls[i].Height) > iBottomEdge)
-                    {
-                        iBottomEdge = cControl.Controls[i].Top + cControl.Controls[i].Height;
-                    }
-                }
-            }
-            return iBottomEdge;
+            get { return m_cColor; }
+            set { m_cColor = value; }
+        }
+    }
+
+    /// <summary>
+    /// This set is used for the main form and for panels. The image is shown in the grid but cannot
+    /// be edited there.
+    /// </summary>
+    public class FormPanelDesignClass:BasicDesignClass
+    {
+        private Image m_iNormalImage;
+        [Category("Images")]
+        [ReadOnly(true)]
+        [Description("Normal State Image")]
+        public Image NormalStateImage
+        {
+            get { return m_iNormalImage; }
+            set { m_iNormalImage = value; }
+        }
+    }
+
+    /// <summary>
+    /// This set is used for picture boxes. All four state images are read-only, and only the
+    /// tooltip is editable beyond the base properties.
+    /// </summary>
+    public class PictureBoxDesignClass:BasicDesignClass
+    {
+        private Image m_iNormalImage;
+        [Category("Images")]
+        [ReadOnly(true)]
+        [Description("Normal State Image")]
+        public Image NormalStateImage
+        {
+            get { return m_iNormalImage; }
+            set { m_iNormalImage = value; }
+        }
+
+        private Image m_iHoverImage;
+        [Category("Images")]
+        [ReadOnly(true)]
+        [Description("Hover State Image")]
+        public Image HoverStateImage
+        {
+            get { return m_iHoverImage; }
+            set { m_iHoverImage = value; }
+        }
+
+        private Image m_iPressedImage;
+        [Category("Images")]
+        [ReadOnly(true)]
+        [Description("Pressed State Image")]
+        public Image PressedStateImage
+        {
+            get { return m_iPressedImage; }
+            set { m_iPressedImage = value; }
+        }
+
+        private Image m_iDisabledImage;
+        [Category("Images")]
+        [ReadOnly(true)]
+        [Description("Disabled State Image")]
+        public Image DisabledStateImage
+        {
+            get { return m_iDisabledImage; }
+            set { m_iDisabledImage = value; }
+        }
+
+        private string m_sToolTip = "";
+        [Category("Tool Tip")]
+        [Description("ToolTip")]
+        public string ToolTip
+        {
+            get { return m_sToolTip; }
+            set { m_sToolTip = value; }
         }
     }
 }
