@@ -62,12 +62,12 @@ namespace WavPlayer
                 else
                     ctrlCurrentControl = m_fMainForm;
 
-                ControlTypeTextBox.Text = ctrlCurrentControl.GetType().Name.ToString();
+                ControlTypeTextBox.Text = ctrlCurrentControl.GetType().Name;
                 // Controls are matched by their exact type name, so a subclass of Label, CheckBox
                 // or Button gets the basic property set, not the font and colour set.
-                if (ctrlCurrentControl.GetType().Name.ToString() == "Label" ||
-                    ctrlCurrentControl.GetType().Name.ToString() == "CheckBox" ||
-                    ctrlCurrentControl.GetType().Name.ToString() == "Button")
+                if (ctrlCurrentControl.GetType().Name == "Label" ||
+                    ctrlCurrentControl.GetType().Name == "CheckBox" ||
+                    ctrlCurrentControl.GetType().Name == "Button")
                 {
                     LabelDesignClass ldcTempLabel = new LabelDesignClass();
                     ldcTempLabel.Text = ctrlCurrentControl.Text;
@@ -82,7 +82,7 @@ namespace WavPlayer
                     // PropertyValueChanged handler below.
                     propertyGrid1.SelectedObject = ldcTempLabel;
                 }
-                else if (ctrlCurrentControl.GetType().Name.ToString() == "PictureBox")
+                else if (ctrlCurrentControl.GetType().Name == "PictureBox")
                 {
                     PictureBoxDesignClass pdcTempPictureBox = new PictureBoxDesignClass();
                     pdcTempPictureBox.Location = ctrlCurrentControl.Location;
@@ -104,7 +104,7 @@ namespace WavPlayer
 
                     propertyGrid1.SelectedObject = pdcTempPictureBox;
                 }
-                else if (ControlListComboBox.Text == m_fMainForm.Name || ctrlCurrentControl.GetType().Name.ToString()=="Panel")
+                else if (ControlListComboBox.Text == m_fMainForm.Name || ctrlCurrentControl.GetType().Name=="Panel")
                 {
                     FormPanelDesignClass fpdcTempPictureBox = new FormPanelDesignClass();
                     fpdcTempPictureBox.Location = ctrlCurrentControl.Location;
