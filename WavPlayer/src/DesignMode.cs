@@ -106,25 +106,25 @@ namespace WavPlayer
                 }
                 else if (ControlListComboBox.Text == m_fMainForm.Name || ctrlCurrentControl.GetType().Name=="Panel")
                 {
-                    FormPanelDesignClass fpdcTempPictureBox = new FormPanelDesignClass();
-                    fpdcTempPictureBox.Location = ctrlCurrentControl.Location;
-                    fpdcTempPictureBox.Size = ctrlCurrentControl.Size;
-                    fpdcTempPictureBox.NormalStateImage = IniFile.GetString(AppVars.DESIGN_FILE, m_fMainForm.Name, ctrlCurrentControl.Name + ".BackgroundImage") != "" ? GeneralFunctions.GetImage(AppVars.DESIGN_FILE, m_fMainForm.Name, ctrlCurrentControl.Name + ".BackgroundImage") : ctrlCurrentControl.BackgroundImage;
-                    fpdcTempPictureBox.Visible = ctrlCurrentControl.Visible;
-                    fpdcTempPictureBox.RightToLeft = ctrlCurrentControl.RightToLeft;
+                    FormPanelDesignClass fpdcTempFormPanel = new FormPanelDesignClass();
+                    fpdcTempFormPanel.Location = ctrlCurrentControl.Location;
+                    fpdcTempFormPanel.Size = ctrlCurrentControl.Size;
+                    fpdcTempFormPanel.NormalStateImage = IniFile.GetString(AppVars.DESIGN_FILE, m_fMainForm.Name, ctrlCurrentControl.Name + ".BackgroundImage") != "" ? GeneralFunctions.GetImage(AppVars.DESIGN_FILE, m_fMainForm.Name, ctrlCurrentControl.Name + ".BackgroundImage") : ctrlCurrentControl.BackgroundImage;
+                    fpdcTempFormPanel.Visible = ctrlCurrentControl.Visible;
+                    fpdcTempFormPanel.RightToLeft = ctrlCurrentControl.RightToLeft;
 
-                    propertyGrid1.SelectedObject = fpdcTempPictureBox;
+                    propertyGrid1.SelectedObject = fpdcTempFormPanel;
                 }
                 else
                 {
-                    BasicDesignClass bdcTest = new BasicDesignClass();
-                    bdcTest.Text = ctrlCurrentControl.Text;
-                    bdcTest.Location = ctrlCurrentControl.Location;
-                    bdcTest.Size = ctrlCurrentControl.Size;
-                    bdcTest.Visible = ctrlCurrentControl.Visible;
-                    bdcTest.RightToLeft = ctrlCurrentControl.RightToLeft;
+                    BasicDesignClass bdcTempControl = new BasicDesignClass();
+                    bdcTempControl.Text = ctrlCurrentControl.Text;
+                    bdcTempControl.Location = ctrlCurrentControl.Location;
+                    bdcTempControl.Size = ctrlCurrentControl.Size;
+                    bdcTempControl.Visible = ctrlCurrentControl.Visible;
+                    bdcTempControl.RightToLeft = ctrlCurrentControl.RightToLeft;
 
-                    propertyGrid1.SelectedObject = bdcTest;
+                    propertyGrid1.SelectedObject = bdcTempControl;
                 }
             }
         }
@@ -182,10 +182,10 @@ namespace WavPlayer
             }
             if (e.ChangedItem.Label == "Size")
             {
-                Size sSizeNew = (Size)e.ChangedItem.Value;
-                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Width", sSizeNew.Width.ToString());
-                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Height", sSizeNew.Height.ToString());
-                ctrlCurrentControl.Size = sSizeNew;
+                Size sizNewSize = (Size)e.ChangedItem.Value;
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Width", sizNewSize.Width.ToString());
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Height", sizNewSize.Height.ToString());
+                ctrlCurrentControl.Size = sizNewSize;
             }
             if (e.ChangedItem.Label == "Width")
             {
@@ -211,10 +211,10 @@ namespace WavPlayer
                 // Only the family, the size and bold are kept. Italic, underline and strikeout are
                 // applied to the control at once but are not written. For example, Arial at 9.75
                 // bold is written as "Arial,9.75,Bold".
-                string sKey1 = fNewFont.FontFamily.Name + "," + fNewFont.Size;
+                string sFont = fNewFont.FontFamily.Name + "," + fNewFont.Size;
                 if (fNewFont.Bold == true)
-                    sKey1 = sKey1 + ",Bold";
-                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Font", sKey1);
+                    sFont = sFont + ",Bold";
+                IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Font", sFont);
                 ctrlCurrentControl.Font = fNewFont;
             }
             if (e.ChangedItem.Label == "Visible")
