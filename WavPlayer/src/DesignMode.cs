@@ -212,7 +212,7 @@ namespace WavPlayer
                 // applied to the control at once but are not written. For example, Arial at 9.75
                 // bold is written as "Arial,9.75,Bold".
                 string sFont = fNewFont.FontFamily.Name + "," + fNewFont.Size;
-                if (fNewFont.Bold == true)
+                if (fNewFont.Bold)
                     sFont = sFont + ",Bold";
                 IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".Font", sFont);
                 ctrlCurrentControl.Font = fNewFont;
@@ -244,7 +244,7 @@ namespace WavPlayer
                 if (ctrlCurrentControl.GetType().Name == "TabControl")
                 {
                     TabControl tcTab = (TabControl)ctrlCurrentControl;
-                    tcTab.RightToLeftLayout = ((NewRightToLeft == RightToLeft.Yes) ? true : false);
+                    tcTab.RightToLeftLayout = NewRightToLeft == RightToLeft.Yes;
                 }
             }            
             // This resets the working directory to the startup path after every edit, so later
