@@ -12,7 +12,7 @@ namespace WavPlayer
         {
             // Positive when the rightmost child edge falls short of the client width. For example,
             // a 400 px client area with the furthest edge at 388 prints a right adjust of 12.
-            int iAdjust = m_fTarget.ClientSize.Width - GetControlRightEdge();
+            int iAdjustRight = m_fTarget.ClientSize.Width - GetControlRightEdge();
             // Compares the lowest child edge with the form height less the banner height, so a
             // positive value means controls reach below that line.
             int iAdjustBottom = GetControlBottomEdge() - (m_fTarget.Height - lblBanner.Height);
@@ -49,7 +49,7 @@ namespace WavPlayer
                     System.Diagnostics.Debug.Print("");
                 }
             }
-            System.Diagnostics.Debug.Print("right adjust = " + iAdjust.ToString());
+            System.Diagnostics.Debug.Print("right adjust = " + iAdjustRight.ToString());
             System.Diagnostics.Debug.Print("bottom adjust = " + iAdjustBottom.ToString());
         }
 

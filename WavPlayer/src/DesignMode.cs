@@ -235,16 +235,16 @@ namespace WavPlayer
             
             if (e.ChangedItem.Label == "RightToLeft")
             {
-                RightToLeft NewRightToLeft = (RightToLeft)e.ChangedItem.Value;
+                RightToLeft rtlNewRightToLeft = (RightToLeft)e.ChangedItem.Value;
                 IniFile.WriteString(AppVars.DESIGN_FILE, m_fMainForm.Name, sControlName + ".RighToLeft", e.ChangedItem.Value.ToString());
-                ctrlCurrentControl.RightToLeft = NewRightToLeft;
+                ctrlCurrentControl.RightToLeft = rtlNewRightToLeft;
 
                 // A TabControl also needs RightToLeftLayout before its tabs are mirrored, so it
                 // follows the RightToLeft setting.
                 if (ctrlCurrentControl.GetType().Name == "TabControl")
                 {
                     TabControl tcTab = (TabControl)ctrlCurrentControl;
-                    tcTab.RightToLeftLayout = NewRightToLeft == RightToLeft.Yes;
+                    tcTab.RightToLeftLayout = rtlNewRightToLeft == RightToLeft.Yes;
                 }
             }            
             // This resets the working directory to the startup path after every edit, so later
