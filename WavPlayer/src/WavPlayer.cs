@@ -133,8 +133,7 @@ namespace WavPlayer
             {
                 // The hex text is read as ARGB. "FF0000FF" is opaque blue, while a six-digit
                 // "0000FF" has alpha 0 and is fully transparent.
-                Color c = Color.FromArgb(Convert.ToInt32(IniFile.GetString(ConfigFile, Section, Keyword), 16));
-                return c;
+                return Color.FromArgb(Convert.ToInt32(IniFile.GetString(ConfigFile, Section, Keyword), 16));
             }
             catch (Exception)
             {
@@ -158,8 +157,7 @@ namespace WavPlayer
 
             try
             {
-                int i = Convert.ToInt32(IniFile.GetString(ConfigFile, Section, Keyword));
-                return i;
+                return Convert.ToInt32(IniFile.GetString(ConfigFile, Section, Keyword));
             }
             catch (Exception)
             {
@@ -190,9 +188,8 @@ namespace WavPlayer
                 file.Close();
             }
 
-            byte [] retVal = md5.Hash;
             StringBuilder sb = new StringBuilder();
-            foreach (byte b in retVal)
+            foreach (byte b in md5.Hash)
             {
                 // Each byte is written as uppercase hex with at least one digit, so bytes below
                 // 0x10 give a single character. CheckForUpdates compares this text with the hash
