@@ -536,8 +536,8 @@ namespace WavPlayer
 
         public Audio audMyAudio = null; // Instantiate object
 
-        private double m_Position = 0;
-        private string m_FileName = "";
+        private double m_dPosition = 0;
+        private string m_sFileName = "";
 
         #endregion
 
@@ -548,7 +548,7 @@ namespace WavPlayer
         public WavPlayer(string FileName)
         {
 
-            m_FileName = FileName;
+            m_sFileName = FileName;
 
             try
             {
@@ -588,19 +588,19 @@ namespace WavPlayer
             {
                 if (audMyAudio != null)
                 {
-                    m_Position = audMyAudio.CurrentPosition;
+                    m_dPosition = audMyAudio.CurrentPosition;
                 }
-                return m_Position;
+                return m_dPosition;
             }
             set
             {
-                m_Position = value;
+                m_dPosition = value;
                 if (audMyAudio != null)
                 {
                     // An out-of-range value is stored but not applied. The getter then replaces it
                     // with the real position.
                     if (value <= audMyAudio.Duration && value >= 0)
-                        audMyAudio.CurrentPosition = m_Position;
+                        audMyAudio.CurrentPosition = m_dPosition;
                 }
 
             }
@@ -610,7 +610,7 @@ namespace WavPlayer
         {
             get
             {
-                return m_FileName;
+                return m_sFileName;
             }
         }
 
@@ -711,7 +711,7 @@ namespace WavPlayer
                 {
                     // With no audio loaded, the length is estimated as file bytes / 8000 using
                     // integer division, so an 80000-byte file gives 10; a missing file gives 0.
-                    return File.Exists(m_FileName) ? (new FileInfo(m_FileName).Length / 8000) : 0;
+                    return File.Exists(m_sFileName) ? (new FileInfo(m_sFileName).Length / 8000) : 0;
                 }
             }
         }
