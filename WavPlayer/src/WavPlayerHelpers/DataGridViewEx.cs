@@ -20,9 +20,9 @@ namespace WavPlayerHelpers
 		protected override void OnRowPostPaint(System.Windows.Forms.DataGridViewRowPostPaintEventArgs e)
 		{
 			string sRowNumber = (e.RowIndex+1).ToString().PadLeft(RowCount.ToString().Length, '0');
-			SizeF stringS = e.Graphics.MeasureString(sRowNumber, this.Font);
+			SizeF szRowNumber = e.Graphics.MeasureString(sRowNumber, this.Font);
 			// The header only grows, to fit the text plus 20 pixels.
-			RowHeadersWidth = (int)Math.Max(RowHeadersWidth, stringS.Width+20);
+			RowHeadersWidth = (int)Math.Max(RowHeadersWidth, szRowNumber.Width+20);
 			Brush pBrush = SystemBrushes.ControlText;
 			// The left offset shrinks as numbers get longer: 15 pixels up to three digits, 10 for
 			// four, 2 for five or more.
@@ -35,7 +35,7 @@ namespace WavPlayerHelpers
 			{
 				nPos = 2;
 			}
-			e.Graphics.DrawString(sRowNumber, this.Font, pBrush, e.RowBounds.Location.X + nPos, e.RowBounds.Location.Y + (e.RowBounds.Height-stringS.Height) / 2);
+			e.Graphics.DrawString(sRowNumber, this.Font, pBrush, e.RowBounds.Location.X + nPos, e.RowBounds.Location.Y + (e.RowBounds.Height-szRowNumber.Height) / 2);
 			base.OnRowPostPaint (e);
 		}
 
