@@ -140,7 +140,7 @@ namespace WavPlayer
 			{
 				m_dtRecordStart = DateTime.Now;
 				//generate a filename using special prefix for this user (or no prefix)
-				string sPrefix = IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "UserRecordingPrefix", "") + "-"; ;
+				string sPrefix = IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "UserRecordingPrefix", "") + "-";
 				if (sPrefix == "-") sPrefix = "";
 				string sFileName = sPrefix + (m_dtRecordStart.Year - 2000).ToString().PadLeft(2, '0') + m_dtRecordStart.Month.ToString().PadLeft(2, '0') + m_dtRecordStart.Day.ToString().PadLeft(2, '0') + "!" + m_dtRecordStart.Hour.ToString().PadLeft(2, '0') + m_dtRecordStart.Minute.ToString().PadLeft(2, '0') + m_dtRecordStart.Second.ToString().PadLeft(2, '0') + "_" + urUSBRecorder.USBAddress + ".wav";
                 m_sRecordingFileName = m_sPath + "\\" + sFileName;
@@ -271,7 +271,7 @@ namespace WavPlayer
 			StopBtn.Enabled = true;
 			LockBtn.Enabled = true;
 
-			double nMinLength = 0.0;
+			double nMinLength;
 
 			if (urUSBRecorder.RecordingFromRoom)
 			{
@@ -282,7 +282,7 @@ namespace WavPlayer
 				nMinLength = Convert.ToDouble(IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "MinPhoneRecLength", "0"));
 			}
 
-			if ((double)nLength < nMinLength)
+			if (nLength < nMinLength)
 			{
 				// The position resets on both branches so the next recording's tick count starts
 				// from zero.
@@ -421,14 +421,13 @@ namespace WavPlayer
         
 		private void RecordSimulation_Tick(object sender, System.EventArgs e)
 		{
-            string StatusText;
 			m_nRecordPosition++; 
 			// Uses the same offset and divisor as the length check in RecordStopBtn_Click, so the
 			// displayed time matches the length tested against the minimum.
-			StatusText = GeneralFunctions.SecondsToTimeString((urUSBRecorder.RecordingLength - 58) / 8000.0, true);
-			string DurationStatusText = GeneralFunctions.SecondsToTimeString((urUSBRecorder.RecordingLength - 58) / 8000.0, true);
-			PositionText.Text = DurationStatusText;
-			DurationText.Text = "/ " + StatusText;
+			string sDuration = GeneralFunctions.SecondsToTimeString((urUSBRecorder.RecordingLength - 58) / 8000.0, true);
+			string sPosition = GeneralFunctions.SecondsToTimeString((urUSBRecorder.RecordingLength - 58) / 8000.0, true);
+			PositionText.Text = sPosition;
+			DurationText.Text = "/ " + sDuration;
 			SetStatusText();
 		}
 
@@ -597,10 +596,10 @@ namespace WavPlayer
 						case "TextBox":
 							TextBox txt = (TextBox)UserTabControl.TabPages[i].Controls[j];
 							if (txt.Name.IndexOf("Password") <0)
-								((TextBox)UserTabControl.TabPages[i].Controls[j]).Text = IniFile.GetString(AppVars.USERS_FILE, sUser, ((TextBox)UserTabControl.TabPages[i].Controls[j]).Tag.ToString());
+								txt.Text = IniFile.GetString(AppVars.USERS_FILE, sUser, txt.Tag.ToString());
 							else
 							{
-								((TextBox)UserTabControl.TabPages[i].Controls[j]).Text = new EncryptDecrypt(AppVars.EncryptionKey).Decrypt(IniFile.GetString(AppVars.USERS_FILE, sUser, ((TextBox)UserTabControl.TabPages[i].Controls[j]).Tag.ToString()));
+								txt.Text = new EncryptDecrypt(AppVars.EncryptionKey).Decrypt(IniFile.GetString(AppVars.USERS_FILE, sUser, txt.Tag.ToString()));
 							}
 							
 							break;
