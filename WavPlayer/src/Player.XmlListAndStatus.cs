@@ -202,7 +202,7 @@ namespace WavPlayer
                     string sBookmarkTitle = "";
                     string sBookmarkComment = "";
 
-                    string sDummyTime = "";
+                    string sBookmarkPosition = "";
 
                     ndRec.AppendChild(xdRecListDoc.CreateElement("FileName")).InnerText = sFileName;
                     ndRec.AppendChild(xdRecListDoc.CreateElement("Date")).InnerText = sDate;
@@ -223,12 +223,12 @@ namespace WavPlayer
                         {
                             bHasBookmarks = true;
                             // Convertimos el número de posición a int
-                            sDummyTime = sData[i].Substring(sData[i].IndexOf('[')+1);
-                            sDummyTime = sDummyTime.Substring(0, sDummyTime.IndexOf(']'));
-                            sDummyTime = sDummyTime.Trim();
+                            sBookmarkPosition = sData[i].Substring(sData[i].IndexOf('[')+1);
+                            sBookmarkPosition = sBookmarkPosition.Substring(0, sBookmarkPosition.IndexOf(']'));
+                            sBookmarkPosition = sBookmarkPosition.Trim();
                             // A non-numeric position throws here and aborts the whole add. The
                             // Position node stores the trimmed text, not the parsed int.
-                            iBookmarkPosition = Convert.ToInt32(sDummyTime);
+                            iBookmarkPosition = Convert.ToInt32(sBookmarkPosition);
 
                             // Obtenemos el título del bookmark
                             sBookmarkTitle = sData[i].Substring(sData[i].IndexOf(']')+1);
@@ -276,7 +276,7 @@ namespace WavPlayer
                             }
 
                             XmlNode xnBookmarkNode = ndRec.SelectSingleNode("Bookmarks").AppendChild(xdRecListDoc.CreateElement("Bookmark"));
-                            xnBookmarkNode.AppendChild(xdRecListDoc.CreateElement("Position")).InnerText = sDummyTime;
+                            xnBookmarkNode.AppendChild(xdRecListDoc.CreateElement("Position")).InnerText = sBookmarkPosition;
                             xnBookmarkNode.AppendChild(xdRecListDoc.CreateElement("Title")).InnerText = sBookmarkTitle;
                             xnBookmarkNode.AppendChild(xdRecListDoc.CreateElement("Comment")).InnerText = sBookmarkComment; 
                         }
@@ -291,7 +291,7 @@ namespace WavPlayer
             // Si nos llega una lista para actualizar la actualizamos
             if(GridToUpdate != null)
             {
-                DataGridViewRow Row = null;
+                DataGridViewRow grRow = null;
 
                 // Searches from the bottom up, so if names repeat, the topmost matching row wins.
                 // A null FileName cell throws here.
@@ -299,7 +299,7 @@ namespace WavPlayer
                 {
                     if(GridToUpdate.Rows[i].Cells["FileName"].Value.ToString() == sFileName)
                     {
-                        Row = GridToUpdate.Rows[i];
+                        grRow = GridToUpdate.Rows[i];
                     }
                 }
 
@@ -367,7 +367,7 @@ namespace WavPlayer
                     row[0] = (string)row[0] + "+";
                 }
 
-                if(Row == null)
+                if(grRow == null)
                 {
                     GridToUpdate.Rows.Add(row);
                 }
@@ -377,7 +377,7 @@ namespace WavPlayer
                     // grid's column order.
                     for(int i=0; i<row.Length; i++)
                     {
-                        Row.Cells[i].Value = row[i];
+                        grRow.Cells[i].Value = row[i];
                     }
                 }
                 // Sorts again by the current column to keep a new or changed row in order. This
@@ -672,7 +672,6 @@ namespace WavPlayer
             }
             else
             {
-                Control ibtnPlayPhoneBtn = PlayPhoneBtn;
                 // Handset and headset modes exclude each other, so turning one on first turns the
                 // other off through its handler.
                 if(!PlayPhoneCheckbox.Checked && PlayHeadsetCheckbox.Checked)
@@ -687,14 +686,14 @@ namespace WavPlayer
                 // A "CheckedImage" key in the button Tag replaces the checked image only if that
                 // file exists under the startup path. Otherwise the normal image is used in both
                 // states.
-                if(ibtnPlayPhoneBtn.Tag != null && GeneralFunctions.ParseKey(
+                if(PlayPhoneBtn.Tag != null && GeneralFunctions.ParseKey(
                     PlayPhoneBtn.Tag.ToString(), "CheckedImage") != "")
                 {
                     if(File.Exists(AppVars.STARTUP_PATH + "\\" + 
-                        GeneralFunctions.ParseKey(ibtnPlayPhoneBtn.Tag.ToString(), "CheckedImage")))
+                        GeneralFunctions.ParseKey(PlayPhoneBtn.Tag.ToString(), "CheckedImage")))
                     {
-                        sBigButtonImageLoad = GeneralFunctions.ParseKey(ibtnPlayPhoneBtn.Tag.ToString(), "CheckedImage");
-                        sSmallButtonImageLoad = GeneralFunctions.ParseKey(ibtnPlayPhoneBtn.Tag.ToString(), "CheckedImage");
+                        sBigButtonImageLoad = GeneralFunctions.ParseKey(PlayPhoneBtn.Tag.ToString(), "CheckedImage");
+                        sSmallButtonImageLoad = GeneralFunctions.ParseKey(PlayPhoneBtn.Tag.ToString(), "CheckedImage");
                     }
                 }
 
@@ -722,7 +721,6 @@ namespace WavPlayer
         {
             if(urUSBRecorder.Recording)
                 return;
-            Control ibtnPlayHeadsetBtn = PlayHeadsetBtn;
             // This mirrors the handset toggle. The handset click handler does nothing when no file
             // is loaded or the format is not u-Law, so both modes could end up on.
             if(PlayPhoneCheckbox.Checked && !PlayHeadsetCheckbox.Checked)
@@ -734,14 +732,14 @@ namespace WavPlayer
             string sBigButtonImageLoad = IniFile.GetString(AppVars.DESIGN_FILE, "Player", "PlayHeadsetBtn.BackgroundImage");
             string sSmallButtonImageLoad = IniFile.GetString(AppVars.DESIGN_FILE, "Player", "SmallPlayHeadsetBtn.BackgroundImage");
 
-            if(ibtnPlayHeadsetBtn.Tag != null && GeneralFunctions.ParseKey(
-                ibtnPlayHeadsetBtn.Tag.ToString(), "CheckedImage") != "")
+            if(PlayHeadsetBtn.Tag != null && GeneralFunctions.ParseKey(
+                PlayHeadsetBtn.Tag.ToString(), "CheckedImage") != "")
             {
                 if(File.Exists(AppVars.STARTUP_PATH + "\\" + 
-                    GeneralFunctions.ParseKey(ibtnPlayHeadsetBtn.Tag.ToString(), "CheckedImage")))
+                    GeneralFunctions.ParseKey(PlayHeadsetBtn.Tag.ToString(), "CheckedImage")))
                 {
-                    sBigButtonImageLoad = GeneralFunctions.ParseKey(ibtnPlayHeadsetBtn.Tag.ToString(), "CheckedImage");
-                    sSmallButtonImageLoad = GeneralFunctions.ParseKey(ibtnPlayHeadsetBtn.Tag.ToString(), "CheckedImage");
+                    sBigButtonImageLoad = GeneralFunctions.ParseKey(PlayHeadsetBtn.Tag.ToString(), "CheckedImage");
+                    sSmallButtonImageLoad = GeneralFunctions.ParseKey(PlayHeadsetBtn.Tag.ToString(), "CheckedImage");
                 }
             }
 
