@@ -120,10 +120,9 @@ namespace WavPlayer {
 
         public void AddToLog(string Text) {
             try {
-                DateTime temp = DateTime.Now;
                 // New entries are placed at the top of the text box, but they are appended to the
                 // end of the log file.
-                string output = temp.ToString() + " - " + Text + "\r\n";
+                string output = DateTime.Now.ToString() + " - " + Text + "\r\n";
                 LogTextBox.Text = output + LogTextBox.Text;
                 if (IniFile.GetString(AppVars.CONFIG_FILE, "General", "LogToFile") == "True") {
                     File.AppendAllText(AppVars.LOG_FILE, output);
@@ -269,7 +268,7 @@ namespace WavPlayer {
             }
             // The position is read before StopBtn_Click and LoadFile(null), because both of them
             // reset the player.
-            double iTrimPosition = wpWavPlayer.Position;
+            double dTrimPosition = wpWavPlayer.Position;
             DataGridViewRow grRow = m_grLoadedRow;
             StopBtn_Click(null, null);
             LoadFile(null);
@@ -280,7 +279,7 @@ namespace WavPlayer {
             // The code treats every second as 8000 bytes after a 58-byte header, so trimming at
             // 10.5 s keeps 10.5 * 8000 + 58 = 84058 bytes. Everything past that length is cut off
             // in place.
-            w.BaseStream.SetLength(Convert.ToInt64(iTrimPosition * 8000 + 58));
+            w.BaseStream.SetLength(Convert.ToInt64(dTrimPosition * 8000 + 58));
             w.Seek(4, SeekOrigin.Begin);
             // The RIFF size at offset 4 counts everything after its own 8 bytes, so for 84058
             // bytes it becomes 84050.
@@ -294,19 +293,19 @@ namespace WavPlayer {
             w.Write((int)(w.BaseStream.Length - 58));
             w.Close();
             file.Close();
-            Audio ad = new Audio(SelectedFile);
-            double iDuration = ad.Duration;
-            grRow.Cells["Length"].Value = GeneralFunctions.SecondsToTimeString(iDuration, true);
-            ad.Dispose();
+            Audio oAudio = new Audio(SelectedFile);
+            double dDuration = oAudio.Duration;
+            grRow.Cells["Length"].Value = GeneralFunctions.SecondsToTimeString(dDuration, true);
+            oAudio.Dispose();
             LoadRow(grRow, true);
             for (int i = BookmarksGrid.Rows.Count - 1; i >= 0; i--) {
-                string v2 = BookmarksGrid.Rows[i].Cells["BookmarkTime"].Value.ToString();
+                string sBookmarkTime = BookmarksGrid.Rows[i].Cells["BookmarkTime"].Value.ToString();
                 // Bookmark times are parsed as "hh:mm:ss", so "01:02:03" gives 3723 seconds.
-                double Value = Convert.ToInt32(v2.Split(':')[0]) * 3600 + Convert.ToInt32(v2.Split(':')[1]) * 60 + Convert.ToInt32(v2.Split(':')[2]);
+                double dBookmarkTime = Convert.ToInt32(sBookmarkTime.Split(':')[0]) * 3600 + Convert.ToInt32(sBookmarkTime.Split(':')[1]) * 60 + Convert.ToInt32(sBookmarkTime.Split(':')[2]);
                 // Bookmarks beyond the new duration point into removed audio, so they are deleted.
                 // The loop runs backwards so that RemoveAt does not shift rows that have not been
                 // visited yet.
-                if (Value > iDuration) {
+                if (dBookmarkTime > dDuration) {
                     BookmarksGrid.Rows.RemoveAt(i);
                 }
             }
@@ -322,7 +321,7 @@ namespace WavPlayer {
                 MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, this.Name, "FileAlreadyCompressed"), this.Text);
                 return;
             }
-            double iTrimPosition = wpWavPlayer.Position;
+            double dTrimPosition = wpWavPlayer.Position;
             DataGridViewRow grRow = m_grLoadedRow;
             StopBtn_Click(null, null);
             LoadFile(null);
@@ -337,7 +336,7 @@ namespace WavPlayer {
             w.Write(USBRecorder.USBRecorder.WavALawHeader);
             // The offset and count use the same 8000-bytes-per-second rule as TrimEnd, so a trim
             // position past the end of the audio gives a negative count.
-            w.Write(vBytes, Convert.ToInt32(iTrimPosition * 8000 + 58), vBytes.Length - Convert.ToInt32(iTrimPosition * 8000 + 58));
+            w.Write(vBytes, Convert.ToInt32(dTrimPosition * 8000 + 58), vBytes.Length - Convert.ToInt32(dTrimPosition * 8000 + 58));
             w.Seek(4, SeekOrigin.Begin);
             w.Write((int)(w.BaseStream.Length - 8));
             w.Seek(46, SeekOrigin.Begin);
@@ -347,20 +346,20 @@ namespace WavPlayer {
             w.Close();
             file.Close();
             file.Dispose();
-            Audio ad = new Audio(SelectedFile);
-            double iDuration = ad.Duration;
-            grRow.Cells["Length"].Value = GeneralFunctions.SecondsToTimeString(iDuration, true);
-            ad.Dispose();
+            Audio oAudio = new Audio(SelectedFile);
+            double dDuration = oAudio.Duration;
+            grRow.Cells["Length"].Value = GeneralFunctions.SecondsToTimeString(dDuration, true);
+            oAudio.Dispose();
             LoadRow(grRow, true);
             for (int i = BookmarksGrid.Rows.Count - 1; i >= 0; i--) {
-                string v2 = BookmarksGrid.Rows[i].Cells["BookmarkTime"].Value.ToString();
-                double Value = Convert.ToInt32(v2.Split(':')[0]) * 3600 + Convert.ToInt32(v2.Split(':')[1]) * 60 + Convert.ToInt32(v2.Split(':')[2]);
+                string sBookmarkTime = BookmarksGrid.Rows[i].Cells["BookmarkTime"].Value.ToString();
+                double dBookmarkTime = Convert.ToInt32(sBookmarkTime.Split(':')[0]) * 3600 + Convert.ToInt32(sBookmarkTime.Split(':')[1]) * 60 + Convert.ToInt32(sBookmarkTime.Split(':')[2]);
                 // Bookmarks before the cut point are dropped and the later ones are shifted back
                 // by the trim amount. A bookmark at 00:00:30 with a trim at 10 s becomes 00:00:20.
-                if (Value < iTrimPosition) {
+                if (dBookmarkTime < dTrimPosition) {
                     BookmarksGrid.Rows.RemoveAt(i);
                 } else {
-                    BookmarksGrid.Rows[i].Cells["BookmarkTime"].Value = GeneralFunctions.SecondsToTimeString(Value - iTrimPosition, false);
+                    BookmarksGrid.Rows[i].Cells["BookmarkTime"].Value = GeneralFunctions.SecondsToTimeString(dBookmarkTime - dTrimPosition, false);
                 }
             }
             SaveINF(SelectedFile, "", DateTime.Now);
@@ -378,7 +377,7 @@ namespace WavPlayer {
         private void TrimBtn_Click(object sender, EventArgs e) {
             if (urUSBRecorder.Recording || wpWavPlayer == null)
                 return;
-            TrimContextMenu.Show((Control)TrimBtn, new Point(0, 0));
+            TrimContextMenu.Show(TrimBtn, new Point(0, 0));
         }
 
         private void PlayPhoneCheckbox_CheckedChanged(object sender, EventArgs e) {
@@ -439,31 +438,31 @@ namespace WavPlayer {
                     // return false.
                     return true;
                 } else {
-                    string TempFile = Path.GetTempFileName();
-                    string TempFile2 = Path.GetTempPath() + "\\" + new FileInfo(FileName).Name;
+                    string sTempFilePCM = Path.GetTempFileName();
+                    string sTempFileOut = Path.GetTempPath() + "\\" + new FileInfo(FileName).Name;
                     string OriginalFile = sFileName;
                     // Any format without "MP3" in its name is handed to GSM2PCM. MP3 sources are
                     // converted through a .wav temp file, and the result is saved under a .wav
                     // name in place of the original.
                     if (sFormat.IndexOf("MP3") < 0) {
-                        WavFunctions.GSM2PCM(sFileName, TempFile);
+                        WavFunctions.GSM2PCM(sFileName, sTempFilePCM);
                     } else {
-                        TempFile = TempFile.Replace(new FileInfo(TempFile).Extension, ".wav");
-                        TempFile2 = TempFile2.Replace(new FileInfo(TempFile2).Extension, ".wav");
-                        WavFunctions.MP32PCM(sFileName, TempFile);
+                        sTempFilePCM = sTempFilePCM.Replace(new FileInfo(sTempFilePCM).Extension, ".wav");
+                        sTempFileOut = sTempFileOut.Replace(new FileInfo(sTempFileOut).Extension, ".wav");
+                        WavFunctions.MP32PCM(sFileName, sTempFilePCM);
                         sFileName = sFileName.Replace(new FileInfo(sFileName).Extension, ".wav");
                     }
-                    if (WavFunctions.PCM2ULAW(TempFile, TempFile2) == false) {
+                    if (WavFunctions.PCM2ULAW(sTempFilePCM, sTempFileOut) == false) {
                         MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, this.Name, "DecompressionFailed"), this.Text);
                         return true;
                     }
                     // The converted temp file is copied into the original folder, possibly with
                     // the new .wav name, and only then is an original of another name deleted, so
                     // a failed copy leaves the recording.
-                    File.Copy(TempFile2, sFileName, true);
+                    File.Copy(sTempFileOut, sFileName, true);
                     if (sFileName != OriginalFile)
                         File.Delete(OriginalFile);
-                    File.Delete(TempFile2);
+                    File.Delete(sTempFileOut);
                     string newFormat = WavFunctions.GetAudioFileFormat(sFileName);
                     // The grid row and the XML entry are looked up by the old file name, so each
                     // is found before its FileName value is overwritten. The Format update runs
@@ -597,20 +596,20 @@ namespace WavPlayer {
 
         private void UpdateServerNowBtn_Click(object sender, EventArgs e) {
             try {
-                URxWebService.Service s = new global::WavPlayer.URxWebService.Service();
-                s.Url = IniFile.GetString(AppVars.CONFIG_FILE, "General", "ProfileUpdateSite") + "/USBRecorderWebService/Service.asmx";
+                URxWebService.Service xrwService = new global::WavPlayer.URxWebService.Service();
+                xrwService.Url = IniFile.GetString(AppVars.CONFIG_FILE, "General", "ProfileUpdateSite") + "/USBRecorderWebService/Service.asmx";
                 string Username = IniFile.GetString(AppVars.CONFIG_FILE, "General", "CPUserName");
                 string Password = new EncryptDecrypt(AppVars.EncryptionKey).Decrypt(IniFile.GetString(AppVars.CONFIG_FILE, "General", "CPPassword"));
                 // A negative TryLogin result is treated as rejected credentials, and nothing is
                 // uploaded.
-                if (s.TryLogin(Username, Password) < 0) {
+                if (xrwService.TryLogin(Username, Password) < 0) {
                     MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "Errors", "CentralizedProfileWrongCredentials"), this.Text);
                     return;
                 }
                 // Line breaks are sent as "%NewLine%" and carriage returns are dropped, so each
                 // INI file travels as one line of text.
-                s.SetDataContent(Username, Password, new FileInfo(AppVars.CONFIG_FILE).Name, File.ReadAllText(AppVars.CONFIG_FILE).Replace("\n", "%NewLine%").Replace("\r", ""));
-                s.SetDataContent(Username, Password, new FileInfo(AppVars.USERS_FILE).Name, File.ReadAllText(AppVars.USERS_FILE).Replace("\n", "%NewLine%").Replace("\r", ""));
+                xrwService.SetDataContent(Username, Password, new FileInfo(AppVars.CONFIG_FILE).Name, File.ReadAllText(AppVars.CONFIG_FILE).Replace("\n", "%NewLine%").Replace("\r", ""));
+                xrwService.SetDataContent(Username, Password, new FileInfo(AppVars.USERS_FILE).Name, File.ReadAllText(AppVars.USERS_FILE).Replace("\n", "%NewLine%").Replace("\r", ""));
                 MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, "General", "CentralizedProfileUpdatedSuccessfuly"), this.Text);
                 LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] { "Centralized Profile updated successfuly." });
             } catch (Exception ex) {
