@@ -80,19 +80,19 @@ namespace WavPlayer
 				{
 					Playlist_FileSelected(null);
 				}
-				RecordingFile.RecordingType en = RecordingFile.RecordingType.Unknown;
+				RecordingFile.RecordingType rtType = RecordingFile.RecordingType.Unknown;
 				string sType = (string)PlaylistGrid.SelectedRows[i].Cells["Type"].Value;
 				// The type cell starts with "Pn" or "Rm". Any other value stays Unknown.
 				if (sType.IndexOf("Pn") == 0)
 				{
-					en = RecordingFile.RecordingType.Phone;
+					rtType = RecordingFile.RecordingType.Phone;
 				}
 				if (sType.IndexOf("Rm") == 0)
 				{
-					en = RecordingFile.RecordingType.Room;
+					rtType = RecordingFile.RecordingType.Room;
 				}
 
-				stFiles[i] = new RecordingFile((string)PlaylistGrid.SelectedRows[i].Cells["FileName"].Value, DateTime.Parse((string)PlaylistGrid.SelectedRows[i].Cells["Date"].Value), en, "", 0, "", "");
+				stFiles[i] = new RecordingFile((string)PlaylistGrid.SelectedRows[i].Cells["FileName"].Value, DateTime.Parse((string)PlaylistGrid.SelectedRows[i].Cells["Date"].Value), rtType, "", 0, "", "");
 			}
 			LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] {"Opening Join dialog."});
 			// The Join dialog leaves the joined file path in AppVars.Temp. If it is still empty
@@ -189,17 +189,17 @@ namespace WavPlayer
 							// Remove Old Entry
 							XmlDocument	xnDoc = new XmlDocument();
 							xnDoc.XmlResolver = null;
-							bool		bCreated = false;
+							bool		bDone = false;
 							Exception	exErr;
 							int			iRetries = 0;
 							// Retry until the list loads, for example while another writer has it
 							// open, at most 10 times. DoEvents keeps the UI responsive.
-							while (!bCreated && iRetries++ < 10)
+							while (!bDone && iRetries++ < 10)
 							{
 								try
 								{
 									xnDoc.Load(m_sPath + "\\RecordingsList.xml");
-									bCreated = true;
+									bDone = true;
 								}
 								catch (Exception ex)
 								{
@@ -216,14 +216,14 @@ namespace WavPlayer
 								xnSource.RemoveAll();
 								xnSource.ParentNode.RemoveChild(xnSource);
 							}
-							bCreated = false;
+							bDone = false;
 							iRetries = 0;
-							while (!bCreated && iRetries++ < 10)
+							while (!bDone && iRetries++ < 10)
 							{
 								try
 								{
 									xnDoc.Save(m_sPath + "\\RecordingsList.xml");
-									bCreated = true;
+									bDone = true;
 								}
 								catch (Exception ex)
 								{
@@ -533,10 +533,10 @@ namespace WavPlayer
 		{
 			try
 			{
-				System.Net.Mail.MailMessage serverMess = new System.Net.Mail.MailMessage();
+				System.Net.Mail.MailMessage mailMessage = new System.Net.Mail.MailMessage();
 
 				//------------------------Send mail---------------------------------
-				serverMess.To.Add(new System.Net.Mail.MailAddress("recorder@recorder.example", "Recorder Admin"));
+				mailMessage.To.Add(new System.Net.Mail.MailAddress("recorder@recorder.example", "Recorder Admin"));
 				string mFrom = "USB Recorder <recorder@recorder.example>";
 				string mSubject = "New software installation";
 				string	mBody = "New USB Recorder installation was made.\n\nOS: " + Environment.OSVersion.VersionString + "\n";
@@ -554,15 +554,15 @@ namespace WavPlayer
 				{
 
 				}
-				System.Net.Mail.SmtpClient cltyMess = new System.Net.Mail.SmtpClient("mail.recorder.example");
-				cltyMess.UseDefaultCredentials = false;
-				cltyMess.Credentials = new System.Net.NetworkCredential("recorder@recorder.example", "SMTP_PASSWORD");
-				cltyMess.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
-				serverMess.From = new System.Net.Mail.MailAddress(mFrom);
-				serverMess.Subject = mSubject;
-				serverMess.Body = mBody;
-				serverMess.ReplyTo = new System.Net.Mail.MailAddress("recorder@recorder.example", "USB Recorder");
-				cltyMess.SendAsync(serverMess, null);
+				System.Net.Mail.SmtpClient smtpClient = new System.Net.Mail.SmtpClient("mail.recorder.example");
+				smtpClient.UseDefaultCredentials = false;
+				smtpClient.Credentials = new System.Net.NetworkCredential("recorder@recorder.example", "SMTP_PASSWORD");
+				smtpClient.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
+				mailMessage.From = new System.Net.Mail.MailAddress(mFrom);
+				mailMessage.Subject = mSubject;
+				mailMessage.Body = mBody;
+				mailMessage.ReplyTo = new System.Net.Mail.MailAddress("recorder@recorder.example", "USB Recorder");
+				smtpClient.SendAsync(mailMessage, null);
 				IniFile.WriteString(AppVars.VARS_FILE, "General", "NewInstallation", "False");
 			}
 			catch (Exception)
@@ -689,16 +689,16 @@ namespace WavPlayer
 				{
 					XmlDocument		xnPlaylistDoc = new XmlDocument();
 					xnPlaylistDoc.XmlResolver = null;
-					bool			bCreated = false;
+					bool			bLoaded = false;
 					Exception		exErr;
 					int				iRetries = 0;
 
-					while (!bCreated && iRetries++ < 10)
+					while (!bLoaded && iRetries++ < 10)
 					{
 						try
 						{
 							xnPlaylistDoc.Load(m_sPath + "\\RecordingsList.xml");
-							bCreated = true;
+							bLoaded = true;
 						}
 						catch (Exception ex)
 						{
