@@ -200,8 +200,8 @@ namespace WavPlayer
 
             // Ticks plus a random number keep task names unique for the same user. This method
             // acts on the first selected grid row, not on the loaded row.
-            string sFileName = AppVars.User + "_" + System.DateTime.Now.Ticks.ToString() + "_" + Rand.Next().ToString();
-            AddToTaskList(sFileName, "FTP|" + m_sPath + "\\" + PlaylistGrid.SelectedRows[0].Cells["FileName"].Value.ToString() + "|False");
+            string sTaskName = AppVars.User + "_" + System.DateTime.Now.Ticks.ToString() + "_" + Rand.Next().ToString();
+            AddToTaskList(sTaskName, "FTP|" + m_sPath + "\\" + PlaylistGrid.SelectedRows[0].Cells["FileName"].Value.ToString() + "|False");
         }
 
         private void AttachDebugEventToControlChildren(Control cControl)
@@ -219,11 +219,11 @@ namespace WavPlayer
                 cControl.Controls[i].Enabled = true; //make control enabled, otherwise no click event will be raised
 
                 //remove any click handler attached to the control (the key is "ClickEvent" in Mono's Control)
-                FieldInfo f1 = typeof(Control).GetField("EventClick", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic) ?? typeof(Control).GetField("ClickEvent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
-                object obj = f1.GetValue(cControl.Controls[i]);
-                PropertyInfo pi = cControl.Controls[i].GetType().GetProperty("Events", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                System.ComponentModel.EventHandlerList list = (System.ComponentModel.EventHandlerList)pi.GetValue(cControl.Controls[i], null);
-                list.RemoveHandler(obj, list[obj]);
+                FieldInfo fiClickKey = typeof(Control).GetField("EventClick", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic) ?? typeof(Control).GetField("ClickEvent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+                object oClickKey = fiClickKey.GetValue(cControl.Controls[i]);
+                PropertyInfo piEvents = cControl.Controls[i].GetType().GetProperty("Events", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                System.ComponentModel.EventHandlerList ehlEvents = (System.ComponentModel.EventHandlerList)piEvents.GetValue(cControl.Controls[i], null);
+                ehlEvents.RemoveHandler(oClickKey, ehlEvents[oClickKey]);
 
                 // The handler is attached after the removal so it is the only Click handler left.
                 cControl.Controls[i].Click += new EventHandler(Player_Click);
@@ -346,7 +346,7 @@ namespace WavPlayer
                     System.Windows.Forms.CheckBox cb = (System.Windows.Forms.CheckBox)c;
                     // Values are compared with "True" as written by bool.ToString, and any other
                     // value unchecks the box.
-                    cb.Checked = IniFile.GetString(AppVars.QUERIES_FILE, QueryName, asQueryKeys[i]) == "True" ? true : false;
+                    cb.Checked = IniFile.GetString(AppVars.QUERIES_FILE, QueryName, asQueryKeys[i]) == "True";
                 }
                 if (asQueryKeys[i].Split('.')[1] == "Text")
                 {
@@ -653,16 +653,16 @@ namespace WavPlayer
                         return true;
                     }
 
-                    string sTempFileGSM = Path.GetTempFileName();
-                    string sTempFileGSMOut = Path.GetTempPath() + "\\" + new FileInfo(FileName).Name;
+                    string sTempFilePCM = Path.GetTempFileName();
+                    string sTempFileOut = Path.GetTempPath() + "\\" + new FileInfo(FileName).Name;
                     string sOriginalFileName = sFileName;
                     string sFormatOut = "";
                     
                     // A failed u-Law decode shows a message and ends the task, leaving the
                     // recording as it is.
-                    if (!WavFunctions.ULaw2PCM(sFileName, sTempFileGSM))
+                    if (!WavFunctions.ULaw2PCM(sFileName, sTempFilePCM))
                     {
-                        File.Delete(sTempFileGSM);
+                        File.Delete(sTempFilePCM);
                         System.Windows.Forms.MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, this.Name, "CompressionFailed"), this.Text);
                         return true;
                     }
@@ -672,11 +672,11 @@ namespace WavPlayer
                         // With MP3, both the temporary output and the final name take the .mp3
                         // extension. String Replace changes every occurrence of the extension text
                         // in the path, not just the last one.
-                        sTempFileGSMOut = sTempFileGSMOut.Replace(new FileInfo(sTempFileGSMOut).Extension, ".mp3");
-                        if (!WavFunctions.PCM2MP3(sTempFileGSM, sTempFileGSMOut))
+                        sTempFileOut = sTempFileOut.Replace(new FileInfo(sTempFileOut).Extension, ".mp3");
+                        if (!WavFunctions.PCM2MP3(sTempFilePCM, sTempFileOut))
                         {
-                            File.Delete(sTempFileGSM);
-                            File.Delete(sTempFileGSMOut);
+                            File.Delete(sTempFilePCM);
+                            File.Delete(sTempFileOut);
                             System.Windows.Forms.MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, this.Name, "CompressionFailed"), this.Text);
                             return true;
                         }
@@ -685,10 +685,10 @@ namespace WavPlayer
                     }
                     else
                     {
-                        if (!WavFunctions.PCM2GSM(sTempFileGSM, sTempFileGSMOut))
+                        if (!WavFunctions.PCM2GSM(sTempFilePCM, sTempFileOut))
                         {
-                            File.Delete(sTempFileGSM);
-                            File.Delete(sTempFileGSMOut);
+                            File.Delete(sTempFilePCM);
+                            File.Delete(sTempFileOut);
                             System.Windows.Forms.MessageBox.Show(IniFile.GetString(AppVars.STRINGS_FILE, this.Name, "CompressionFailed"), this.Text);
                             return true;
                         }
@@ -696,13 +696,13 @@ namespace WavPlayer
                     }
                     // The original is deleted only after the copy, and only when the compressed
                     // file took another name (MP3), so a failed copy leaves the recording.
-                    File.Delete(sTempFileGSM);
-                    File.Copy(sTempFileGSMOut, sFileName,true);
+                    File.Delete(sTempFilePCM);
+                    File.Copy(sTempFileOut, sFileName,true);
                     if (sFileName != sOriginalFileName)
                     {
                         File.Delete(sOriginalFileName);
                     }
-                    File.Delete(sTempFileGSMOut);
+                    File.Delete(sTempFileOut);
 
                     // bRefresh is always false and dPosition is always -1 here, so this block
                     // never runs.
@@ -742,16 +742,16 @@ namespace WavPlayer
             {
                 return;
             }
-            XmlDocument x = new XmlDocument();
-            bool loaded = false;
+            XmlDocument xdDoc = new XmlDocument();
+            bool bDone = false;
             // Retries every 100 ms with no limit while the file cannot be read, such as when
             // another process holds it. DoEvents keeps the UI responsive meanwhile.
-            while (!loaded)
+            while (!bDone)
             {
                 try
                 {
-                    x.Load(XMLFileName);
-                    loaded = true;
+                    xdDoc.Load(XMLFileName);
+                    bDone = true;
                 }
                 catch (Exception)
                 {
@@ -760,23 +760,23 @@ namespace WavPlayer
                 }
             }
             
-            XmlNode x1 = x.SelectSingleNode(XPath);
+            XmlNode xnNode = xdDoc.SelectSingleNode(XPath);
             
             // A missing node leaves the file untouched.
-            if(x1==null)
+            if(xnNode==null)
             {
                 return;
             }
-            x1.InnerText = Value;
+            xnNode.InnerText = Value;
             
-            loaded = false;
+            bDone = false;
             // Saving retries in the same unbounded way.
-            while (!loaded)
+            while (!bDone)
             {
                 try
                 {
-                    x.Save(XMLFileName);
-                    loaded = true;
+                    xdDoc.Save(XMLFileName);
+                    bDone = true;
                 }
                 catch (Exception)
                 {
