@@ -190,7 +190,6 @@ namespace WavPlayer
 							XmlDocument	xnDoc = new XmlDocument();
 							xnDoc.XmlResolver = null;
 							bool		bDone = false;
-							Exception	exErr;
 							int			iRetries = 0;
 							// Retry until the list loads, for example while another writer has it
 							// open, at most 10 times. DoEvents keeps the UI responsive.
@@ -203,7 +202,6 @@ namespace WavPlayer
 								}
 								catch (Exception ex)
 								{
-									exErr = ex;
 									Thread.Sleep(100);
 									Application.DoEvents();
 								}
@@ -227,7 +225,6 @@ namespace WavPlayer
 								}
 								catch (Exception ex)
 								{
-									exErr = ex;
 									Thread.Sleep(100);
 									Application.DoEvents();
 								}
@@ -537,18 +534,18 @@ namespace WavPlayer
 
 				//------------------------Send mail---------------------------------
 				mailMessage.To.Add(new System.Net.Mail.MailAddress("recorder@recorder.example", "Recorder Admin"));
-				string mFrom = "USB Recorder <recorder@recorder.example>";
-				string mSubject = "New software installation";
-				string	mBody = "New USB Recorder installation was made.\n\nOS: " + Environment.OSVersion.VersionString + "\n";
-				mBody += "Platform: " + Environment.OSVersion.Platform.ToString() + "\n";
-				mBody += "Machine Name and User: " + System.Security.Principal.WindowsIdentity.GetCurrent().Name + "\n";
-				mBody += "Unique Processor Identifier: " + HostIDTextBox.Text + "\n";
-				mBody += "Software Version: " + VersionLabel.Text + "\n";
+				string sFrom = "USB Recorder <recorder@recorder.example>";
+				string sSubject = "New software installation";
+				string	sBody = "New USB Recorder installation was made.\n\nOS: " + Environment.OSVersion.VersionString + "\n";
+				sBody += "Platform: " + Environment.OSVersion.Platform.ToString() + "\n";
+				sBody += "Machine Name and User: " + System.Security.Principal.WindowsIdentity.GetCurrent().Name + "\n";
+				sBody += "Unique Processor Identifier: " + HostIDTextBox.Text + "\n";
+				sBody += "Software Version: " + VersionLabel.Text + "\n";
 				try
 				{
 					global::WavPlayer.URxWebService.Service xrwService = new global::WavPlayer.URxWebService.Service();
 					xrwService.Url = IniFile.GetString(AppVars.CONFIG_FILE, "General", "ProfileUpdateSite") + "/USBRecorderWebService/Service.asmx";
-					mBody += "Client IP: " + xrwService.GetClientIP() + "\n";
+					sBody += "Client IP: " + xrwService.GetClientIP() + "\n";
 				}
 				catch (Exception)
 				{
@@ -558,9 +555,9 @@ namespace WavPlayer
 				smtpClient.UseDefaultCredentials = false;
 				smtpClient.Credentials = new System.Net.NetworkCredential("recorder@recorder.example", "SMTP_PASSWORD");
 				smtpClient.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
-				mailMessage.From = new System.Net.Mail.MailAddress(mFrom);
-				mailMessage.Subject = mSubject;
-				mailMessage.Body = mBody;
+				mailMessage.From = new System.Net.Mail.MailAddress(sFrom);
+				mailMessage.Subject = sSubject;
+				mailMessage.Body = sBody;
 				mailMessage.ReplyTo = new System.Net.Mail.MailAddress("recorder@recorder.example", "USB Recorder");
 				smtpClient.SendAsync(mailMessage, null);
 				IniFile.WriteString(AppVars.VARS_FILE, "General", "NewInstallation", "False");
@@ -690,7 +687,6 @@ namespace WavPlayer
 					XmlDocument		xnPlaylistDoc = new XmlDocument();
 					xnPlaylistDoc.XmlResolver = null;
 					bool			bLoaded = false;
-					Exception		exErr;
 					int				iRetries = 0;
 
 					while (!bLoaded && iRetries++ < 10)
@@ -702,7 +698,6 @@ namespace WavPlayer
 						}
 						catch (Exception ex)
 						{
-							exErr = ex;
 							Thread.Sleep(100);
 							Application.DoEvents();
 						}
@@ -727,7 +722,6 @@ namespace WavPlayer
 			}
 			catch (Exception ex)
 			{
-				string		sDummy = ex.Message;
 			}
 		}
 
