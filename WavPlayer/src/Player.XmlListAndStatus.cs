@@ -127,7 +127,7 @@ namespace WavPlayer
                 sSubject = sData.Length > 1 ? GeneralFunctions.ParseKey(sData[1], "Subject", new char[]{'{','}'}, ' ') : "";
                 sFormat = WavFunctions.GetAudioFileFormat(WAVFileName);
             }
-            bool bSaved = false;
+            bool bDone = false;
             int iRetries = 0;
             XmlDocument xdRecListDoc = new XmlDocument();
             // The XML is loaded and saved unless both DontUpdateList and HideFiles are "True".
@@ -142,12 +142,12 @@ namespace WavPlayer
                 }
                 // Retries at most 10 times while the list file is locked. DoEvents keeps the UI
                 // responsive. A list that is not XML is rebuilt from its folder, as LoadFiles does.
-                while(!bSaved && iRetries++ < 10)
+                while(!bDone && iRetries++ < 10)
                 {
                     try
                     {
                         xdRecListDoc.Load(XMLFileName);
-                        bSaved = true;
+                        bDone = true;
                     }
                     catch(Exception e)
                     {
@@ -389,15 +389,15 @@ namespace WavPlayer
             if(IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "DontUpdateList") != "True" ||
                 IniFile.GetString(AppVars.USERS_FILE, AppVars.User, "HideFiles") != "True")
             {
-                bSaved = false;
+                bDone = false;
                 iRetries = 0;
 
-                while(!bSaved && iRetries++ < 10)
+                while(!bDone && iRetries++ < 10)
                 {
                     try
                     {
                         xdRecListDoc.Save(XMLFileName);
-                        bSaved = true;
+                        bDone = true;
                     }
                     catch(Exception e)
                     {
