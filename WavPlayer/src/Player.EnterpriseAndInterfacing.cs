@@ -80,19 +80,19 @@ namespace WavPlayer
 				{
 					Playlist_FileSelected(null);
 				}
-				RecordingFile.RecordingType en = RecordingFile.RecordingType.Unknown;
+				RecordingFile.RecordingType rtType = RecordingFile.RecordingType.Unknown;
 				string sType = (string)PlaylistGrid.SelectedRows[i].Cells["Type"].Value;
 				// The type cell starts with "Pn" or "Rm". Any other value stays Unknown.
 				if (sType.IndexOf("Pn") == 0)
 				{
-					en = RecordingFile.RecordingType.Phone;
+					rtType = RecordingFile.RecordingType.Phone;
 				}
 				if (sType.IndexOf("Rm") == 0)
 				{
-					en = RecordingFile.RecordingType.Room;
+					rtType = RecordingFile.RecordingType.Room;
 				}
 
-				stFiles[i] = new RecordingFile((string)PlaylistGrid.SelectedRows[i].Cells["FileName"].Value, DateTime.Parse((string)PlaylistGrid.SelectedRows[i].Cells["Date"].Value), en, "", 0, "", "");
+				stFiles[i] = new RecordingFile((string)PlaylistGrid.SelectedRows[i].Cells["FileName"].Value, DateTime.Parse((string)PlaylistGrid.SelectedRows[i].Cells["Date"].Value), rtType, "", 0, "", "");
 			}
 			LogTextBox.BeginInvoke(new UpdateLog(AddToLog), new object[] {"Opening Join dialog."});
 			// The Join dialog leaves the joined file path in AppVars.Temp. If it is still empty
@@ -189,21 +189,19 @@ namespace WavPlayer
 							// Remove Old Entry
 							XmlDocument	xnDoc = new XmlDocument();
 							xnDoc.XmlResolver = null;
-							bool		bCreated = false;
-							Exception	exErr;
+							bool		bDone = false;
 							int			iRetries = 0;
 							// Retry until the list loads, for example while another writer has it
 							// open, at most 10 times. DoEvents keeps the UI responsive.
-							while (!bCreated && iRetries++ < 10)
+							while (!bDone && iRetries++ < 10)
 							{
 								try
 								{
 									xnDoc.Load(m_sPath + "\\RecordingsList.xml");
-									bCreated = true;
+									bDone = true;
 								}
 								catch (Exception ex)
 								{
-									exErr = ex;
 									Thread.Sleep(100);
 									Application.DoEvents();
 								}
@@ -216,18 +214,17 @@ namespace WavPlayer
 								xnSource.RemoveAll();
 								xnSource.ParentNode.RemoveChild(xnSource);
 							}
-							bCreated = false;
+							bDone = false;
 							iRetries = 0;
-							while (!bCreated && iRetries++ < 10)
+							while (!bDone && iRetries++ < 10)
 							{
 								try
 								{
 									xnDoc.Save(m_sPath + "\\RecordingsList.xml");
-									bCreated = true;
+									bDone = true;
 								}
 								catch (Exception ex)
 								{
-									exErr = ex;
 									Thread.Sleep(100);
 									Application.DoEvents();
 								}
@@ -533,36 +530,36 @@ namespace WavPlayer
 		{
 			try
 			{
-				System.Net.Mail.MailMessage serverMess = new System.Net.Mail.MailMessage();
+				System.Net.Mail.MailMessage mailMessage = new System.Net.Mail.MailMessage();
 
 				//------------------------Send mail---------------------------------
-				serverMess.To.Add(new System.Net.Mail.MailAddress("recorder@recorder.example", "Recorder Admin"));
-				string mFrom = "USB Recorder <recorder@recorder.example>";
-				string mSubject = "New software installation";
-				string	mBody = "New USB Recorder installation was made.\n\nOS: " + Environment.OSVersion.VersionString + "\n";
-				mBody += "Platform: " + Environment.OSVersion.Platform.ToString() + "\n";
-				mBody += "Machine Name and User: " + System.Security.Principal.WindowsIdentity.GetCurrent().Name + "\n";
-				mBody += "Unique Processor Identifier: " + HostIDTextBox.Text + "\n";
-				mBody += "Software Version: " + VersionLabel.Text + "\n";
+				mailMessage.To.Add(new System.Net.Mail.MailAddress("recorder@recorder.example", "Recorder Admin"));
+				string sFrom = "USB Recorder <recorder@recorder.example>";
+				string sSubject = "New software installation";
+				string	sBody = "New USB Recorder installation was made.\n\nOS: " + Environment.OSVersion.VersionString + "\n";
+				sBody += "Platform: " + Environment.OSVersion.Platform.ToString() + "\n";
+				sBody += "Machine Name and User: " + System.Security.Principal.WindowsIdentity.GetCurrent().Name + "\n";
+				sBody += "Unique Processor Identifier: " + HostIDTextBox.Text + "\n";
+				sBody += "Software Version: " + VersionLabel.Text + "\n";
 				try
 				{
 					global::WavPlayer.URxWebService.Service xrwService = new global::WavPlayer.URxWebService.Service();
 					xrwService.Url = IniFile.GetString(AppVars.CONFIG_FILE, "General", "ProfileUpdateSite") + "/USBRecorderWebService/Service.asmx";
-					mBody += "Client IP: " + xrwService.GetClientIP() + "\n";
+					sBody += "Client IP: " + xrwService.GetClientIP() + "\n";
 				}
 				catch (Exception)
 				{
 
 				}
-				System.Net.Mail.SmtpClient cltyMess = new System.Net.Mail.SmtpClient("mail.recorder.example");
-				cltyMess.UseDefaultCredentials = false;
-				cltyMess.Credentials = new System.Net.NetworkCredential("recorder@recorder.example", "SMTP_PASSWORD");
-				cltyMess.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
-				serverMess.From = new System.Net.Mail.MailAddress(mFrom);
-				serverMess.Subject = mSubject;
-				serverMess.Body = mBody;
-				serverMess.ReplyTo = new System.Net.Mail.MailAddress("recorder@recorder.example", "USB Recorder");
-				cltyMess.SendAsync(serverMess, null);
+				System.Net.Mail.SmtpClient smtpClient = new System.Net.Mail.SmtpClient("mail.recorder.example");
+				smtpClient.UseDefaultCredentials = false;
+				smtpClient.Credentials = new System.Net.NetworkCredential("recorder@recorder.example", "SMTP_PASSWORD");
+				smtpClient.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
+				mailMessage.From = new System.Net.Mail.MailAddress(sFrom);
+				mailMessage.Subject = sSubject;
+				mailMessage.Body = sBody;
+				mailMessage.ReplyTo = new System.Net.Mail.MailAddress("recorder@recorder.example", "USB Recorder");
+				smtpClient.SendAsync(mailMessage, null);
 				IniFile.WriteString(AppVars.VARS_FILE, "General", "NewInstallation", "False");
 			}
 			catch (Exception)
@@ -689,20 +686,18 @@ namespace WavPlayer
 				{
 					XmlDocument		xnPlaylistDoc = new XmlDocument();
 					xnPlaylistDoc.XmlResolver = null;
-					bool			bCreated = false;
-					Exception		exErr;
+					bool			bLoaded = false;
 					int				iRetries = 0;
 
-					while (!bCreated && iRetries++ < 10)
+					while (!bLoaded && iRetries++ < 10)
 					{
 						try
 						{
 							xnPlaylistDoc.Load(m_sPath + "\\RecordingsList.xml");
-							bCreated = true;
+							bLoaded = true;
 						}
 						catch (Exception ex)
 						{
-							exErr = ex;
 							Thread.Sleep(100);
 							Application.DoEvents();
 						}
@@ -727,7 +722,6 @@ namespace WavPlayer
 			}
 			catch (Exception ex)
 			{
-				string		sDummy = ex.Message;
 			}
 		}
 
