@@ -128,7 +128,7 @@ namespace Tests
                 // encoded and the file stays as it was.
                 string sCut = Folder(p) + "\\cut.wav";
                 byte[] aCut = new byte[50];
-                Array.Copy(USBRecorder.USBRecorder.WavALawHeader, aCut, 50);
+                Array.Copy(USBRecorder.USBRecorder.WavULawHeader, aCut, 50);
                 File.WriteAllBytes(sCut, aCut);
                 TestApp.Call(p, "AddRowToList", sCut);
                 Select(p, "cut.wav");

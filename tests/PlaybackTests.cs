@@ -388,7 +388,7 @@ namespace Tests
         {
             string sDir = TestFolders.NewScratch();
             string sFile = Path.Combine(sDir, "u.wav");
-            File.WriteAllBytes(sFile, USBRecorder.USBRecorder.WavALawHeader.Concat(new byte[24000]).ToArray());
+            File.WriteAllBytes(sFile, USBRecorder.USBRecorder.WavULawHeader.Concat(new byte[24000]).ToArray());
             global::WavPlayer.WavPlayer wp = new global::WavPlayer.WavPlayer(sFile);
             Assert.Equal(3.0, wp.Duration, 3);
             wp.Position = 1.5;

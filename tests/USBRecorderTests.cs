@@ -89,7 +89,7 @@ namespace Tests
             string sDir = TestFolders.NewScratch();
             string sFile = Path.Combine(sDir, "play.wav");
             byte[] aAudio = Enumerable.Range(0, 1000).Select(i => (byte)(i * 3)).ToArray();
-            File.WriteAllBytes(sFile, USBRecorder.USBRecorder.WavALawHeader.Concat(aAudio).ToArray());
+            File.WriteAllBytes(sFile, USBRecorder.USBRecorder.WavULawHeader.Concat(aAudio).ToArray());
             string sOut = Path.Combine(sDir, "out.ul");
             Environment.SetEnvironmentVariable("CYUSB_OUTPUT", sOut);
             USBRecorder.USBRecorder ur = NewRecorder();

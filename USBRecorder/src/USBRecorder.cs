@@ -14,7 +14,7 @@ namespace USBRecorder
         const byte MIC = 181;
         const byte HEADSET_AUDIO = 182;
 
-        public static byte[] WavALawHeader = { 0x52, 0x49, 0x46, 0x46, 0x32, 0x8A, 0x01, 0x00, 0x57, 0x41, 0x56, 0x45, 0x66, 0x6D, 0x74, 0x20, 0x12, 0x00, 0x00, 0x00, 0x07, 0x00, 0x01, 0x00, 0x40, 0x1F, 0x00, 0x00, 0x40, 0x1F, 0x00, 0x00, 0x01, 0x00, 0x08, 0x00, 0x00, 0x00, 0x66, 0x61, 0x63, 0x74, 0x04, 0x00, 0x00, 0x00, 0x00, 0x58, 0x01, 0x00, 0x64, 0x61, 0x74, 0x61, 0x00, 0x58, 0x01, 0x00 };
+        public static byte[] WavULawHeader = { 0x52, 0x49, 0x46, 0x46, 0x32, 0x8A, 0x01, 0x00, 0x57, 0x41, 0x56, 0x45, 0x66, 0x6D, 0x74, 0x20, 0x12, 0x00, 0x00, 0x00, 0x07, 0x00, 0x01, 0x00, 0x40, 0x1F, 0x00, 0x00, 0x40, 0x1F, 0x00, 0x00, 0x01, 0x00, 0x08, 0x00, 0x00, 0x00, 0x66, 0x61, 0x63, 0x74, 0x04, 0x00, 0x00, 0x00, 0x00, 0x58, 0x01, 0x00, 0x64, 0x61, 0x74, 0x61, 0x00, 0x58, 0x01, 0x00 };
 
         public enum Buttons : int
         {
@@ -77,7 +77,7 @@ namespace USBRecorder
         string m_sRecordingFileName = "";
         string m_sPlayingFileName = "";
         BinaryWriter m_bwRecording;
-        long m_nRecordingLength = WavALawHeader.Length;
+        long m_nRecordingLength = WavULawHeader.Length;
         bool m_bRecording = false;
         bool m_bPlaying = false;
         bool m_bPlaybackPaused = false;
@@ -349,7 +349,7 @@ namespace USBRecorder
         }
 
         /// <summary>
-        /// Never less than 58, the size of WavALawHeader. It counts bytes, not seconds: those
+        /// Never less than 58, the size of WavULawHeader. It counts bytes, not seconds: those
         /// RecordThread has written, so reading it leaves the writer's stream to that thread.
         /// </summary>
         public long RecordingLength
@@ -357,9 +357,9 @@ namespace USBRecorder
             get 
             { 
                 if(m_bwRecording!=null)
-                    return Math.Max( m_nRecordingLength,WavALawHeader.Length);
+                    return Math.Max( m_nRecordingLength,WavULawHeader.Length);
                 else
-                    return WavALawHeader.Length;
+                    return WavULawHeader.Length;
             }
         }
 
@@ -567,8 +567,8 @@ namespace USBRecorder
         {
             // FileMode.Create truncates any existing file of that name.
             m_bwRecording = new BinaryWriter(new FileStream(m_sRecordingFileName, FileMode.Create));
-            m_bwRecording.Write(WavALawHeader);
-            m_nRecordingLength = WavALawHeader.Length;
+            m_bwRecording.Write(WavULawHeader);
+            m_nRecordingLength = WavULawHeader.Length;
 
             byte[] bBuffer;
 
@@ -633,10 +633,10 @@ namespace USBRecorder
             m_bwRecording.Write((int)(m_bwRecording.BaseStream.Length - 8)); //Overall Length
 
             m_bwRecording.Seek(46, SeekOrigin.Begin);
-            m_bwRecording.Write((int)(m_bwRecording.BaseStream.Length - WavALawHeader.Length)); //fact
+            m_bwRecording.Write((int)(m_bwRecording.BaseStream.Length - WavULawHeader.Length)); //fact
 
             m_bwRecording.Seek(54, SeekOrigin.Begin);
-            m_bwRecording.Write((int)(m_bwRecording.BaseStream.Length - WavALawHeader.Length)); //datalength
+            m_bwRecording.Write((int)(m_bwRecording.BaseStream.Length - WavULawHeader.Length)); //datalength
             m_bwRecording.Close();
             m_bwRecording = null;
         }
@@ -813,9 +813,9 @@ namespace USBRecorder
             // A start point past the end falls back to the file start. Math.Max below keeps it
             // from landing before byte 58.
             if (m_nPlayingStartingPosition > m_brPlayingFile.BaseStream.Length)
-                m_nPlayingStartingPosition = WavALawHeader.Length;
+                m_nPlayingStartingPosition = WavULawHeader.Length;
 
-            m_brPlayingFile.BaseStream.Seek(Math.Max(m_nPlayingStartingPosition,WavALawHeader.Length), SeekOrigin.Begin);
+            m_brPlayingFile.BaseStream.Seek(Math.Max(m_nPlayingStartingPosition,WavULawHeader.Length), SeekOrigin.Begin);
 
             // Sends at most 64 bytes per bulk transfer. The last chunk may be shorter.
             while (m_bPlaying && m_brPlayingFile.BaseStream.Position < m_brPlayingFile.BaseStream.Length)
@@ -865,11 +865,11 @@ namespace USBRecorder
             get
             {
                 if (m_bPlaying == false)
-                    return Math.Max(m_nPlayingStartingPosition - WavALawHeader.Length, 0) / 8000d;
+                    return Math.Max(m_nPlayingStartingPosition - WavULawHeader.Length, 0) / 8000d;
                 else
                     try
                     {
-                        return (double)(m_brPlayingFile.BaseStream.Position - WavALawHeader.Length) / 8000;
+                        return (double)(m_brPlayingFile.BaseStream.Position - WavULawHeader.Length) / 8000;
                     }
                     catch (Exception) { return 0; }
             }
@@ -880,9 +880,9 @@ namespace USBRecorder
                 try
                 {
                     if (m_bPlaying)
-                        m_brPlayingFile.BaseStream.Position = WavALawHeader.Length + Convert.ToInt32(value * 8000);
+                        m_brPlayingFile.BaseStream.Position = WavULawHeader.Length + Convert.ToInt32(value * 8000);
                     else
-                        m_nPlayingStartingPosition = WavALawHeader.Length + Convert.ToInt32(value * 8000);
+                        m_nPlayingStartingPosition = WavULawHeader.Length + Convert.ToInt32(value * 8000);
 
                 }
                 catch (Exception) { }

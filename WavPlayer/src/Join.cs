@@ -182,7 +182,7 @@ namespace WavPlayer
                                     writer = new BinaryWriter(output);
                                     // The fixed header comes first; its size fields are patched
                                     // once all data is written.
-                                    writer.Write(USBRecorder.USBRecorder.WavALawHeader);
+                                    writer.Write(USBRecorder.USBRecorder.WavULawHeader);
                                 }
                                 catch (Exception)
                                 {

@@ -330,10 +330,10 @@ namespace WavPlayer {
             byte[] vBytes = File.ReadAllBytes(SelectedFile);
             FileStream file = new FileStream(SelectedFile, FileMode.Create);
             BinaryWriter w = new BinaryWriter(file);
-            // A fresh header from USBRecorder.WavALawHeader replaces the old one. Only the bytes
+            // A fresh header from USBRecorder.WavULawHeader replaces the old one. Only the bytes
             // after the trim point are then copied in. Trimming at 2 s skips the 58-byte header
             // plus 16000 audio bytes.
-            w.Write(USBRecorder.USBRecorder.WavALawHeader);
+            w.Write(USBRecorder.USBRecorder.WavULawHeader);
             // The offset and count use the same 8000-bytes-per-second rule as TrimEnd, so a trim
             // position past the end of the audio gives a negative count.
             w.Write(vBytes, Convert.ToInt32(dTrimPosition * 8000 + 58), vBytes.Length - Convert.ToInt32(dTrimPosition * 8000 + 58));

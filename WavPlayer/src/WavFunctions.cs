@@ -104,7 +104,7 @@ namespace WavPlayer
             try
             {
                 short[] vSamples = ReadSamples(Source);
-                byte[] vHeader = (byte[])USBRecorder.USBRecorder.WavALawHeader.Clone();
+                byte[] vHeader = (byte[])USBRecorder.USBRecorder.WavULawHeader.Clone();
                 byte[] vData = new byte[vSamples.Length];
                 for (int i = 0; i < vSamples.Length; i++)
                 {
