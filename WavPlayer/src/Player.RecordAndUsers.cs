@@ -424,10 +424,10 @@ namespace WavPlayer
 			m_nRecordPosition++; 
 			// Uses the same offset and divisor as the length check in RecordStopBtn_Click, so the
 			// displayed time matches the length tested against the minimum.
-			string sDuration = GeneralFunctions.SecondsToTimeString((urUSBRecorder.RecordingLength - 58) / 8000.0, true);
-			string sPosition = GeneralFunctions.SecondsToTimeString((urUSBRecorder.RecordingLength - 58) / 8000.0, true);
-			PositionText.Text = sPosition;
-			DurationText.Text = "/ " + sDuration;
+			// While recording, the position and the duration are both the length recorded so far.
+			string sLength = GeneralFunctions.SecondsToTimeString((urUSBRecorder.RecordingLength - 58) / 8000.0, true);
+			PositionText.Text = sLength;
+			DurationText.Text = "/ " + sLength;
 			SetStatusText();
 		}
 
